@@ -7,8 +7,6 @@ using System.Net.Sockets;
 using System.Data;
 using Lorririx.NetExam;
 using Lorririx.NetExam.BLL;
-using Lorririx.Components.UniDALManager;
-using Lorririx.Components.UniData;
 
 namespace Lorririx.API.Common
 {
