@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Xml;
+using Lorririx.NetExam.BLL;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+/// <summary>
+/// 操作题评分：Windows 步骤在真实的临时文件夹上判定，Excel 步骤经替身工作簿判定
+/// </summary>
+public class GraderTests : IDisposable
+{
+    private readonly string dir = Path.Combine(Path.GetTempPath(), "grader_" + Guid.NewGuid().ToString("N"));
+
+    public GraderTests() { Directory.CreateDirectory(dir); }
+
+    public void Dispose()
+    {
+        foreach (string f in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
+            File.SetAttributes(f, FileAttributes.Normal);
+        Directory.Delete(dir, true);
+    }
+
+    private static XmlNode Question()
+    {
+        XmlDocument doc = new XmlDocument();
+        doc.LoadXml("<Subject QuesId='1' Score='10' Result='0' Answer=''/>");
+        return doc.DocumentElement;
+    }
+
+    private static string[,] Params(params string[][] steps)
+    {
+        string[,] p = new string[steps.Length, 8];
+        for (int i = 0; i < steps.Length; i++)
+            for (int j = 0; j < 8; j++)
+                p[i, j] = j < steps[i].Length ? steps[i][j] : "";
+        return p;
+    }
+
+    private string Make(string rel)
+    {
+        string path = Path.Combine(dir, rel);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllText(path, "");
+        return path;
+    }
+
+    [Fact]
+    public void WindowsStepsAllDoneGiveFullScore()
+    {
+        Directory.CreateDirectory(Path.Combine(dir, "abc", "new1"));
+        Make("b.txt");
+        Make(Path.Combine("dest", "f.txt"));
+        File.SetAttributes(Make("ro.txt"), FileAttributes.ReadOnly);
+        XmlNode q = Question();
+        // 新建文件夹 abc\new1、a.txt 改名为 b.txt、f.txt 移到 dest、ro.txt 设为只读（属性序号 1）
+        new WindowsAssist().OperationWindows(q,
+            Params(new[] { "abc\\", "new1\\" }, new[] { "a.txt", "b.txt" }, new[] { "f.txt", "dest\\" }, new[] { "ro.txt", "1" }),
+            new[] { "11", "18", "110", "111" }, dir + "\\");
+        Assert.Equal("10.00", q.Attributes["Result"].Value);
+        Assert.Equal("操作正确|操作正确|操作正确|操作正确|", q.Attributes["Answer"].Value);
+    }
+
+    [Fact]
+    public void WindowsFolderCopiedInsteadOfMovedIsWrong()
+    {
+        Directory.CreateDirectory(Path.Combine(dir, "mv"));
+        Directory.CreateDirectory(Path.Combine(dir, "dest", "mv"));
+        XmlNode q = Question();
+        new WindowsAssist().OperationWindows(q, Params(new[] { "mv\\", "dest\\" }), new[] { "14" }, dir + "\\");
+        Assert.Equal("0.00", q.Attributes["Result"].Value);
+        Assert.Equal("错误：文件夹mv\\没有移动到dest\\|", q.Attributes["Answer"].Value);
+    }
+
+    [Fact]
+    public void WindowsPartlyDoneGivesShareOfScore()
+    {
+        Make("keep.txt");
+        XmlNode q = Question();
+        // old.txt 已删除（对），keep.txt 没有复制到 sub（错）
+        new WindowsAssist().OperationWindows(q, Params(new[] { "old.txt" }, new[] { "keep.txt", "sub\\" }), new[] { "19", "112" }, dir + "\\");
+        Assert.Equal("5.00", q.Attributes["Result"].Value);
+        Assert.Equal("操作正确|错误：文件keep.txt没有复制到sub\\|", q.Attributes["Answer"].Value);
+    }
+
+    [Fact]
+    public void ExcelCellContentIsReadFromTheSavedWorkbook()
+    {
+        Excel.Application app = new Excel.ApplicationClass();
+        app.Workbooks.Add(Type.Missing);
+        Excel.Worksheet sheet = (Excel.Worksheet)app.Workbooks[1].Worksheets[1];
+        sheet.Cells[2, 2] = "'007";
+        string file = Path.Combine(dir, "book.xls");
+        sheet._SaveAs(file, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+        app.Quit();
+        XmlNode q = Question();
+        new ExcelAssist().OperationExcel(q, Params(new[] { "B2", "007" }, new[] { "B2", "7" }), new[] { "31", "31" }, file);
+        Assert.Equal("5.00", q.Attributes["Result"].Value);
+        Assert.Equal("操作正确|错误：B2的内容不是7|", q.Attributes["Answer"].Value);
+    }
+}
