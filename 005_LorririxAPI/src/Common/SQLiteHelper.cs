@@ -22,7 +22,7 @@ namespace Lorririx.API.Common
             "create table Rslt_List(ID integer primary key autoincrement,StudentId text,Name text,SchoolId text,ExamId text,ExamName text,JudgeDate text,Single float,Multi float,Calking float,Judge float,Oprate float,Apply float,TotalScore float,Level text)",
             "create table Rslt_Level(ID integer primary key autoincrement,Level text,Score float)",
             "create table Sys_Param(ParaName text,ParaValue text)",
-            "create table Sys_User(UserId text,UserName text,Role text,Pwd text,yhid text,yhmm text)",
+            "create table Sys_User(UserId text,UserName text,Role text,Pwd text)",
             "create table Sys_Role(RoleId text,RoleName text)",
             "create table Store_QuestionType(DM text,MC text)",
             "create table Code_Zone(DM text,MC text,SJDM text)",
