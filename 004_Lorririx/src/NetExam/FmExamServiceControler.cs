@@ -35,6 +35,9 @@ namespace Lorririx.NetExam
             try
             {
                 ConfigHelper.getConnectionString();
+                // 程序使用的目录：试卷、题库素材、临时文件、数据
+                foreach (string dir in new string[] { "ExamPage", "Material", "TEMP", "Data" })
+                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Application.StartupPath, dir));
                 // get ip
                 IPAddress[] aryLocalAddr = Dns.GetHostEntry(Dns.GetHostName()).AddressList;
                 foreach (IPAddress ip in aryLocalAddr)
