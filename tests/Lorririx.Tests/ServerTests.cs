@@ -54,7 +54,7 @@ namespace Lorririx.Tests
         {
             Assert.Equal("OK", new QuestionStoreDacRemote().CreateNewStore("admin"));
             string storeId = RemoteUniDac.ExecuteScalar("select max(cast(StoreId as INTEGER)) from Store_List");
-            Assert.True(File.Exists(Path.Combine(server.ServerDir, "Data", "QuestionStore_" + storeId + ".db")));
+            Assert.True(File.Exists(Path.Combine(server.ServerDir, "data", "QuestionStore_" + storeId + ".db")));
 
             QuestionStoreDacRemote store = new QuestionStoreDacRemote(storeId);
             Assert.Equal(1, store.ExecCommand("insert into Store_KownPoint(DM,MC) values(@DM,@MC)",

@@ -36,7 +36,7 @@ namespace Lorririx.NetExam
             {
                 ConfigHelper.getConnectionString();
                 // 程序使用的目录：试卷、题库素材、临时文件、数据
-                foreach (string dir in new string[] { "ExamPage", "Material", "TEMP", "Data" })
+                foreach (string dir in new string[] { "ExamPage", "Material", "TEMP", "data" })
                     System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Application.StartupPath, dir));
                 // get ip
                 IPAddress[] aryLocalAddr = Dns.GetHostEntry(Dns.GetHostName()).AddressList;
@@ -306,6 +306,8 @@ namespace Lorririx.NetExam
         private void ThreadListen()
         {
             TcpListener listener = new TcpListener(this.LocalIP, 1002);
+            // Mono 上端口仍有 TIME_WAIT 连接时，不设此项则重启服务无法绑定端口
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             this.notifyIcon1.Text = "青禾远程考试服务(" + this.LocalIP.ToString() + " - 运行中)";
 

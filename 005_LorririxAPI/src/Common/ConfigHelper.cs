@@ -19,13 +19,13 @@ namespace Lorririx.API.Common
         }
 
         /// <summary>
-        /// 读取数据源设置到 SysEnv；没有设置文件时使用默认的 SQLite 数据库 Data\MogoExam.db
+        /// 读取数据源设置到 SysEnv；没有设置文件时使用默认的 SQLite 数据库 data\MogoExam.db
         /// </summary>
         /// <returns>连接字符串</returns>
         public static string getConnectionString()
         {
             SysEnv.DataSourse = "SQLite";
-            SysEnv.ConnString = Path.Combine(Path.Combine(Application.StartupPath, "Data"), "MogoExam.db");
+            SysEnv.ConnString = Path.Combine(Path.Combine(Application.StartupPath, "data"), "MogoExam.db");
             if (File.Exists(ConfigFile))
             {
                 foreach (string line in File.ReadAllLines(ConfigFile, Encoding.UTF8))

@@ -226,7 +226,7 @@ namespace Lorririx.API.Common
 				{
 					SendStreamData(ref ns,buffer);					
 					//返回数据
-					strResponse = sr.ReadLine();
+					strResponse = ReadLine(ns);
 					string[] keys = strResponse.Split(new char[]{':'});
 					if(keys[0] == "RECDATA")
 					{
@@ -286,7 +286,7 @@ namespace Lorririx.API.Common
                 {
                     SendStreamData(ref ns, buffer);
                     //返回数据
-                    strResponse = sr.ReadLine();
+                    strResponse = ReadLine(ns);
                     string[] keys = strResponse.Split(new char[] { ':' });
                     if (keys[0] == "RECDATA")
                     {
@@ -863,6 +863,20 @@ namespace Lorririx.API.Common
 			}
 
 		}
+		/// <summary>
+		/// 逐字节读取服务器的一行应答，不预读紧随其后的数据（StreamReader 会把数据读进自己的缓冲区）
+		/// </summary>
+		private static string ReadLine(NetworkStream ns)
+		{
+			MemoryStream line = new MemoryStream();
+			int b;
+			while ((b = ns.ReadByte()) != -1 && b != '\n')
+			{
+				if (b != '\r') line.WriteByte((byte)b);
+			}
+			return Encoding.GetEncoding("GB2312").GetString(line.ToArray());
+		}
+
 		private static byte[] ReciveStreamData(int total,ref NetworkStream ns)
 		{
 			//接收指定长度的数据
