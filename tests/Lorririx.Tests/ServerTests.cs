@@ -85,5 +85,13 @@ namespace Lorririx.Tests
             Assert.True(SocketClient.CallDownFileService(@"Material\upload\a.bin", back));
             Assert.Equal(File.ReadAllBytes(local), File.ReadAllBytes(back));
         }
+
+        [Fact]
+        public void WithoutLicenceTheServerAnswersUnregistered()
+        {
+            RegInfo reg = (RegInfo)SocketClient.CallRemoteLicence("CHKLIC");
+            Assert.False(reg.IsReg);
+            Assert.Equal("", reg.RegCode);
+        }
     }
 }
