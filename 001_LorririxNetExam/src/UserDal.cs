@@ -40,7 +40,7 @@ namespace Lorririx.NetExam
                     new SerialParameter("@uid",strUid),
                     new SerialParameter("@pwd",strPwd)};
 
-            string strQry = "select count(*) from SYS_USER where yhid=@uid and yhmm=@pwd";
+            string strQry = "select count(*) from SYS_USER where UserID=@uid and Pwd=@pwd";
             string strReturn = RemoteUniDac.ExecuteScalar(strQry, _paraArray);
             return Func.ConvertToInt32(strReturn) > 0;
         }

@@ -7,7 +7,6 @@ using System.Data;
 using System.IO;
 using Lorririx.API.Common;
 using Lorririx.API.Video;
-using Lorririx.NetExam.DAL;
 using Lorririx.NetExam.BLL;
 using System.Threading;
 namespace Lorririx.NetExam.UI
