@@ -319,7 +319,8 @@ namespace Lorririx.NetExam.UI
 
         private void dgvStudent_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 0 && e.RowIndex > -1)
+            // Mono 进入新行编辑时也引发本事件，此时单元格值为空
+            if (e.ColumnIndex == 0 && e.RowIndex > -1 && dgvSchool.Rows[e.RowIndex].Cells[0].Value != null)
             {
                 string studentno=dgvSchool.Rows[e.RowIndex].Cells[0].Value.ToString();
                 // The whole table is searched, not just the filtered view, so codes in other zones
