@@ -70,6 +70,7 @@ namespace Lorririx.NetExam.UI
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.tBtnImport = new System.Windows.Forms.ToolStripButton();
             this.tBtnOutport = new System.Windows.Forms.ToolStripButton();
+            this.tBtnRoom = new System.Windows.Forms.ToolStripButton();
             this.lblInfo = new System.Windows.Forms.ToolStripLabel();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
@@ -130,6 +131,8 @@ namespace Lorririx.NetExam.UI
             this.tvExam.Size = new System.Drawing.Size(186, 457);
             this.tvExam.TabIndex = 1;
             this.tvExam.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvExam_AfterSelect);
+            this.tvExam.DoubleClick += new System.EventHandler(this.tvExam_DoubleClick);
+            this.tvExam.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tvExam_MouseDown);
             // 
             // contextMenuStrip1
             // 
@@ -526,6 +529,7 @@ namespace Lorririx.NetExam.UI
             this.toolStripSeparator2,
             this.tBtnImport,
             this.tBtnOutport,
+            this.tBtnRoom,
             this.lblInfo});
             this.toolStrip1.Location = new System.Drawing.Point(0, 0);
             this.toolStrip1.Name = "toolStrip1";
@@ -611,6 +615,14 @@ namespace Lorririx.NetExam.UI
             this.tBtnOutport.ToolTipText = "将所选考试导出为数据包";
             this.tBtnOutport.Click += new System.EventHandler(this.tBtnOutport_Click);
             // 
+            // tBtnRoom
+            // 
+            this.tBtnRoom.Image = ((System.Drawing.Image)(resources.GetObject("tBtnRoom.Image")));
+            this.tBtnRoom.Name = "tBtnRoom";
+            this.tBtnRoom.Text = "考场设置";
+            this.tBtnRoom.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tBtnRoom.Click += new System.EventHandler(this.tBtnRoom_Click);
+            // 
             // lblInfo
             // 
             this.lblInfo.AutoSize = false;
@@ -664,6 +676,7 @@ namespace Lorririx.NetExam.UI
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripButton tBtnImport;
         private System.Windows.Forms.ToolStripButton tBtnOutport;
+        private System.Windows.Forms.ToolStripButton tBtnRoom;
         private System.Windows.Forms.ToolStripLabel lblInfo;
         private System.Windows.Forms.ToolStripButton btnDelStudent;
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
