@@ -75,6 +75,37 @@ namespace Lorririx.API.UI
         }
 
         /// <summary>
+        /// 显示考生答卷（.epp 的 XmlDocument）：Subject 节点按题型分块，题型按在卷中首次出现的顺序，
+        /// 每块显示标准答案、考生答案和得分。素材文档链接以调用前设置的 PaperPath 为起点
+        /// </summary>
+        public void ShowPaperByXml(XmlDocument paper)
+        {
+            RemoveViewers();
+            List<string> types = new List<string>();
+            foreach (XmlNode node in paper.DocumentElement.SelectNodes("Subject"))
+            {
+                string quesType = node.Attributes["QuesType"].Value.Trim();
+                if (!types.Contains(quesType)) types.Add(quesType);
+            }
+            foreach (string quesType in types)
+            {
+                UcQuestionViewer viewer = NewViewer(quesType);
+                // 题量与得分由 NodesAnswers 按本题型的节点统计
+                viewer.NodesAnswers = paper.DocumentElement.SelectNodes("Subject[@QuesType='" + quesType + "']");
+                viewer.ShowAnswers();
+            }
+        }
+
+        /// <summary>
+        /// 重新显示一道已评分的试题（人工评分后调用），node 为该题的 Subject 节点
+        /// </summary>
+        public void RefreshQuestion(string quesId, XmlNode node)
+        {
+            foreach (UcQuestionViewer viewer in viewers)
+                viewer.RefreshQuestion(quesId, node);
+        }
+
+        /// <summary>
         /// 题型块中的试题被选中（由 UcQuestionViewer 调用）：只高亮该试题，并通知外部
         /// </summary>
         public void QustionSelecttionChanged(Control lbl)
