@@ -728,7 +728,7 @@ namespace Lorririx.NetExam.UI
 
         private void btnGenPaper_Click(object sender, EventArgs e)
         {
-            DlgGenPaper dlg = new DlgGenPaper(this.paperMode );
+            DlgPaper dlg = new DlgPaper(this.paperMode );
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 // The list is rebuilt only when the dialog reports OK.
