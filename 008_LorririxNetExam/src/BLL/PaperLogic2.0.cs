@@ -131,9 +131,9 @@ namespace Lorririx.NetExam.BLL
                     PaperQuestionEntity q = new PaperQuestionEntity();
                     q.GroupQuestionID = ds.Tables[0].Rows[i]["QuesId"].ToString().Trim();
                     q.QuestionImagePath = ds.Tables[0].Rows[i]["imagePath"].ToString().Trim();
-                    q.QuestionKen = ds.Tables[0].Rows[i]["KnowRange"].ToString().Trim();
+                    q.QuestionKnowpoint = ds.Tables[0].Rows[i]["KnowRange"].ToString().Trim();
                     q.QuestionMark = scorePer.ToString().Trim();
-                    q.QuestionMS = ds.Tables[0].Rows[i]["Descript"].ToString().Trim();
+                    q.QuestionDescript = ds.Tables[0].Rows[i]["Descript"].ToString().Trim();
                     q.QuestionContent = ds.Tables[0].Rows[i]["Content"].ToString().Trim();
                     q.QuestionStraitGrade = ds.Tables[0].Rows[i]["EasyLevel"].ToString().Trim();
                     q.QuestionType = ds.Tables[0].Rows[i]["QuesType"].ToString().Trim();
