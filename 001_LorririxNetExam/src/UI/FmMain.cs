@@ -12,6 +12,11 @@ namespace Lorririx.NetExam.UI
         private ToolStripMenuItem mniSite;
         private ToolStripMenuItem mniStudentRegistry;
         private ToolStripMenuItem mniStudentManage;
+        private ToolStripMenuItem mniExamArrange;
+        private ToolStripMenuItem mniResult;
+        private ToolStripMenuItem mniResultSum;
+        private ToolStripMenuItem mniQuestionStore;
+        private ToolStripMenuItem mniPaperMode;
         private Panel pnlBody;
         private Form page = null;
 
@@ -27,6 +32,11 @@ namespace Lorririx.NetExam.UI
             this.mniSite = new System.Windows.Forms.ToolStripMenuItem();
             this.mniStudentRegistry = new System.Windows.Forms.ToolStripMenuItem();
             this.mniStudentManage = new System.Windows.Forms.ToolStripMenuItem();
+            this.mniExamArrange = new System.Windows.Forms.ToolStripMenuItem();
+            this.mniResult = new System.Windows.Forms.ToolStripMenuItem();
+            this.mniResultSum = new System.Windows.Forms.ToolStripMenuItem();
+            this.mniQuestionStore = new System.Windows.Forms.ToolStripMenuItem();
+            this.mniPaperMode = new System.Windows.Forms.ToolStripMenuItem();
             this.pnlBody = new System.Windows.Forms.Panel();
             this.menuStrip1.SuspendLayout();
             this.SuspendLayout();
@@ -36,7 +46,12 @@ namespace Lorririx.NetExam.UI
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mniSite,
             this.mniStudentRegistry,
-            this.mniStudentManage});
+            this.mniStudentManage,
+            this.mniExamArrange,
+            this.mniResult,
+            this.mniResultSum,
+            this.mniQuestionStore,
+            this.mniPaperMode});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new System.Drawing.Size(1024, 24);
@@ -59,6 +74,36 @@ namespace Lorririx.NetExam.UI
             this.mniStudentManage.Name = "mniStudentManage";
             this.mniStudentManage.Text = "考生管理";
             this.mniStudentManage.Click += new System.EventHandler(this.mniStudentManage_Click);
+            // 
+            // mniExamArrange
+            // 
+            this.mniExamArrange.Name = "mniExamArrange";
+            this.mniExamArrange.Text = "考试安排";
+            this.mniExamArrange.Click += new System.EventHandler(this.mniExamArrange_Click);
+            // 
+            // mniResult
+            // 
+            this.mniResult.Name = "mniResult";
+            this.mniResult.Text = "成绩管理";
+            this.mniResult.Click += new System.EventHandler(this.mniResult_Click);
+            // 
+            // mniResultSum
+            // 
+            this.mniResultSum.Name = "mniResultSum";
+            this.mniResultSum.Text = "成绩汇总";
+            this.mniResultSum.Click += new System.EventHandler(this.mniResultSum_Click);
+            // 
+            // mniQuestionStore
+            // 
+            this.mniQuestionStore.Name = "mniQuestionStore";
+            this.mniQuestionStore.Text = "题库管理";
+            this.mniQuestionStore.Click += new System.EventHandler(this.mniQuestionStore_Click);
+            // 
+            // mniPaperMode
+            // 
+            this.mniPaperMode.Name = "mniPaperMode";
+            this.mniPaperMode.Text = "试卷模板";
+            this.mniPaperMode.Click += new System.EventHandler(this.mniPaperMode_Click);
             // 
             // pnlBody
             // 
@@ -112,6 +157,31 @@ namespace Lorririx.NetExam.UI
         private void mniStudentManage_Click(object sender, EventArgs e)
         {
             ShowPage(new FmStudentManage());
+        }
+
+        private void mniExamArrange_Click(object sender, EventArgs e)
+        {
+            ShowPage(new FmExamArrange());
+        }
+
+        private void mniResult_Click(object sender, EventArgs e)
+        {
+            ShowPage(new FmResult());
+        }
+
+        private void mniResultSum_Click(object sender, EventArgs e)
+        {
+            ShowPage(new FmResultSum());
+        }
+
+        private void mniQuestionStore_Click(object sender, EventArgs e)
+        {
+            ShowPage(new FmQuestionStore());
+        }
+
+        private void mniPaperMode_Click(object sender, EventArgs e)
+        {
+            ShowPage(new FmPaperMode());
         }
     }
 }
