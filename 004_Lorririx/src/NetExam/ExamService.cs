@@ -164,7 +164,7 @@ namespace Lorririx.NetExam
                     strSql = "update Stdnt_ExamInfo set ComputeName = @ip, LoginTime=@time,OnlineState='1',RetryTimes=RetryTimes-1 where StudentId=@sid and ExamId = @eid";
                     parms = new SerialParameter[] {
                         new SerialParameter("@ip",clientIP),
-                        new SerialParameter("@time",System.DateTime.Now.ToString()),
+                        new SerialParameter("@time",System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                         new SerialParameter("@sid",studentId),
                         new SerialParameter("@eid",examId)
                     };
@@ -224,7 +224,7 @@ namespace Lorririx.NetExam
                 string strSql = "";
                 if (SysEnv.DataSourse == "SQLite")
                 {
-                    strSql = "update Stdnt_ExamInfo set OnlineState='1', UsedTime = strftime('%m','now') - strftime('%m',LoginTime) WHERE StudentId=@sid and ExamId = @eid";  
+                    strSql = "update Stdnt_ExamInfo set OnlineState='1', UsedTime = (strftime('%s','now','localtime') - strftime('%s',LoginTime))/60 WHERE StudentId=@sid and ExamId = @eid";  
                 }
                 else
                 {
