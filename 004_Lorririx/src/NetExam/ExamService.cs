@@ -570,7 +570,7 @@ namespace Lorririx.NetExam
                         }
                     }
                     crypt.Write(ref xdoc, strPaperFile);
-                    File.Move(strPaperFile, Path.GetDirectoryName(strPaperFile) + "\\Paper_" + studentId + "(" + timestamp + ").epp");
+                    if (timestamp != "") File.Move(strPaperFile, Path.GetDirectoryName(strPaperFile) + "\\Paper_" + studentId + "(" + timestamp + ").epp");
                     return true;
                 }
                 return false;
