@@ -100,6 +100,7 @@ namespace Lorririx.NetExam
                     examPage = pageLogic.AutoCreatePaper(paperMode, studentId, exam.TrainMode);
                 else
                     examPage = pageLogic.ReadPaper(pageLogic.getRandomPaperId(paperMode.ModeId));
+                examPage.StoreId = paperMode.SourseStoreId;
             }
             return examPage;
         }
