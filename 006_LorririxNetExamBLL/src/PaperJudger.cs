@@ -12,6 +12,7 @@ namespace Lorririx.NetExam.BLL
     public class PaperJudger
     {
         private CryptoFile crypt = null;
+        private QuestionStoreDac store = null;
 
     /// <summary>
     /// 评卷器类
@@ -76,6 +77,7 @@ namespace Lorririx.NetExam.BLL
             string examId = xmlDoc.DocumentElement.Attributes["ExamId"].Value;
             string examneeId = xmlDoc.DocumentElement.Attributes["ExamneeId"].Value;
             string storeId = getStoreIdByExamId(examId);
+            store = new QuestionStoreDac(storeId);
             foreach (XmlNode node in noteList)
             {
                 string strKey = Func.ToDBC(node.Attributes["Key"].Value); //全角转半角
@@ -94,6 +96,7 @@ namespace Lorririx.NetExam.BLL
                 }
                 else if (type == "2") //计算多选题分数
                 {
+                    node.Attributes["Result"].Value = "0";
                     if (strKey.ToUpper() == strAnswer.ToUpper())
                     {
                         node.Attributes["Result"].Value = score;
@@ -113,6 +116,7 @@ namespace Lorririx.NetExam.BLL
                 {
                     if (strKey == "×") strKey = "错";
                     else if (strKey == "√") strKey = "对";
+                    node.Attributes["Result"].Value = "0";
 
                     if ((strKey == Func.ConvertJudgeResult(strAnswer)))
                     {
@@ -347,9 +351,9 @@ namespace Lorririx.NetExam.BLL
             try
             {
                 int count = 0;
-                string answer = node.InnerText;
+                string answer = Func.RtfToText(node.SelectSingleNode("Descript").InnerText);
                 string keys = node.Attributes["Answer"].Value.ToString().Trim();
-                for (int i = 0; i < keys.Length; i++)
+                for (int i = 0; i < keys.Length && i < answer.Length; i++)
                 {
                     if (answer[i].ToString().Trim() == keys[i].ToString().Trim())
                         count++;
@@ -379,8 +383,8 @@ namespace Lorririx.NetExam.BLL
                                        new SerialParameter("@p9", scoreTotal.ToString("f2"))
                                    };
 
-            string sqlCommand = "insert into Rslt_List(StudentId,ExamId,JudgeDate,Single,Multi,Calking,Judge,Oprate,Apply,TotalScore)  " +
-                         "values(@p1,@p2,@date,@p3,@p4,@p5,@p6,@p7,@p8,@p9)";
+            string sqlCommand = "insert into Rslt_List(StudentId,Name,ExamId,ExamName,JudgeDate,Single,Multi,Calking,Judge,Oprate,Apply,TotalScore)  " +
+                         "values(@p1,(select Name from Stdnt_BaseInfo where StudentId = @p1),@p2,(select ExamName from Exam_List where ExamId = @p2),@date,@p3,@p4,@p5,@p6,@p7,@p8,@p9)";
             SerialParameter[] spRemove = {
                                        new SerialParameter("@p1", examId),
                                        new SerialParameter("@p2", studentId),
@@ -398,7 +402,7 @@ namespace Lorririx.NetExam.BLL
         {
             string sqlCheck = string.Format("select count(*) from Rslt_Questions where ExamId = '{0}' and StudentId = '{1}' and QuesId = {2}",
                 EscapeSql(examId), EscapeSql(studentId), long.Parse(quesId.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture));
-            object objCheck = UniDac.ExecuteScalar(sqlCheck);
+            object objCheck = store.ExecuteScalar(sqlCheck);
             string sCheck = (objCheck == null) ? "0" : objCheck.ToString();
             string sqlCommand;
             SerialParameter[] sp;
@@ -423,7 +427,7 @@ namespace Lorririx.NetExam.BLL
                         new SerialParameter("@p3", quesId)
                     };
                 }
-                UniDac.ExecCommand(sqlCommand, sp);
+                store.ExecCommand(sqlCommand, sp);
             }
             else
             {//错误
@@ -447,7 +451,7 @@ namespace Lorririx.NetExam.BLL
                         new SerialParameter("@p4", quesId)
                     };
                 }
-                UniDac.ExecCommand(sqlCommand, sp);
+                store.ExecCommand(sqlCommand, sp);
             }
 
 
