@@ -432,7 +432,7 @@ namespace Lorririx.NetExam.BLL
                 //上载图片文件
                 if (IO.Path.IsPathRooted(qe.imageFile))
                 {
-                    SocketClient.CallSendFileService(qe.imageFile, @"\Material\Store_" + storeId + "\\" + IO.Path.GetFileName(qe.imageFile));
+                    SocketClient.CallSendFileService(qe.imageFile, @"\Material\store_" + storeId + "\\" + IO.Path.GetFileName(qe.imageFile));
                 }
             }
             return !string.IsNullOrEmpty(questionId);
@@ -467,7 +467,7 @@ namespace Lorririx.NetExam.BLL
             int rs= store.ExecCommand(_sql, param);
             if (rs > 0 && IO.Path.IsPathRooted(qe.imageFile))
             {
-                SocketClient.CallSendFileService(qe.imageFile, @"\Material\Store_" + storeId + "\\" + IO.Path.GetFileName(qe.imageFile));
+                SocketClient.CallSendFileService(qe.imageFile, @"\Material\store_" + storeId + "\\" + IO.Path.GetFileName(qe.imageFile));
             }
             return rs>0;
         }
