@@ -140,10 +140,10 @@ namespace Lorririx.NetExam.UI
             // cmbStudent_SelectedIndexChanged uses its presence to tell edit from add.
             txtExamName.Tag = ee.ExamID;
             txtExamName.Text = ee.ExamName;           
-            // The times and duration are set from strings through Text, so they must be in a form
-            // these controls can parse.
-            dtpStartTime.Text = ee.ExamStartTime;
-            dtpStopTime.Text=ee.ExamStopTime;
+            // The times are parsed with DateTime.Parse, as .NET's DateTimePicker.Text does (Mono's
+            // parses only the display format); the duration is set through Text.
+            dtpStartTime.Value = DateTime.Parse(ee.ExamStartTime);
+            dtpStopTime.Value = DateTime.Parse(ee.ExamStopTime);
             txtTimeLen.Text=ee.ExamTimeLength;
 
             ds= ExamLogic.getInitizeData();
