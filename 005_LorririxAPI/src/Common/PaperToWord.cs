@@ -29,11 +29,9 @@ namespace Lorririx.API.Common
             FontEntityCollection pageTextList = new FontEntityCollection();
 
             FontEntity pageHeader = new FontEntity();//页眉信息
-            // This takes the file name with no folder and no extension, then uses it as the title.
-            // For example, "C:\p\Test.doc" gives "Test": the last "\" is at 4 and the "." at 9, so
-            // the length is 9 - 4 - 1 = 4. Math.Max keeps the length from going negative when the
-            // last "." comes before the last "\". In that case the title is empty.
-            pageHeader.strTextContent = file.Substring(file.LastIndexOf("\\") + 1, Math.Max(0, file.LastIndexOf(".") - file.LastIndexOf("\\") - 1)) + "\n\n";
+            // The title is the file name with no folder and no extension: "C:\p\Test.doc" gives
+            // "Test". Both "\" and "/" count as folder separators, so Mono's "/tmp/Test.doc" does too.
+            pageHeader.strTextContent = Path.GetFileNameWithoutExtension(file.Replace('\\', '/')) + "\n\n";
             pageHeader.fontName = "黑体";
             pageHeader.fontSize = 24;
             pageHeader.fontColor = "黑";
