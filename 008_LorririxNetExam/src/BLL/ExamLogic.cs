@@ -418,8 +418,10 @@ namespace Lorririx.NetExam.BLL
             if (ds.Tables["Stdnt_BaseInfo"].Rows.Count > 0) {
                 if (ds.Tables["Stdnt_ExamInfo"].Rows.Count > 0)
                 {
-                    ExamTimeId = Func.ConvertToInt32(ds.Tables["Stdnt_ExamInfo"].Rows[0]["ExamTimeId"].ToString());
-                    iCurrSeat = Func.ConvertToInt32(ds.Tables["Stdnt_ExamInfo"].Rows[0]["SeatNo"].ToString());
+                    // 接着最后一个考次排：从它的下一个座位开始，坐满后才新开考次（尚无人排座时这一行为空，从第 1 考次第 1 座开始）
+                    ExamTimeId = Math.Max(0, Func.ConvertToInt32(ds.Tables["Stdnt_ExamInfo"].Rows[0]["ExamTimeId"].ToString()) - 1);
+                    iCurrSeat = Func.ConvertToInt32(ds.Tables["Stdnt_ExamInfo"].Rows[0]["SeatNo"].ToString()) + 1;
+                    iTimeId = ExamTimeId + iCurrRoom;
                 }
                 foreach (DataRow dr in ds.Tables["Stdnt_BaseInfo"].Rows)
                 {
