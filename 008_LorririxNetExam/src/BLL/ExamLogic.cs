@@ -359,11 +359,11 @@ namespace Lorririx.NetExam.BLL
             string[] strSQL;
             if(Range == "_ALL_")
                 strSQL = new string[2] { "select StudentId from Stdnt_BaseInfo where StudentId not in (select StudentId from Stdnt_ExamInfo where ExamId = '" + SqlText(ExamId) + "')",
-                "select ExamTimeId,max(SeatNo) as SeatNo from Stdnt_ExamInfo where ExamTimeId = (select max(ExamTimeId) from Stdnt_ExamInfo where ExamId = '"+SqlText(ExamId)+"')" }; 
+                "select ExamTimeId,max(SeatNo) as SeatNo from Stdnt_ExamInfo where ExamId = '"+SqlText(ExamId)+"' and ExamTimeId = (select max(ExamTimeId) from Stdnt_ExamInfo where ExamId = '"+SqlText(ExamId)+"')" }; 
             else
                 strSQL = new string[2] { "select StudentId from Stdnt_BaseInfo where GroupId = '"+SqlText(Range)
                     +"' and StudentId not in(select StudentId from Stdnt_ExamInfo where ExamId = '"+SqlText(ExamId)+"')",
-                "select ExamTimeId,max(SeatNo) as SeatNo from Stdnt_ExamInfo where ExamTimeId = (select max(ExamTimeId) from Stdnt_ExamInfo where ExamId = '"+SqlText(ExamId)+"')" };
+                "select ExamTimeId,max(SeatNo) as SeatNo from Stdnt_ExamInfo where ExamId = '"+SqlText(ExamId)+"' and ExamTimeId = (select max(ExamTimeId) from Stdnt_ExamInfo where ExamId = '"+SqlText(ExamId)+"')" };
             string[] tablenames = new string[] { "Stdnt_BaseInfo", "Stdnt_ExamInfo" };            
             return RemoteUniDac.ExecuteQuery(strSQL, tablenames);
         }
