@@ -522,7 +522,9 @@ namespace Lorririx.NetExam.UI
                 this.Enabled = false;
                 try
                 {
-                    PaperToWord.OutPaperToWord(sd.FileName, this.dsQuestion);
+                    // The paper is read again: a swap changes only the question's label, and
+                    // this.dsQuestion still holds the old question.
+                    PaperToWord.OutPaperToWord(sd.FileName, this.paperBll.ReadPaper(this.PaperId, this.StoreId, this.ModeId));
                     MessageBox.Show("导出成功。");
                 }
                 catch (Exception ex)
