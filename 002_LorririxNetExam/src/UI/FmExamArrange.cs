@@ -285,8 +285,8 @@ namespace Lorririx.NetExam.UI
                 exam.Option = drcExam[0]["Option"].ToString().Trim();
             }
             ExamTimeEntity examTime = new ExamTimeEntity();
-            // The session is found by ExamTimeId alone, without ExamId.
-            DataRow[] drcTime = dsExam.Tables["Exam_Time"].Select("ExamTimeId='"+strExamTime+"'");
+            // 各考试的考次号各自从 1 编起，须连同 ExamId 查找
+            DataRow[] drcTime = dsExam.Tables["Exam_Time"].Select("ExamId='"+ExamId+"' and ExamTimeId='"+strExamTime+"'");
             if (drcTime.Length > 0)
             {
                 examTime.ExamID = drcTime[0]["ExamId"].ToString().Trim();
