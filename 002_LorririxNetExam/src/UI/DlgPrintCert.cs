@@ -174,7 +174,9 @@ namespace Lorririx.NetExam.UI
         // 一页两列四行，每格一张准考证
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
         {
-            Rectangle m = e.MarginBounds;
+            // 以磅为单位作画（页边距由 1/100 英寸换算）：Mono 在打印机上总以磅定位文字，其他单位下文字与框线错位
+            e.Graphics.PageUnit = GraphicsUnit.Point;
+            Rectangle m = Rectangle.Round(new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f));
             int w = m.Width / 2, h = m.Height / 4;
             for (int n = 0; n < 8 && index < tbl.Rows.Count; n++, index++)
                 DrawCert(e.Graphics, tbl.Rows[index], new Rectangle(m.Left + n % 2 * w, m.Top + n / 2 * h, w, h));
