@@ -24,8 +24,8 @@ namespace Lorririx.API.Common
             "create table Paper_Questions(ID integer primary key autoincrement,PaperId int,QuesType text,OrderId int,QuesId int,Score int)",
             "create table Rslt_Questions(ExamId text,StudentId text,QuesId int,Answer text,Score int,ErrTimes int)",
             "create unique index uidx_Rslt_Questions on Rslt_Questions(ExamId,StudentId,QuesId)",
-            "create table Exam_List(ExamId text,ExamName text,StartDate text,EndDate text,TimeSpan int,PaperGiveType text,ModeId text,StoreId text,TotalScore float,PassScore float,State text,TrainMode text,Master text,[Option] text,Notice text)",
-            "create table Mode_List(ModeId text,ModeName text,StoreId text,TotalScore int,KnowRange text,Master text,SubjectId text,PaperTypeId text)",
+            "create table Exam_List(ExamId text primary key,ExamName text,StartDate text,EndDate text,TimeSpan int,PaperGiveType text,ModeId text,StoreId text,TotalScore float,PassScore float,State text,TrainMode text,Master text,[Option] text,Notice text)",
+            "create table Mode_List(ModeId text primary key,ModeName text,StoreId text,TotalScore int,KnowRange text,Master text,SubjectId text,PaperTypeId text)",
             "create table Mode_Param(ModeId text,QuesType text,EasyLevel text,KnowRange text,Amount int,Score int)",
             "create table Store_List(StoreId text,StoreName text,CreateDate text,FileName text,Discript text,SubjectId text,passwords text)"
         };
