@@ -175,14 +175,14 @@ namespace Lorririx.NetExam.BLL
 
         private static bool IsUsing(string ExamID, string Times)
         {
-            string strQuery = "select count(*) from Stdnt_ExamInfo where ExamId='" + EscapeSql(ExamID) + "' and ExamTimeId =" + Times + " and (OnlineState='1' or OnlineState='2')";
+            string strQuery = "select count(*) from Stdnt_ExamInfo where ExamId='" + EscapeSql(ExamID) + "' and ExamTimeId =" + Times + " and (OnlineState='1' or OnlineState='4')";
             string iCount = RemoteUniDac.ExecuteScalar(strQuery);
             return (Func.ConvertToInt32(iCount) > 0);
         }
 
         private static bool IsUsing(string ExamID)
         {
-            string strQuery = "select count(*) from Stdnt_ExamInfo where ExamId='" + EscapeSql(ExamID) + "' and (OnlineState = '1' or OnlineState = '2')";
+            string strQuery = "select count(*) from Stdnt_ExamInfo where ExamId='" + EscapeSql(ExamID) + "' and (OnlineState = '1' or OnlineState = '4')";
             string iCount = RemoteUniDac.ExecuteScalar(strQuery);
             return (Func.ConvertToInt32(iCount) > 0);
         }
