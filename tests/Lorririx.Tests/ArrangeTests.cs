@@ -270,10 +270,14 @@ namespace Lorririx.Tests
             List<string> s = Group(g, 3);
             Arrange(g, exam, room, 2);
             Online(exam, s[0]);
+            // 异常中断（服务器记为 4）的考生还会续考
+            RemoteUniDac.ExecCommand("update Stdnt_ExamInfo set OnlineState='4' where ExamId='" + exam + "' and StudentId='" + s[2] + "'");
 
             Assert.Equal("该考次正在考试中，不允许删除！", Assert.Throws<Exception>(() => ExamTimeLogic.DeleteExamTime(exam, room + "1")).Message);
+            Assert.Equal("该考次正在考试中，不允许删除！", Assert.Throws<Exception>(() => ExamTimeLogic.DeleteExamTime(exam, room + "2")).Message);
             Assert.Equal("该考试正在考试中，不允许删除考次！", Assert.Throws<Exception>(() => ExamTimeLogic.DeleteExamTime(exam)).Message);
 
+            RemoteUniDac.ExecCommand("update Stdnt_ExamInfo set OnlineState='9' where ExamId='" + exam + "' and StudentId='" + s[2] + "'");
             ExamTimeLogic.DeleteExamTime(exam, room + "2");
             Assert.Equal(new[] { s[0] + ":" + room + "1:1", s[1] + ":" + room + "1:2" }, Seats(exam));
 
