@@ -113,7 +113,7 @@ namespace Lorririx.NetExam.BLL
         }
 
         /// <summary>
-        /// Only question types "4" and "6" are summed. Type 4 goes to Apply and type 6 to Calking,
+        /// Only question types "4" and "6" are summed. Type 4 goes to Calking and type 6 to Apply,
         /// each rounded to two places. A Subject with no Result attribute counts as 0, and one with
         /// no QuesType attribute throws NullReferenceException.
         /// </summary>
@@ -149,10 +149,10 @@ namespace Lorririx.NetExam.BLL
             serParas[3] = new SerialParameter("@p8", Math.Round(dbAnalyze, 2));
             serParas[4] = new SerialParameter("@p3", judgDate);
 
-            // TotalScore is rebuilt from the stored Single, Multi and Judge plus the two new
-            // parts, so Oprate is not part of the total. Matching on JudgeDate updates only the
+            // TotalScore is rebuilt from the stored Single, Multi, Judge and Oprate plus the two
+            // new parts. Matching on JudgeDate updates only the
             // attempt judged on that date. Returns the affected row count.
-            string sqlUpdateResult = "update Rslt_List set Apply = @p7,Calking = @p8,TotalScore = Single+Multi+Judge+@p7+@p8 where StudentId = @p1 and ExamId = @p2 and JudgeDate = @p3";
+            string sqlUpdateResult = "update Rslt_List set Calking = @p7,Apply = @p8,TotalScore = Single+Multi+Judge+Oprate+@p7+@p8 where StudentId = @p1 and ExamId = @p2 and JudgeDate = @p3";
             return RemoteUniDac.ExecCommand(sqlUpdateResult, serParas);
         }
 
