@@ -379,8 +379,8 @@ namespace Lorririx.NetExam.BLL
                                        new SerialParameter("@p9", scoreTotal.ToString("f2"))
                                    };
 
-            string sqlCommand = "insert into Rslt_List(StudentId,ExamId,JudgeDate,Single,Multi,Calking,Judge,Oprate,Apply,TotalScore)  " +
-                         "values(@p1,@p2,@date,@p3,@p4,@p5,@p6,@p7,@p8,@p9)";
+            string sqlCommand = "insert into Rslt_List(StudentId,Name,ExamId,ExamName,JudgeDate,Single,Multi,Calking,Judge,Oprate,Apply,TotalScore)  " +
+                         "values(@p1,(select Name from Stdnt_BaseInfo where StudentId = @p1),@p2,(select ExamName from Exam_List where ExamId = @p2),@date,@p3,@p4,@p5,@p6,@p7,@p8,@p9)";
             SerialParameter[] spRemove = {
                                        new SerialParameter("@p1", examId),
                                        new SerialParameter("@p2", studentId),
