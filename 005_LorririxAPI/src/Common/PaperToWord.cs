@@ -467,7 +467,9 @@ namespace Lorririx.API.Common
                 }
             }
             // SaveFile with no type argument writes RTF, whatever extension the file name has.
-            rtfPaper.SaveFile(file);
+            // Mono writes a name not ending in .rtf as ASCII text and cannot write Chinese in RTF,
+            // so there the text is saved as Unicode text (with its byte order mark).
+            if (Type.GetType("Mono.Runtime") == null) rtfPaper.SaveFile(file); else File.WriteAllText(file, rtfPaper.Text, Encoding.Unicode);
         }
         /// <summary>
         /// 错误的RTF内容
