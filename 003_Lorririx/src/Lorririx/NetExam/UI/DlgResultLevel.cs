@@ -318,7 +318,31 @@ namespace Lorririx.NetExam.UI
             return "";
         }
 
-        // 把每条已交卷的成绩转换为等级，写入该次成绩（考号、考试、时间戳确定的一条）
+        /// <summary>
+        /// 把每条已交卷的成绩按等级规则转换为等级，写入该次成绩（考号、考试、时间戳确定的一条）；未交卷的跳过
+        /// </summary>
+        /// <param name="results">成绩（StudentId、ExamId、JudgeDate、TotalScore）</param>
+        /// <param name="levels">等级规则（Level、Score），按最低分数从高到低</param>
+        /// <returns>写入的成绩条数</returns>
+        public static int TransLevel(DataTable results, DataTable levels)
+        {
+            int count = 0;
+            foreach (DataRow dr in results.Rows)
+            {
+                string judgeDate = dr["JudgeDate"].ToString().Trim().Replace("(缺交)", "");
+                if (judgeDate == "" || dr["TotalScore"] == DBNull.Value)
+                    continue;
+                SerialParameter[] parms = {
+                    new SerialParameter("@p1", GetLevel(levels, Func.ConvertToDouble(dr["TotalScore"].ToString()))),
+                    new SerialParameter("@p2", dr["StudentId"].ToString().Trim()),
+                    new SerialParameter("@p3", dr["ExamId"].ToString().Trim()),
+                    new SerialParameter("@p4", judgeDate)
+                };
+                count += RemoteUniDac.ExecCommand("update Rslt_List set Level = @p1 where StudentId = @p2 and ExamId = @p3 and JudgeDate = @p4", parms);
+            }
+            return count;
+        }
+
         private void btnTrans_Click(object sender, EventArgs e)
         {
             if (tblLevel == null || tblLevel.Rows.Count == 0)
@@ -326,22 +350,10 @@ namespace Lorririx.NetExam.UI
                 MessageBox.Show("请先设置等级。");
                 return;
             }
-            int count = 0;
+            int count;
             try
             {
-                foreach (DataRow dr in tblResult.Rows)
-                {
-                    string judgeDate = dr["JudgeDate"].ToString().Trim().Replace("(缺交)", "");
-                    if (judgeDate == "" || dr["TotalScore"] == DBNull.Value)
-                        continue;
-                    SerialParameter[] parms = {
-                        new SerialParameter("@p1", GetLevel(tblLevel, Func.ConvertToDouble(dr["TotalScore"].ToString()))),
-                        new SerialParameter("@p2", dr["StudentId"].ToString().Trim()),
-                        new SerialParameter("@p3", dr["ExamId"].ToString().Trim()),
-                        new SerialParameter("@p4", judgeDate)
-                    };
-                    count += RemoteUniDac.ExecCommand("update Rslt_List set Level = @p1 where StudentId = @p2 and ExamId = @p3 and JudgeDate = @p4", parms);
-                }
+                count = TransLevel(tblResult, tblLevel);
             }
             catch (Exception ex)
             {
