@@ -18,12 +18,13 @@ namespace Lorririx.Tests
     {
         private TcpListener listener;
 
-        public void Start()
+        public void Start(string db)
         {
             SysEnv.DataSourse = "SQLite";
-            SysEnv.ConnString = Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"), "MogoExam.db");
+            SysEnv.ConnString = db;
             IPAddress ip = SocketClient.getIP(Dns.GetHostName());
             listener = new TcpListener(ip, 1103);
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             Thread accept = new Thread(delegate ()
             {
@@ -120,7 +121,7 @@ namespace Lorririx.Tests
             setup.ApplicationBase = dir;
             AppDomain domain = AppDomain.CreateDomain("upper", null, setup);
             UpperServer upper = (UpperServer)domain.CreateInstanceFromAndUnwrap(Path.Combine(dir, "Lorririx.Tests.dll"), typeof(UpperServer).FullName);
-            upper.Start();
+            upper.Start(Path.Combine(Path.Combine(dir, "data"), "MogoExam.db"));
             try
             {
                 string store = "U" + Func.ShortGuid(), mark = Func.ShortGuid();

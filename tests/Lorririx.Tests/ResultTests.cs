@@ -233,52 +233,6 @@ namespace Lorririx.Tests
     }
 
     /// <summary>
-    /// 上级服务器：在本机 1103 端口像服务器的 ThreadListen 那样把每个连接交给 SocketClientResponse，
-    /// 数据在 SQLite 库 db 中。测试中放在单独的应用程序域里，它的 SysEnv 与测试进程的互不影响
-    /// </summary>
-    public class UpperServer : MarshalByRefObject
-    {
-        private TcpListener listener;
-
-        public void Start(string db)
-        {
-            SysEnv.DataSourse = "SQLite";
-            SysEnv.ConnString = db;
-            listener = new TcpListener(SocketClient.getIP(Dns.GetHostName()), 1103);
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            listener.Start();
-            Thread thread = new Thread(Listen);
-            thread.IsBackground = true;
-            thread.Start();
-        }
-
-        private void Listen()
-        {
-            while (true)
-            {
-                TcpClient client;
-                try
-                {
-                    client = listener.AcceptTcpClient();
-                }
-                catch (SocketException)
-                {
-                    return;
-                }
-                SocketClientResponse p = new SocketClientResponse(client);
-                Thread thread = new Thread(new ThreadStart(p.ClientResponse));
-                thread.IsBackground = true;
-                thread.Start();
-            }
-        }
-
-        public void Stop()
-        {
-            listener.Stop();
-        }
-    }
-
-    /// <summary>
     /// 成绩管理（第 003 部分）：成绩与统计、重新评卷、人工评分、答卷导出、出错分析、成绩等级、成绩档案、
     /// 成绩文件导出导入、上报上级服务器。考生的答卷由运行中的服务器发放与收取
     /// </summary>
