@@ -36,6 +36,7 @@ namespace Lorririx.API.Common
             "insert into Store_QuestionType(DM,MC) values('5','操作题')",
             "insert into Store_QuestionType(DM,MC) values('6','简答题')",
             "insert into Store_QuestionType(DM,MC) values('7','文字录入题')",
+            "insert into Store_List(StoreId,StoreName,CreateDate,FileName) values('1','系统题库','','')",
             "insert into Sys_Param(ParaName,ParaValue) values('RegistOpenFlag','0')",
             "insert into Code_OnlineState(ID,Name) values('0','未开始')",
             "insert into Code_OnlineState(ID,Name) values('1','考试中')",
