@@ -901,6 +901,7 @@ namespace Lorririx.API.UI
 				foreach(System.Data.DataRow dr in sa4.TblData.Rows)
 				{
 					// Each data row becomes one step, so k[3] ends up equal to the number of rows.
+					ose=new OprateStepEntity();
 					iStep++;
 					string strShow="";
 					string strValue="";
