@@ -407,7 +407,7 @@ namespace Lorririx.NetExam.BLL
                 List<string> cmdList = new List<string>();
                 for (int i = 0; i < qe.OprateStepCollection.Count; i++)
                 {
-                    if (qe.knowPoint.Trim() == "1")//是操作题
+                    if (qe.optionA.Trim() == "1")//是操作题
                     {//创目录或文件
                         CreateWindowsDir(qe.OprateStepCollection[i], storeId);
                     }
