@@ -525,9 +525,9 @@ namespace Lorririx.NetExam.BLL
         /// <param name="sourcefile">试题文件名（含路径）</param>
         public void ImportQuestions(string storeId, string sourcefile)
         {
-            ExcelHelper excel = new ExcelHelper(sourcefile);
-            List<string> SheetList = excel.GetSheetList();
-            DataSet tdls = excel.ExportToDataSet(new string[] { "Sheet1" });
+            // 经 DataImport（ExcelDataReader）读 Sheet1：ExcelHelper 的 OleDb 连接在 Mono 上一创建即出错
+            DataSet tdls = new DataSet();
+            tdls.Tables.Add(new DataImport().ImportFromExcel(sourcefile, "Sheet1"));
             if (tdls != null)
             {
                 DataTable tbl = tdls.Tables[0];
