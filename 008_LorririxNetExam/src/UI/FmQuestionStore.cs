@@ -785,6 +785,7 @@ namespace Lorririx.NetExam.UI
 				btnSetKnowpoint.Enabled =  btnAddQuestion.Enabled =    tBtnCopyTo.Enabled =tBtnDel.Enabled = tBtnImport.Enabled = tBtnOutport.Enabled = tBtnRename.Enabled = tBtnOpen.Enabled = false;
 			}
 			propertyGrid1.SelectedObject = storeEntity;
+			propertyGrid1.Refresh();
 		}
 
 		#region 题库操作
