@@ -250,8 +250,8 @@ namespace Lorririx.NetExam.UI
 
         private void tBtnImport_Click(object sender, EventArgs e)
         {
-            // The current filter strings are handed to the import dialog.
-            DlgImportQuestion dlg = new DlgImportQuestion(this.StoreId, this.KownFilter, this.EasyFilter);
+            // The codes selected in the two filter combos are handed to the import dialog as defaults.
+            DlgImportQuestion dlg = new DlgImportQuestion(this.StoreId, Convert.ToString(cmbKownPoints.ComboBox.SelectedValue), Convert.ToString(cmbEasy.ComboBox.SelectedValue));
             if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 this.LoadData();
@@ -625,7 +625,7 @@ namespace Lorririx.NetExam.UI
                         dt.Columns.Add("KnowRange");
                         foreach (DataRow row in dt.Rows)
                         {
-                            row["KnowRange"] = this.KownFilter ;
+                            row["KnowRange"] = cmbKownPoints.ComboBox.SelectedValue;
                         }
                     }
 
@@ -634,7 +634,7 @@ namespace Lorririx.NetExam.UI
                         dt.Columns.Add("EasyLevel");
                         foreach (DataRow row in dt.Rows)
                         {
-                            row["EasyLevel"] = this.EasyFilter;
+                            row["EasyLevel"] = cmbEasy.ComboBox.SelectedValue;
                         }
                     }
 
