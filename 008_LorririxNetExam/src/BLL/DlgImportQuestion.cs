@@ -369,6 +369,10 @@ namespace Lorririx.NetExam.BLL
 			// Edits made in the grid are committed first so that Select below sees the current
 			// ticks and targets.
 			tblField.AcceptChanges();
+			// Mono 的 DataGridViewComboBoxCell 把下拉中选定的显示文字（如“题目内容”）存为值，换回字段名
+			foreach(DataRow dr in tblField.Rows)
+				foreach(MyListItem item in lstFields)
+					if(dr["TargetField"].ToString()==item.TextField) dr["TargetField"] = item.ValueField;
 			
 			//检验题目内容字段
 			DataRow[] rows = tblField.Select("TargetField='Descript'");
