@@ -495,7 +495,12 @@ namespace Lorririx.NetExam.BLL
 		private void DoAddImport()
 		{
             QuestionStoreBll qsb = new QuestionStoreBll();
-            qsb.ImportQuestions(StoreId, tblData);
+            // 未选中（没有对应字段）的源列不是题目表的列，不发送，否则每一行都插入失败；
+            // 从副本中去掉（Mono 的表格在所绑定的表少了列后重绘即出错）
+            DataTable tbl = tblData.Copy();
+            for (int i = tbl.Columns.Count - 1; i >= 0; i--)
+                if (!QuestionFieldBinder.getQuestionFieldDictionary().ContainsKey(tbl.Columns[i].ColumnName)) tbl.Columns.RemoveAt(i);
+            qsb.ImportQuestions(StoreId, tbl);
 		}
 		/// <summary>
 		/// Each row's question type is converted to a code. Rows whose type comes back "(未知)" or
