@@ -14,9 +14,6 @@ namespace Lorririx.API.Common
     /// </summary>
     public class DataImport
     {
-        // Stdnt_BaseInfo 的字段：导入时只发送这些列（未对应的源列不发送）
-        private static readonly string[] StudentFields = { "StudentId", "SchoolId", "Name", "Sex", "GroupId", "Photo", "ExamneeId" };
-
         #region Excel / Word
         /// <summary>
         /// 取得 Excel 文件的工作表列表
@@ -283,15 +280,26 @@ namespace Lorririx.API.Common
         /// <returns>导入的记录数</returns>
         public int ExecuteImport(DataTable tbl)
         {
+            return ExecuteImport(tbl, "Stdnt_BaseInfo");
+        }
+
+        /// <summary>
+        /// 将数据表导入服务器的指定表（只发送该表中有的列，未对应的源列不发送）
+        /// </summary>
+        /// <param name="tbl">列名已对应为目标表字段的数据</param>
+        /// <param name="tblName">目标表（考生表 Stdnt_BaseInfo、考点表 Schl_BaseInfo）</param>
+        /// <returns>导入的记录数</returns>
+        public int ExecuteImport(DataTable tbl, string tblName)
+        {
+            DataColumnCollection fields = RemoteUniDac.ExecuteQuery("select * from " + tblName + " where 1=0", tblName).Tables[0].Columns;
             DataTable data = tbl.Copy();
-            data.TableName = "Stdnt_BaseInfo";
+            data.TableName = tblName;
             for (int i = data.Columns.Count - 1; i >= 0; i--)
             {
-                string name = data.Columns[i].ColumnName;
-                if (!Array.Exists(StudentFields, f => string.Equals(f, name, StringComparison.OrdinalIgnoreCase)))
+                if (!fields.Contains(data.Columns[i].ColumnName))
                     data.Columns.RemoveAt(i);
             }
-            return RemoteUniDac.ImportInto(data, "Stdnt_BaseInfo");
+            return RemoteUniDac.ImportInto(data, tblName);
         }
 
         /// <summary>

@@ -26,6 +26,8 @@ namespace Lorririx.API.Common
         private string strTableName;
         // 目标表主键字段
         private string strKeyField;
+        // 目标表名称字段（表格 ColName 列的字段：考生为 Name，考点为 SchoolName）
+        private string strNameField;
 
         /// <summary>
         /// One MyListItem per target grid column (header text, data property name). It feeds
@@ -62,6 +64,7 @@ namespace Lorririx.API.Common
 
                 // Key column that FieldChecked requires the user to map.
                 strKeyField = _strKeyField;
+                strNameField = _dgv.Columns["ColName"].DataPropertyName;
 
                 // 分组信息
                 tblGroup = (DataTable)((DataGridViewComboBoxColumn)_dgv.Columns["ColGroup"]).DataSource;
@@ -442,7 +445,7 @@ namespace Lorririx.API.Common
             {
                 iCount++;
                 // 最后一个空记录--flase
-                if (dr["StudentId"].ToString().Trim() == "" && dr["Name"].ToString().Trim() == "")
+                if (dr[strKeyField].ToString().Trim() == "" && dr[strNameField].ToString().Trim() == "")
                 {
                     // Rows were committed by AcceptChanges in BrowserData, so Delete only marks
                     // them Deleted and the foreach keeps working. They are dropped when DoImport
@@ -453,7 +456,7 @@ namespace Lorririx.API.Common
                     iCount--;
                     continue;
                 }
-                else if (dr["StudentId"].ToString().Trim() == "" || dr["Name"].ToString().Trim() == "")
+                else if (dr[strKeyField].ToString().Trim() == "" || dr[strNameField].ToString().Trim() == "")
                 {
                     MessageBox.Show("记录" + iCount.ToString() + "：考号或姓名 不允许为空。");
                     dgvData.FirstDisplayedScrollingRowIndex = iCount - 1;
@@ -462,7 +465,8 @@ namespace Lorririx.API.Common
 
                 // GroupId arrives as a group name and is replaced in place by its id. A name that
                 // is not found is kept as it is.
-                dr["GroupId"] = getGroupIdByName(dr["GroupId"].ToString().Trim());
+                if (tblData.Columns.Contains("GroupId"))
+                    dr["GroupId"] = getGroupIdByName(dr["GroupId"].ToString().Trim());
             }
 
             return true;
@@ -532,14 +536,15 @@ namespace Lorririx.API.Common
 
             if (!SysEnv.IsReg && dataImport.getStudentCount() + iCount > 5)
             {
-                MessageBox.Show("对不起，试用版最多只能录入5个考生。");
+                // 由 PerformStep 报告“导入失败”，不再接着报告导入成功
+                throw new Exception("对不起，试用版最多只能录入5个考生。");
             }
             else
             {
                 // Runs only when registered, or when the total stays within five. For example, 3
                 // stored plus 3 new makes 6, which is refused, while 2 plus 3 makes 5, which is
                 // allowed.
-                dataImport.ExecuteImport(tblData);
+                dataImport.ExecuteImport(tblData, strTableName);
             }
         }
         #endregion
