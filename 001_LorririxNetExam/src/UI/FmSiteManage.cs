@@ -20,6 +20,8 @@ namespace Lorririx.NetExam.UI
         public FmSiteManage()
         {
             InitializeComponent();
+            // Mono：从不是末行的行直接点新行时表格错乱（多出空行、键入无效或异常退出），先把当前位置移到末行
+            dgvSchool.MouseDown += delegate(object s, MouseEventArgs me) { if (dgvSchool.HitTest(me.X, me.Y).RowIndex == dgvSchool.NewRowIndex && dv.Count > 0) BindingContext[dv].Position = dv.Count - 1; };
             school = new SchoolEntity();
             LoadSchoolData("");
             bindSchoolTree();
@@ -28,11 +30,12 @@ namespace Lorririx.NetExam.UI
 
         private void LoadSchoolData(string rowfilter)
         {
-            
+            // Mono 换数据源时把编辑中的文字写入新数据的同一行，先结束编辑
+            dgvSchool.CurrentCell = null;
             ds = SchoolLogic.ReadZoneTreeData(SysEnv.ProdID);
-            // The view is sorted by SchoolId and shows only current rows, so deleted rows drop out
-            // of the grid.
-            dv = new DataView(ds.Tables["Schl_Baseinfo"], rowfilter, "SchoolId", DataViewRowState.CurrentRows);
+            // The view shows only current rows, so deleted rows drop out of the grid.
+            // Mono 的表格在排序的视图中新增行时反复提交空行，因此不排序
+            dv = new DataView(ds.Tables["Schl_Baseinfo"], rowfilter, "", DataViewRowState.CurrentRows);
             dgvSchool.AutoGenerateColumns = false;
             dgvSchool.DataSource = dv;
             // The freshly read data is marked unchanged, so GetChanges later reports only the
@@ -130,7 +133,7 @@ namespace Lorririx.NetExam.UI
             try
             {
                 string key = EscapeLikeValue(cmbSearchKey.Text.Trim());
-                dv.RowFilter = "SchoolId like '%" + key + "%' or Name like '%" + key + "%'";
+                dv.RowFilter = "SchoolId like '%" + key + "%' or SchoolName like '%" + key + "%'";
             }
             catch
             {
@@ -192,7 +195,7 @@ namespace Lorririx.NetExam.UI
         private void cmbSearchKey_TextChanged(object sender, EventArgs e)
         {
             string key = EscapeLikeValue(cmbSearchKey.Text.Trim());
-            dv.RowFilter = "SchoolId like '%" + key + "%' or Name like '%" + key + "%'";
+            dv.RowFilter = "SchoolId like '%" + key + "%' or SchoolName like '%" + key + "%'";
         }
 
         private void tBtnSave_Click(object sender, EventArgs e)
@@ -221,6 +224,8 @@ namespace Lorririx.NetExam.UI
         {
             //关掉对DataGridView编辑，将DataTable中的新值写入DataTable并赋给数据集  
             this.dgvSchool.CurrentCell = null;
+            // Mono 结束单元格编辑时不提交正在新增的行
+            this.BindingContext[dv].EndCurrentEdit();
             // GetChanges returns null when nothing was added, modified or deleted. In that case
             // Save returns 0 and no message is shown.
             DataTable dt = ds.Tables["Schl_BaseInfo"].GetChanges();
@@ -231,6 +236,9 @@ namespace Lorririx.NetExam.UI
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
+                        // 删除的考点已在服务器上删除；没有考点代号的行（如 Mono 进入新行时提交的空行）不保存
+                        if (dr.RowState == DataRowState.Deleted || dr["SchoolId"].ToString().Trim() == "")
+                            continue;
                         if (dr.RowState == DataRowState.Added)//新增
                         {
                             // Added rows get an empty ID, which sets them apart from modified rows
@@ -325,7 +333,9 @@ namespace Lorririx.NetExam.UI
                 string studentno=dgvSchool.Rows[e.RowIndex].Cells[0].Value.ToString();
                 // The whole table is searched, not just the filtered view, so codes in other zones
                 // also count as duplicates.
-                if (this.dv != null && this.dv.Table.Select("SchoolId='" + studentno.Replace("'", "''") + "'").Length > 0)
+                // Mono 提交未改动的单元格时也引发本事件，此时找到的是本行自己
+                DataRow[] same = this.dv == null ? new DataRow[0] : this.dv.Table.Select("SchoolId='" + studentno.Replace("'", "''") + "'");
+                if (same.Length > 1 || same.Length == 1 && (e.RowIndex >= dv.Count || same[0] != dv[e.RowIndex].Row))
                 {
                     MessageBox.Show("考点代号重复!");
                     dgvSchool.Rows[e.RowIndex].Cells[0].Selected = true;
