@@ -222,7 +222,8 @@ namespace Lorririx.NetExam.UI
                 System.Threading.Thread.Sleep(1000);
                 // GetNextRow gives the row after the current one. On the last row it returns -1,
                 // the indexing below throws, and the catch ends the step.
-                int i = dgvStudent.Rows.GetNextRow(dgvStudent.CurrentRow.Index, DataGridViewElementStates.None);
+                // Mono 的 GetNextRow 按 None 过滤时找不到任何行，按可见行找
+                int i = dgvStudent.Rows.GetNextRow(dgvStudent.CurrentRow.Index, DataGridViewElementStates.Visible);
                 dgvStudent.Rows[i-1].Selected = false;
                 dgvStudent.Rows[i].Selected = true;
                 dgvStudent.CurrentCell = dgvStudent[2, i];
@@ -247,7 +248,7 @@ namespace Lorririx.NetExam.UI
                 student.考号 = dr["StudentId"].ToString().Trim();
                 student.姓名 = dr["Name"].ToString().Trim();
                 student.性别 = dr["Sex"].ToString().Trim();
-                student.组别= dgvStudent.CurrentRow.Cells["colGroup"].FormattedValue.ToString();
+                // 本页表格没有组别列（取列时异常，照片和属性表都不显示），组别不填
                 // A DBNull photo converts to an empty string, which takes the no-photo branch.
                 if (dr["Photo"].ToString().Length > 0)
                 {
