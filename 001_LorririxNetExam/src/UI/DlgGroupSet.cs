@@ -38,6 +38,8 @@ namespace Lorririx.NetExam.UI
             // Windows 窗体设计器支持所必需的
             //
             InitializeComponent();
+            // Mono：从不是末行的行直接点新行时表格错乱（多出空行、键入无效或异常退出），先把当前位置移到末行
+            dgvGroup.MouseDown += delegate(object s, MouseEventArgs me) { if (dgvGroup.HitTest(me.X, me.Y).RowIndex == dgvGroup.NewRowIndex && dv.Count > 0) BindingContext[dv].Position = dv.Count - 1; };
         }
 
         /// <summary>
@@ -184,6 +186,8 @@ namespace Lorririx.NetExam.UI
         //数据绑定
         private void DataBind()
         {
+            // Mono 换数据源时把编辑中的文字写入新数据的同一行，先结束编辑
+            dgvGroup.CurrentCell = null;
             ds = StudentLogic.ReadGroupInfo();
             dv = new DataView(ds.Tables["Stdnt_Group"], "", "", DataViewRowState.CurrentRows);
             this.dgvGroup.AutoGenerateColumns = false;
@@ -194,6 +198,9 @@ namespace Lorririx.NetExam.UI
  
         private void btnSave_Click(object sender, EventArgs e)
         {
+            // 结束编辑并提交正在新增的行（Mono 点按钮时不结束表格的编辑）
+            dgvGroup.CurrentCell = null;
+            this.BindingContext[dv].EndCurrentEdit();
             DataTable dt = ds.Tables["Stdnt_Group"].GetChanges();
             if (dt != null)//判断datatable是否含有已修改过的行
             {
