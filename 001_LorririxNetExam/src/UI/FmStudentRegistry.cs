@@ -35,6 +35,22 @@ namespace Lorririx.NetExam.UI
         public FmStudentRegistry()
         {
             InitializeComponent();
+            // Mono：从不是末行的行直接点新行时表格错乱（多出空行、键入无效或异常退出），先把当前位置移到末行
+            dgvStudent.MouseDown += delegate(object s, MouseEventArgs me) { if (dgvStudent.HitTest(me.X, me.Y).RowIndex == dgvStudent.NewRowIndex && dv.Count > 0) BindingContext[dv].Position = dv.Count - 1; };
+            // Mono 在表格中新增行时不引发 RowsAdded
+            dgvStudent.UserAddedRow += delegate { tBtnSave.Enabled = true; };
+            // Mono 的下拉列不按 DisplayMember/ValueMember 转换：显示时把组号换成组名，选定组名后存组号
+            dgvStudent.CellFormatting += delegate(object s, DataGridViewCellFormattingEventArgs fe)
+            {
+                DataRow[] g = fe.ColumnIndex == ColGroup.Index && ColGroup.DataSource != null ? ((DataTable)ColGroup.DataSource).Select("GroupId='" + Convert.ToString(fe.Value).Replace("'", "''") + "'") : new DataRow[0];
+                if (g.Length > 0) { fe.Value = g[0]["GroupName"]; fe.FormattingApplied = true; }
+            };
+            dgvStudent.CellValueChanged += delegate(object s, DataGridViewCellEventArgs ce)
+            {
+                if (ce.ColumnIndex != ColGroup.Index || ce.RowIndex < 0) return;
+                string v = Convert.ToString(dgvStudent[ce.ColumnIndex, ce.RowIndex].Value), id = new DataImport().getGroupIdByName((DataTable)ColGroup.DataSource, v);
+                if (id != v) dgvStudent[ce.ColumnIndex, ce.RowIndex].Value = id;
+            };
             InitializeData();
         }
 
@@ -113,6 +129,8 @@ namespace Lorririx.NetExam.UI
             {
                 // This reloads the whole table from storage. Unsaved edits in the old data set are
                 // dropped.
+                // Mono 换数据源时把编辑中的文字写入新数据的同一行，先结束编辑
+                dgvStudent.CurrentCell = null;
                 ds = StudentLogic.ReadStudents();
                
                 // Example: rowfilter "GroupId = 'G1'" shows only rows of group G1. An empty string
@@ -341,7 +359,8 @@ namespace Lorririx.NetExam.UI
                 Thread.Sleep(1000);
                 // Moves to the next student so photos can be taken in a run. On the last row the
                 // exception is caught and the cursor stays put.
-                int Index = dgvStudent.Rows.GetNextRow(dgvStudent.CurrentRow.Index, DataGridViewElementStates.None);
+                // Mono 的 GetNextRow 按 None 过滤时找不到任何行，按可见行找
+                int Index = dgvStudent.Rows.GetNextRow(dgvStudent.CurrentRow.Index, DataGridViewElementStates.Visible);
                 dgvStudent.Rows[Index - 1].Selected = false;
                 dgvStudent.Rows[Index].Selected = true;
                 dgvStudent.CurrentCell = dgvStudent[2, Index];
@@ -434,7 +453,8 @@ namespace Lorririx.NetExam.UI
                 // Name like '%张%')". The placeholder text adds no condition.
                 strRowFilter = strGroupId == "" ? "" : "GroupId = '" + strGroupId + "'";
                
-                if (cmbSearchKey.Text != "(考号或姓名)")
+                // 空文字与提示文字一样不加条件，进入搜索框时不重新过滤
+                if (cmbSearchKey.Text != "(考号或姓名)" && cmbSearchKey.Text != "")
                 {
                     if (strRowFilter != "")
                         strRowFilter += " and ";
@@ -442,8 +462,11 @@ namespace Lorririx.NetExam.UI
                        " or Name like '%" + cmbSearchKey.Text.Replace("(考号或姓名)", "").Replace("'", "''") + "%')";
                 }
                 // This can fire during InitializeComponent, before the view exists.
-                if (dv != null)
+                if (dv != null && dv.RowFilter != strRowFilter)
                     dv.RowFilter = strRowFilter;
+                // Mono 的表格重新过滤后进入编辑并取走焦点，键入的文字会写进表格
+                cmbSearchKey.Focus();
+                cmbSearchKey.SelectionStart = cmbSearchKey.Text.Length;
             }
             catch
             {
@@ -473,9 +496,12 @@ namespace Lorririx.NetExam.UI
             // Clearing the current cell ends any edit in progress, so its value is in the table
             // before GetChanges.
             dgvStudent.CurrentCell = null;
+            // Mono 结束单元格编辑时不提交正在新增的行
+            this.BindingContext[dv].EndCurrentEdit();
 
             // An unregistered copy refuses to save once the table holds more than 5 rows.
-            if (!SysEnv.IsReg && SysEnv.RegCode == string.Empty&&ds.Tables["Stdnt_BaseInfo"].Rows.Count>5)
+            // 考号和姓名都为空的行（Mono 进入新行时提交的空行）不算考生
+            if (!SysEnv.IsReg && SysEnv.RegCode == string.Empty&&ds.Tables["Stdnt_BaseInfo"].Select("isnull(StudentId,'')<>'' or isnull(Name,'')<>''").Length>5)
             {
                 MessageBox.Show("抱歉,未注册版本最多只能录入5个考生。");
                 return 0;
@@ -493,6 +519,9 @@ namespace Lorririx.NetExam.UI
                 {
                     foreach (DataRow row in tbl.Rows)
                     {
+                        // 考号和姓名都为空的行（如 Mono 进入新行时提交的空行）不保存，与拖入导入时忽略空记录一样
+                        if (row["StudentId"].ToString().Trim() == "" && row["Name"].ToString().Trim() == "")
+                            continue;
                         //判断合法性
                         if (row["StudentId"] == null || row["StudentId"].ToString().Trim() == "")
                         {
@@ -638,7 +667,8 @@ namespace Lorririx.NetExam.UI
                 dv[dgvStudent.CurrentRow.Index].Row["StudentId"] = student.考号;
                 dv[dgvStudent.CurrentRow.Index].Row["Name"] = student.姓名;
                 dv[dgvStudent.CurrentRow.Index].Row["Sex"] = student.性别;
-                dv[dgvStudent.CurrentRow.Index].Row["GroupId"] = student.组别;
+                // 属性表中的组别是组名，存为组号
+                dv[dgvStudent.CurrentRow.Index].Row["GroupId"] = new DataImport().getGroupIdByName((DataTable)ColGroup.DataSource, student.组别);
                 dv[dgvStudent.CurrentRow.Index].Row["ExamneeId"] = student.密码;
             }
             catch
