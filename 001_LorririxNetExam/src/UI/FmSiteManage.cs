@@ -196,6 +196,9 @@ namespace Lorririx.NetExam.UI
         {
             string key = EscapeLikeValue(cmbSearchKey.Text.Trim());
             dv.RowFilter = "SchoolId like '%" + key + "%' or SchoolName like '%" + key + "%'";
+            // Mono 的表格重新过滤后进入编辑并取走焦点，键入的文字会写进表格
+            cmbSearchKey.Focus();
+            cmbSearchKey.SelectionStart = cmbSearchKey.Text.Length;
         }
 
         private void tBtnSave_Click(object sender, EventArgs e)
