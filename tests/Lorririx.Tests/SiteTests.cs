@@ -1,0 +1,87 @@
+using System.Data;
+using System.Windows.Forms;
+using Lorririx.API.Common;
+using Lorririx.NetExam.BLL;
+using Lorririx.NetExam.UI;
+using Xunit;
+
+namespace Lorririx.Tests
+{
+    /// <summary>
+    /// 考点管理：考点窗体的保存、删除，以及导入向导写入考点表
+    /// </summary>
+    [Collection("Server")]
+    public class SiteTests
+    {
+        public SiteTests(ServerFixture server)
+        {
+            RemoteUniDac.ExecCommand("delete from Schl_BaseInfo");
+        }
+
+        private static string Scalar(string sql)
+        {
+            return RemoteUniDac.ExecuteScalar(sql);
+        }
+
+        // 窗体未显示时 Mono 表格首格的编辑框是空的，测试先退出这一编辑（相当于按 Esc），否则空值写回该行
+
+        [Fact]
+        public void SiteFormSavesNewAndEditedSitesAndSkipsBlankAndDeletedRows()
+        {
+            SchoolEntity first = new SchoolEntity();
+            first.ID = "";
+            first.SchoolId = "K1";
+            first.SchoolName = "一中";
+            Assert.True(SchoolLogic.SaveSchoolInfo(first));
+            Assert.True(SchoolLogic.SaveSchoolInfo(new SchoolEntity { ID = "", SchoolId = "K2", SchoolName = "二中" }));
+            RemoteUniDac.ExecCommand("insert into Stdnt_BaseInfo(StudentId,Name) values('KS1','a')");
+
+            using (FmSiteManage fm = new FmSiteManage())
+            {
+                StudentTests.Field<DataGridView>(fm, "dgvSchool").CancelEdit();
+                DataTable tbl = StudentTests.Field<DataSet>(fm, "ds").Tables["Schl_BaseInfo"];
+                tbl.Select("SchoolId='K1'")[0]["Address"] = "东街";
+                // 已在服务器删除的考点不再保存
+                Assert.True(SchoolLogic.DeleteSchool("'K2'"));
+                tbl.Select("SchoolId='K2'")[0].Delete();
+                DataRow added = tbl.NewRow();
+                added["SchoolId"] = "K3";
+                added["SchoolName"] = "三中";
+                added["Telephone"] = "123";
+                tbl.Rows.Add(added);
+                tbl.Rows.Add(tbl.NewRow());
+
+                Assert.Equal(2, StudentTests.Call(fm, "Save"));
+            }
+            Assert.Equal("K1,K3", Scalar("select group_concat(SchoolId) from (select SchoolId from Schl_BaseInfo order by SchoolId)"));
+            Assert.Equal("东街", Scalar("select Address from Schl_BaseInfo where SchoolId='K1'"));
+            Assert.Equal("三中|123", Scalar("select SchoolName||'|'||Telephone from Schl_BaseInfo where SchoolId='K3'"));
+            // 保存考点时考生都归入该考点
+            Assert.Equal("K3", Scalar("select SchoolId from Stdnt_BaseInfo where StudentId='KS1'"));
+        }
+
+        [Fact]
+        public void ImportWizardOfTheSiteFormWritesSites()
+        {
+            // 未注册时考生已满 5 人，照样可以导入考点
+            Assert.False(SysEnv.IsReg);
+            RemoteUniDac.ExecCommand("delete from Stdnt_BaseInfo");
+            for (int i = 1; i <= 5; i++)
+                RemoteUniDac.ExecCommand("insert into Stdnt_BaseInfo(StudentId,Name) values('MS" + i + "','a')");
+            using (FmSiteManage fm = new FmSiteManage())
+            using (DlgImport dlg = new DlgImport(StudentTests.Field<DataGridView>(fm, "dgvSchool"), "Schl_BaseInfo", "SchoolId"))
+            {
+                DataTable data = StudentTests.Field<DataTable>(dlg, "tblData");
+                data.Columns.Add("SchoolId");
+                data.Columns.Add("SchoolName");
+                data.Columns.Add("备注");
+                data.Rows.Add("M1", "实验中学", "不是考点表的字段");
+                data.Rows.Add("", "", "");
+                data.AcceptChanges();
+                Assert.True((bool)StudentTests.Call(dlg, "CheckData"));
+                StudentTests.Call(dlg, "DoImport");
+            }
+            Assert.Equal("M1|实验中学", Scalar("select group_concat(SchoolId||'|'||SchoolName) from Schl_BaseInfo"));
+        }
+    }
+}

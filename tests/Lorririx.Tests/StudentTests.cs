@@ -1,0 +1,180 @@
+using System;
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using Lorririx.API.Common;
+using Lorririx.NetExam.BLL;
+using Lorririx.NetExam.UI;
+using Xunit;
+
+namespace Lorririx.Tests
+{
+    /// <summary>
+    /// 考生报名：考生登记窗体、分组、照片、批量修改和导入向导，经管理端的类访问服务器
+    /// （窗体的私有方法按窗体自己的顺序调用，避开会弹出对话框的按钮）
+    /// </summary>
+    [Collection("Server")]
+    public class StudentTests
+    {
+        public StudentTests(ServerFixture server)
+        {
+            // 未注册：考生不超过 5 人；每个测试从空的考生表开始
+            Assert.False(SysEnv.IsReg);
+            RemoteUniDac.ExecCommand("delete from Stdnt_BaseInfo");
+        }
+
+        internal static object Call(object o, string method, params object[] args)
+        {
+            try
+            {
+                return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        internal static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static string Scalar(string sql)
+        {
+            return RemoteUniDac.ExecuteScalar(sql);
+        }
+
+        [Fact]
+        public void RegistrySavesAddedAndEditedCandidatesAndSkipsBlankRows()
+        {
+            StudentLogic.CommitSql(new[] { "insert into Stdnt_BaseInfo(StudentId,Name) values('S100','旧名')" });
+            using (FmStudentRegistry fm = new FmStudentRegistry())
+            {
+                // 窗体未显示时 Mono 表格首格的编辑框是空的：先退出这一编辑（相当于按 Esc），否则保存时空考号写回该行
+                Field<DataGridView>(fm, "dgvStudent").CancelEdit();
+                DataTable tbl = Field<DataSet>(fm, "ds").Tables["Stdnt_BaseInfo"];
+                tbl.Rows[0]["StudentId"] = "S101";
+                tbl.Rows[0]["Name"] = "张三";
+                DataRow added = tbl.NewRow();
+                added["StudentId"] = "S102";
+                added["Name"] = "李四";
+                added["Sex"] = "女";
+                added["ExamneeId"] = "pw";
+                tbl.Rows.Add(added);
+                // Mono 进入新行时提交的空行
+                tbl.Rows.Add(tbl.NewRow());
+
+                Assert.Equal(2, Call(fm, "SaveStudent"));
+            }
+            Assert.Equal("2", Scalar("select count(*) from Stdnt_BaseInfo"));
+            Assert.Equal("张三", Scalar("select Name from Stdnt_BaseInfo where StudentId='S101'"));
+            Assert.Equal("女|pw", Scalar("select Sex||'|'||ExamneeId from Stdnt_BaseInfo where StudentId='S102'"));
+        }
+
+        [Fact]
+        public void SelectedCandidatesAreDeleted()
+        {
+            StudentLogic.CommitSql(new[] { "insert into Stdnt_BaseInfo(StudentId,Name) values('D1','a')",
+                "insert into Stdnt_BaseInfo(StudentId,Name) values('D2','b')", "insert into Stdnt_BaseInfo(StudentId,Name) values('D3','c')" });
+            Assert.True(StudentLogic.DelStudentInfo("'D1','D3'"));
+            Assert.Equal("D2", Scalar("select group_concat(StudentId) from Stdnt_BaseInfo"));
+            Assert.False(StudentLogic.DelStudentInfo("'D1'"));
+        }
+
+        [Fact]
+        public void CandidateWithTheSameNumberIsRefused()
+        {
+            StudentEntity s = new StudentEntity();
+            s.考号 = "A1";
+            s.姓名 = "王五";
+            StudentLogic.Add(s);
+            Exception e = Assert.Throws<Exception>(() => StudentLogic.Add(s));
+            Assert.Equal("考号重复！", e.Message);
+        }
+
+        [Fact]
+        public void GroupsAreAddedRenamedAndDeletedWithTheirCandidates()
+        {
+            RemoteUniDac.ExecCommand("delete from Stdnt_Group where GroupId like 'T%'");
+            // 与设置分组对话框保存时一样：新增与改名的语句一次提交
+            Assert.True(StudentLogic.CommitSql(new[] { StudentLogic.getInsertGroupSql("T1", "一组"), StudentLogic.getInsertGroupSql("T2", "二组"),
+                "insert into Stdnt_BaseInfo(StudentId,Name,GroupId) values('G1','a','T1')", "insert into Stdnt_BaseInfo(StudentId,Name,GroupId) values('G2','b','T2')" }) > 0);
+            Assert.True(StudentLogic.CommitSql(new[] { StudentLogic.getUpdateGroupSql("T1", "T9", "九组") }) > 0);
+            Assert.Equal("九组", Scalar("select GroupName from Stdnt_Group where GroupId='T9'"));
+            Assert.Equal("T9", Scalar("select GroupId from Stdnt_BaseInfo where StudentId='G1'"));
+
+            StudentLogic.DelGroup("T2");
+            Assert.Equal("T9", Scalar("select group_concat(GroupId) from Stdnt_Group where GroupId like 'T%'"));
+            Assert.Equal("", Scalar("select GroupId from Stdnt_BaseInfo where StudentId='G2'"));
+        }
+
+        [Fact]
+        public void PhotoIsStoredOnlyForAnExistingCandidateAndCleared()
+        {
+            StudentLogic.CommitSql(new[] { "insert into Stdnt_BaseInfo(StudentId,Name) values('P1','a')" });
+            byte[] photo = { 0x42, 0x4D, 1, 2, 3 };
+            Assert.True(StudentLogic.UpdatePhoto(photo, "P1"));
+            // 批量导入照片时据此报告“无此考生”
+            Assert.False(StudentLogic.UpdatePhoto(photo, "P9"));
+            Assert.Equal("5", Scalar("select length(Photo) from Stdnt_BaseInfo where StudentId='P1'"));
+            StudentLogic.ClearPhoto("P1");
+            Assert.Equal("", Scalar("select Photo from Stdnt_BaseInfo where StudentId='P1'"));
+        }
+
+        [Fact]
+        public void BatchEditChangesOnlyTheRowsInView()
+        {
+            StudentLogic.CommitSql(new[] { "insert into Stdnt_BaseInfo(StudentId,Name,ExamneeId) values('B1','一','x')",
+                "insert into Stdnt_BaseInfo(StudentId,Name,ExamneeId) values('B2','二','x')", "insert into Stdnt_BaseInfo(StudentId,Name,ExamneeId) values('C1','三','x')" });
+            using (FmStudentRegistry fm = new FmStudentRegistry())
+            {
+                DataView dv = Field<DataView>(fm, "dv");
+                dv.RowFilter = "StudentId like 'B%'";
+                using (DlgBatchUpdate dlg = new DlgBatchUpdate(Field<DataGridView>(fm, "dgvStudent"), dv))
+                {
+                    ComboBox field = Field<ComboBox>(dlg, "cmbField");
+                    field.SelectedIndex = field.Items.IndexOf("登录密码");
+                    Field<TextBox>(dlg, "txtValue").Text = "123";
+                    Call(dlg, "btnOK_Click", null, EventArgs.Empty);
+                    Assert.Equal(DialogResult.OK, dlg.DialogResult);
+                }
+                DataTable tbl = dv.Table;
+                Assert.Equal(new[] { "123", "123", "x" }, new[] { tbl.Select("StudentId='B1'")[0]["ExamneeId"], tbl.Select("StudentId='B2'")[0]["ExamneeId"], tbl.Select("StudentId='C1'")[0]["ExamneeId"] });
+
+                Assert.Equal(2, Call(fm, "SaveStudent"));
+            }
+            Assert.Equal("123", Scalar("select ExamneeId from Stdnt_BaseInfo where StudentId='B2'"));
+        }
+
+        // 导入向导：空记录忽略、组名换成组号，未注册时导入后超过 5 人则拒绝（由向导报告“导入失败”）
+        [Fact]
+        public void ImportWizardSkipsBlankRecordsAndKeepsTheTrialLimit()
+        {
+            RemoteUniDac.ExecCommand("delete from Stdnt_Group where GroupId='W1'");
+            StudentLogic.CommitSql(new[] { StudentLogic.getInsertGroupSql("W1", "导入组") });
+            using (FmStudentRegistry fm = new FmStudentRegistry())
+            using (DlgImport dlg = new DlgImport(Field<DataGridView>(fm, "dgvStudent"), "Stdnt_BaseInfo", "StudentId"))
+            {
+                DataTable data = Field<DataTable>(dlg, "tblData");
+                data.Columns.Add("StudentId");
+                data.Columns.Add("Name");
+                data.Columns.Add("GroupId");
+                for (int i = 1; i <= 5; i++)
+                    data.Rows.Add("I" + i, "考生" + i, "导入组");
+                data.Rows.Add("", "", "");
+                data.AcceptChanges();
+                Assert.True((bool)Call(dlg, "CheckData"));
+                Call(dlg, "DoImport");
+                Assert.Equal("5", Scalar("select count(*) from Stdnt_BaseInfo"));
+                Assert.Equal("W1", Scalar("select GroupId from Stdnt_BaseInfo where StudentId='I3'"));
+
+                data.Rows.Clear();
+                data.Rows.Add("I6", "考生6", "");
+                Exception e = Assert.Throws<Exception>(() => Call(dlg, "DoImport"));
+                Assert.Equal("对不起，试用版最多只能录入5个考生。", e.Message);
+                Assert.Equal("5", Scalar("select count(*) from Stdnt_BaseInfo"));
+            }
+        }
+    }
+}
