@@ -378,7 +378,7 @@ namespace Lorririx.Tests
             Assert.Equal("北京|上海", Subject(paper, "4").Attributes["Key"].Value);
             string image = Subject(paper, "1").SelectSingleNode("Descript/@Image").Value;
             Assert.Equal(new byte[] { 137, 80, 78, 71, 1, 2, 3 }, media[image]);
-            Assert.Equal("1|127.0.0.1|2", Scalar("select OnlineState||'|'||ComputeName||'|'||RetryTimes from Stdnt_ExamInfo where StudentId='" + sid + "' and ExamId='" + e.ExamId + "'"));
+            Assert.Equal("1|" + SysEnv.RemoteServerIP + "|2", Scalar("select OnlineState||'|'||ComputeName||'|'||RetryTimes from Stdnt_ExamInfo where StudentId='" + sid + "' and ExamId='" + e.ExamId + "'"));
 
             // 答了一题后中断：以状态 4 再次开始时拿回原卷和答案，不带状态时重新出卷
             Answer(paper, e.QuesId["1"], "C", "0");
