@@ -797,7 +797,8 @@ namespace Lorririx.API.Common
 				{	
 					xmlPaper.WriteTo(xmlTextWriter);
 					xmlTextWriter.Flush();
-					xmlTextWriter.Close();
+					clientSocket.Client.Shutdown(SocketShutdown.Send);
+					strResponse = sr.ReadLine();
 				}
 				return	strResponse;
 			}
