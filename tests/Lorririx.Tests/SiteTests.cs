@@ -61,9 +61,9 @@ namespace Lorririx.Tests
         }
 
         [Fact]
-        public void ImportWizardOfTheSiteFormWritesSites()
+        public void ImportWizardOfTheSiteFormWritesSitesWithinTheTrialLimit()
         {
-            // 未注册时考生已满 5 人，照样可以导入考点
+            // 未注册时已存考生数加导入的行数超过 5 则拒绝，导入考点也一样
             Assert.False(SysEnv.IsReg);
             RemoteUniDac.ExecCommand("delete from Stdnt_BaseInfo");
             for (int i = 1; i <= 5; i++)
@@ -79,6 +79,10 @@ namespace Lorririx.Tests
                 data.Rows.Add("", "", "");
                 data.AcceptChanges();
                 Assert.True((bool)StudentTests.Call(dlg, "CheckData"));
+                Assert.Equal("对不起，试用版最多只能录入5个考生。", Assert.Throws<System.Exception>(() => StudentTests.Call(dlg, "DoImport")).Message);
+                Assert.Equal("0", Scalar("select count(*) from Schl_BaseInfo"));
+
+                RemoteUniDac.ExecCommand("delete from Stdnt_BaseInfo where StudentId=@s", new[] { new SerialParameter("@s", "MS5") });
                 StudentTests.Call(dlg, "DoImport");
             }
             Assert.Equal("M1|实验中学", Scalar("select group_concat(SchoolId||'|'||SchoolName) from Schl_BaseInfo"));

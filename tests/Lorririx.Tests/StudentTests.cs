@@ -46,7 +46,7 @@ namespace Lorririx.Tests
         }
 
         [Fact]
-        public void RegistrySavesAddedAndEditedCandidatesAndSkipsBlankRows()
+        public void RegistrySavesAddedAndEditedCandidatesAndDropsBlankRows()
         {
             StudentLogic.CommitSql(new[] { "insert into Stdnt_BaseInfo(StudentId,Name) values('S100','旧名')" });
             using (FmStudentRegistry fm = new FmStudentRegistry())
@@ -62,12 +62,20 @@ namespace Lorririx.Tests
                 added["Sex"] = "女";
                 added["ExamneeId"] = "pw";
                 tbl.Rows.Add(added);
-                // Mono 进入新行时提交的空行
+                // Mono 进入新行时提交的空行：不保存，也不留在表中等人键入
                 tbl.Rows.Add(tbl.NewRow());
 
                 Assert.Equal(2, Call(fm, "SaveStudent"));
+                Assert.Equal(2, tbl.Rows.Count);
+                // 之后键入的考生作为新增行保存
+                DataRow typed = tbl.NewRow();
+                typed["StudentId"] = "T002";
+                typed["Name"] = "王五";
+                tbl.Rows.Add(typed);
+                Call(fm, "SaveStudent");
             }
-            Assert.Equal("2", Scalar("select count(*) from Stdnt_BaseInfo"));
+            Assert.Equal("王五", RemoteUniDac.ExecuteScalar("select Name from Stdnt_BaseInfo where StudentId=@s", new[] { new SerialParameter("@s", "T002") }));
+            Assert.Equal("3", Scalar("select count(*) from Stdnt_BaseInfo"));
             Assert.Equal("张三", Scalar("select Name from Stdnt_BaseInfo where StudentId='S101'"));
             Assert.Equal("女|pw", Scalar("select Sex||'|'||ExamneeId from Stdnt_BaseInfo where StudentId='S102'"));
         }

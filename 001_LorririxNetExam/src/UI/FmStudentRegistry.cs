@@ -499,9 +499,12 @@ namespace Lorririx.NetExam.UI
             // Mono 结束单元格编辑时不提交正在新增的行
             this.BindingContext[dv].EndCurrentEdit();
 
+            // 考号和姓名都为空的新增行（Mono 进入新行时提交的空行）不是考生：从表中去掉，以后在此键入的考生作为新增行保存
+            foreach (DataRow blank in ds.Tables["Stdnt_BaseInfo"].Select("isnull(StudentId,'')='' and isnull(Name,'')=''", "", DataViewRowState.Added))
+                blank.Delete();
+
             // An unregistered copy refuses to save once the table holds more than 5 rows.
-            // 考号和姓名都为空的行（Mono 进入新行时提交的空行）不算考生
-            if (!SysEnv.IsReg && SysEnv.RegCode == string.Empty&&ds.Tables["Stdnt_BaseInfo"].Select("isnull(StudentId,'')<>'' or isnull(Name,'')<>''").Length>5)
+            if (!SysEnv.IsReg && SysEnv.RegCode == string.Empty&&ds.Tables["Stdnt_BaseInfo"].Rows.Count>5)
             {
                 MessageBox.Show("抱歉,未注册版本最多只能录入5个考生。");
                 return 0;
@@ -519,9 +522,6 @@ namespace Lorririx.NetExam.UI
                 {
                     foreach (DataRow row in tbl.Rows)
                     {
-                        // 考号和姓名都为空的行（如 Mono 进入新行时提交的空行）不保存，与拖入导入时忽略空记录一样
-                        if (row["StudentId"].ToString().Trim() == "" && row["Name"].ToString().Trim() == "")
-                            continue;
                         //判断合法性
                         if (row["StudentId"] == null || row["StudentId"].ToString().Trim() == "")
                         {

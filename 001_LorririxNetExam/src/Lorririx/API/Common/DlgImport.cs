@@ -532,9 +532,9 @@ namespace Lorririx.API.Common
             // Drops rows that CheckData deleted, so iCount counts only the rows to be written.
             tblData.AcceptChanges();
             int iCount = tblData.Rows.Count;
-            // 如果没注册，控制数据条数（只限考生：导入考点时不计）
+            // 如果没注册，控制数据条数
 
-            if (!SysEnv.IsReg && strTableName == "Stdnt_BaseInfo" && dataImport.getStudentCount() + iCount > 5)
+            if (!SysEnv.IsReg && dataImport.getStudentCount() + iCount > 5)
             {
                 // 由 PerformStep 报告“导入失败”，不再接着报告导入成功
                 throw new Exception("对不起，试用版最多只能录入5个考生。");
