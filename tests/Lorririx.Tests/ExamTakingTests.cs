@@ -475,13 +475,16 @@ namespace Lorririx.Tests
             Exam e = Arrange();
             string sid = e.Students[1], path = e.ExamId + "\\" + sid;
             XmlDocument paper = Begin(sid, e.ExamId, null, new Dictionary<string, byte[]>());
-            Answer(paper, e.QuesId["1"], "b", "0");
-            Answer(paper, e.QuesId["2"], "AC", "0");
-            Answer(paper, e.QuesId["3"], "√", "0");
-            Answer(paper, e.QuesId["4"], "上海|北京", "0");
-            Answer(paper, e.QuesId["6"], "abc", "0");
-            Answer(paper, e.QuesId["7"], "abcd", "0");
+            Answer(paper, e.QuesId["1"], "b", "10");
+            Answer(paper, e.QuesId["2"], "AC", "10");
+            Answer(paper, e.QuesId["3"], "√", "10");
+            Answer(paper, e.QuesId["4"], "上海|北京", "10");
+            Answer(paper, e.QuesId["5"], "", "10");
+            Answer(paper, e.QuesId["6"], "abc", "10");
+            Answer(paper, e.QuesId["7"], "abcd", "10");
             Commit(path, paper, Files(e, "new1\\", "b.txt"));
+            // 交卷时的总分含操作题与打字题（都记入操作分）
+            Assert.Equal("20.0|70.0", RemoteUniDac.ExecuteScalar("select Oprate||'|'||TotalScore from Rslt_List where StudentId=@s", new[] { new SerialParameter("@s", sid) }));
 
             string date = LastDate(sid);
             XmlDocument judged = Judge(e, sid, date);

@@ -422,6 +422,11 @@ namespace Lorririx.Tests
             Assert.True(File.Exists(local));
 
             Assert.True(bll.IsValidateStoreFile(local));
+            // 不是题库的文件（服务器应答 BAD:）不能附加
+            string other = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xls");
+            File.WriteAllText(other, "考号,姓名");
+            Assert.False(bll.IsValidateStoreFile(other));
+            File.Delete(other);
             string attached = bll.AttachStore("唐诗回归" + bank, local);
             Assert.Equal("唐诗回归" + bank, RemoteUniDac.ExecuteScalar("select StoreName from Store_List where StoreId='" + attached + "'"));
             Assert.True(File.Exists(Path.Combine(server.ServerDir, "data", "store_" + attached + ".db")));

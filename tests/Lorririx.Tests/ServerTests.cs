@@ -50,6 +50,15 @@ namespace Lorririx.Tests
         }
 
         [Fact]
+        public void UnknownBankIdIsAnErrorAndTheServerGoesOn()
+        {
+            Assert.Equal("BAD:题库不存在", SocketClient.CallRemoteService("RNDPAPER:99999:x"));
+            Assert.Equal("题库不存在", SocketClient.CallRemoteService("COPYSTORE:99999:n"));
+            Assert.StartsWith("BAD:", new QuestionStoreDacRemote("99999").ExecuteScalar("select 1"));
+            Assert.Equal("1", RemoteUniDac.ExecuteScalar("select 1"));
+        }
+
+        [Fact]
         public void DataCommandsReachABankDatabase()
         {
             Assert.Equal("OK", new QuestionStoreDacRemote().CreateNewStore("admin"));

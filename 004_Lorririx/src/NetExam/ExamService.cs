@@ -500,6 +500,7 @@ namespace Lorririx.NetExam
                             scoreCalking += result;
                             break;
                         case "5":
+                        case "7":
                             scoreOprate += result;
                             break;
                         case "6":
@@ -739,7 +740,7 @@ namespace Lorririx.NetExam
             try
             {
                 string strSql = "";
-                decimal totalScore = scoreSingle + scoreMany + scoreCalking + scoreJudge + scoreApply;
+                decimal totalScore = scoreSingle + scoreMany + scoreCalking + scoreJudge + scoreOprate + scoreApply;
                 SerialParameter[] parms =
                 {
                     new SerialParameter("@p1",studentId),

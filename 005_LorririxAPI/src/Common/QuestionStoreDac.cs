@@ -6,7 +6,7 @@ using System.IO;
 namespace Lorririx.API.Common
 {
     /// <summary>
-    /// 一个题库的数据访问（服务端）。.db 题库文件用 SQLite，Access 文件与 SQL Server 题库库经 OleDbStore 访问；
+    /// 一个题库的数据访问（服务端）。SQLite 数据源的题库文件与 .db 文件用 SQLite，OLE DB 数据源的 Access 文件与 SQL Server 题库库经 OleDbStore 访问；
     /// 数据文件为空的题库（系统题库）存于系统数据库。
     /// </summary>
     public class QuestionStoreDac
@@ -26,8 +26,11 @@ namespace Lorririx.API.Common
                 object fileName = UniDac.ExecuteScalar("select FileName from Store_List where StoreId = ?",
                     new SerialParameter[] { new SerialParameter("@StoreId", store) });
                 if (fileName != null) file = fileName.ToString().Trim();
+                // SQLite 数据源的题库都登记在 Store_List 中
+                else if (!UniDac.IsOleDb) throw new Exception("题库不存在");
             }
-            if (file.EndsWith(".db", StringComparison.OrdinalIgnoreCase))
+            // SQLite 数据源的题库文件不论文件名都用 SQLite 打开
+            if (file.EndsWith(".db", StringComparison.OrdinalIgnoreCase) || !UniDac.IsOleDb && file != "")
                 liteStore = new SQLiteStore(file);
             else if (file != "")
                 oleStore = new OleDbStore(file);

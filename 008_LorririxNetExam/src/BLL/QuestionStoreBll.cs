@@ -59,7 +59,8 @@ namespace Lorririx.NetExam.BLL
         {
             store = new QuestionStoreDacRemote(StoreId);
             string strTmp = store.ExecuteScalar("select 1 from Store_Questions");
-            return strTmp != string.Empty;
+            // 服务器出错时应答 BAD:...（如文件不是题库）
+            return strTmp != string.Empty && !strTmp.StartsWith("BAD:");
         }
         /// <summary>
         /// 创建目录或文件
