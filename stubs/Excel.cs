@@ -1,12 +1,16 @@
 // Stand-in for Microsoft Excel's interop assembly (Microsoft.Office.Interop.Excel), not Office:
-// only the members ExcelHelper and ExcelAssist call. A workbook it saves is a small XML file
-// (<Workbook><Worksheet Name=".."><Cell Row Column FontName FontSize Bold>text</Cell>...) holding
-// the cells it was given; Open reads them back. Formulas are kept as text and never calculated.
+// only the members ExcelHelper and ExcelAssist call. It hands the files on to NPOI: a workbook it
+// saves is a real .xls (HSSF), or .xlsx (XSSF) where the caller names one, holding each cell's text
+// as a string and its font name, size and bold; Open reads any workbook back the same way. Formulas
+// are kept as text and never calculated: a formula cell read from a file shows "=" and its formula.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Xml;
+using System.IO;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
 
 namespace Microsoft.Office.Interop.Excel
 {
@@ -69,20 +73,25 @@ namespace Microsoft.Office.Interop.Excel
         /// </summary>
         public Workbook Open(string Filename)
         {
-            XmlDocument doc = new XmlDocument();
-            doc.Load(Filename);
+            IWorkbook wb;
+            using (FileStream fs = File.OpenRead(Filename))
+                wb = WorkbookFactory.Create(fs);
+            DataFormatter formatter = new DataFormatter(CultureInfo.InvariantCulture);
             Workbook book = new Workbook();
-            foreach (XmlElement xs in doc.DocumentElement.SelectNodes("Worksheet"))
+            for (int i = 0; i < wb.NumberOfSheets; i++)
             {
-                Worksheet sheet = new Worksheet(book, xs.GetAttribute("Name"));
-                foreach (XmlElement xc in xs.SelectNodes("Cell"))
-                {
-                    Cell c = sheet.GetCell(int.Parse(xc.GetAttribute("Row")), int.Parse(xc.GetAttribute("Column")), true);
-                    c.Text = xc.InnerText;
-                    c.FontName = xc.GetAttribute("FontName");
-                    c.FontSize = double.Parse(xc.GetAttribute("FontSize"), CultureInfo.InvariantCulture);
-                    c.Bold = xc.GetAttribute("Bold") == "1";
-                }
+                ISheet ws = wb.GetSheetAt(i);
+                Worksheet sheet = new Worksheet(book, ws.SheetName);
+                foreach (IRow row in ws)
+                    foreach (ICell cell in row.Cells)
+                    {
+                        Cell c = sheet.GetCell(row.RowNum + 1, cell.ColumnIndex + 1, true);
+                        c.Text = cell.CellType == CellType.Formula ? "=" + cell.CellFormula : formatter.FormatCellValue(cell);
+                        IFont font = cell.CellStyle.GetFont(wb);
+                        c.FontName = font.FontName;
+                        c.FontSize = font.FontHeightInPoints;
+                        c.Bold = font.IsBold;
+                    }
                 book.Worksheets.Append(sheet);
             }
             books.Add(book);
@@ -109,27 +118,33 @@ namespace Microsoft.Office.Interop.Excel
 
         internal void Save(string fileName)
         {
-            XmlDocument doc = new XmlDocument();
-            XmlElement root = doc.CreateElement("Workbook");
-            doc.AppendChild(root);
+            IWorkbook wb = fileName.EndsWith(".xlsx", StringComparison.OrdinalIgnoreCase) ? (IWorkbook)new XSSFWorkbook() : new HSSFWorkbook();
+            // 字体相同的单元格共用一个样式（.xls 的样式数有上限）
+            Dictionary<string, ICellStyle> styles = new Dictionary<string, ICellStyle>();
             foreach (Worksheet sheet in sheets)
             {
-                XmlElement xs = doc.CreateElement("Worksheet");
-                xs.SetAttribute("Name", sheet.Name);
+                ISheet ws = wb.CreateSheet(sheet.Name);
                 foreach (KeyValuePair<long, Cell> kv in sheet.cells)
                 {
-                    XmlElement xc = doc.CreateElement("Cell");
-                    xc.SetAttribute("Row", (kv.Key >> 16).ToString());
-                    xc.SetAttribute("Column", (kv.Key & 0xFFFF).ToString());
-                    xc.SetAttribute("FontName", kv.Value.FontName);
-                    xc.SetAttribute("FontSize", kv.Value.FontSize.ToString(CultureInfo.InvariantCulture));
-                    xc.SetAttribute("Bold", kv.Value.Bold ? "1" : "0");
-                    xc.InnerText = kv.Value.Text;
-                    xs.AppendChild(xc);
+                    int r = (int)(kv.Key >> 16) - 1;
+                    ICell cell = (ws.GetRow(r) ?? ws.CreateRow(r)).CreateCell((int)(kv.Key & 0xFFFF) - 1);
+                    cell.SetCellValue(kv.Value.Text);
+                    string key = kv.Value.FontName + "|" + kv.Value.FontSize.ToString(CultureInfo.InvariantCulture) + "|" + kv.Value.Bold;
+                    ICellStyle style;
+                    if (!styles.TryGetValue(key, out style))
+                    {
+                        IFont font = wb.CreateFont();
+                        font.FontName = kv.Value.FontName;
+                        font.FontHeightInPoints = kv.Value.FontSize;
+                        font.IsBold = kv.Value.Bold;
+                        styles[key] = style = wb.CreateCellStyle();
+                        style.SetFont(font);
+                    }
+                    cell.CellStyle = style;
                 }
-                root.AppendChild(xs);
             }
-            doc.Save(fileName);
+            using (FileStream fs = File.Create(fileName))
+                wb.Write(fs);
         }
     }
 

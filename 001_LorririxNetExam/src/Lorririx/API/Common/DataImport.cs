@@ -19,17 +19,24 @@ namespace Lorririx.API.Common
         /// 取得 Excel 文件的工作表列表
         /// </summary>
         /// <param name="xlsPath">Excel 文件路径</param>
-        /// <returns>工作表名称列表</returns>
+        /// <returns>工作表名称列表；不是工作簿的文件为 null</returns>
         public List<string> GetExcelTables(string xlsPath)
         {
             List<string> lst = new List<string>();
-            using (FileStream fs = File.Open(xlsPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            using (IExcelDataReader reader = ExcelReaderFactory.CreateReader(fs))
+            try
             {
-                do
+                using (FileStream fs = File.Open(xlsPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (IExcelDataReader reader = ExcelReaderFactory.CreateReader(fs))
                 {
-                    lst.Add(reader.Name);
-                } while (reader.NextResult());
+                    do
+                    {
+                        lst.Add(reader.Name);
+                    } while (reader.NextResult());
+                }
+            }
+            catch
+            {
+                return null;
             }
             return lst;
         }

@@ -141,7 +141,8 @@ namespace Lorririx.API.Common
                 else if (txtFilePath.Text.EndsWith("dbf") || txtFilePath.Text.EndsWith("DBF"))
                 {
                     // A FoxPro table is the file itself, so the path doubles as the table name.
-                    txtTableName.Text = txtFilePath.Text.Trim();
+                    // 表名框是下拉列表，名字放进列表才选得上
+                    txtTableName.DataSource = new string[] { txtFilePath.Text.Trim() };
                 }
                 else if (txtFilePath.Text.EndsWith("xml") || txtFilePath.Text.EndsWith("XML"))
                 {
@@ -341,7 +342,7 @@ namespace Lorririx.API.Common
                         tblData = dataImport.ImportFromSqlServer(txtFilePath.Text.Trim(), cmbSqlTable.Text.Trim());
                         break;
                     case 4:
-                        tblData = dataImport.ImportFromMySql(txtFilePath.Text.Trim(), cmbSqlTable.Text.Trim());
+                        tblData = dataImport.ImportFromMySql(txtFilePath.Text.Trim(), txtMySqlTable.Text.Trim());
                         break;
                     case 5:
                         tblData = dataImport.ImportFromXml(txtFilePath.Text.Trim(), txtTableName.Text.Trim());
@@ -605,6 +606,8 @@ namespace Lorririx.API.Common
                     break;
                 case 4:
                     pnlMySql.Visible = true;
+                    // 面板最后加入，位于文件名框之后，显示时提到最前
+                    pnlMySql.BringToFront();
                     break;
                 case 5:
                     dlgOpen.Filter = "XML文件(*.xml)|*.xml";
@@ -747,7 +750,7 @@ namespace Lorririx.API.Common
             {
                 // Set before the path, so that txtFilePath_TextChanged sees a table name when it
                 // runs.
-                txtTableName.Text = txtMySqlTable.Text;
+                txtTableName.DataSource = new string[] { txtMySqlTable.Text };
                 txtFilePath.Text = "DRIVER={MySQL ODBC 3.51 Driver};SERVER = " + txtMySqlServer.Text.Trim()
                     + ";DATABASE = " + txtMySqlDb.Text.Trim() + ";UID = " + txtMySqlUid.Text.Trim()
                     + ";PASSWORD= " + txtMySqlPwd.Text.Trim() + ";" + "OPTION=3";
