@@ -28,7 +28,7 @@ namespace Lorririx.NetExam
             SysEnv.RemoteServerPort = Func.ConvertToInt32(ConfigurationManager.AppSettings["ServerPort"]);
             if (!SocketClient.TestConnect())
             {
-                MessageBox.Show("无法连接考试服务器（" + server + ":" + SysEnv.RemoteServerPort + "），请检查设置文件中的服务器地址和端口，并确认服务器已经启动。", "连接失败");
+                MessageBox.Show("无法连接考试服务器（" + SysEnv.RemoteServerIP + ":" + SysEnv.RemoteServerPort + "），请检查设置文件中的服务器地址和端口，并确认服务器已经启动。", "连接失败");
                 return;
             }
 

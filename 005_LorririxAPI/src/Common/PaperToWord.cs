@@ -30,7 +30,7 @@ namespace Lorririx.API.Common
 
             FontEntity pageHeader = new FontEntity();//页眉信息
             // The title is the file name with no folder and no extension: "C:\p\Test.doc" gives
-            // "Test". Both "\" and "/" count as folder separators, so Mono's "/tmp/Test.doc" does too.
+            // "Test". Both "\" and "/" count as folder separators, so Mono's "/p/Test.doc" does too.
             pageHeader.strTextContent = Path.GetFileNameWithoutExtension(file.Replace('\\', '/')) + "\n\n";
             pageHeader.fontName = "黑体";
             pageHeader.fontSize = 24;

@@ -915,7 +915,7 @@ namespace Lorririx.NetExam.UI
 							return;
 						}
 					}
-					store.Rename(lvi.Tag.ToString().Trim(),e.Label);
+					store.Rename(lvi.Tag.ToString().Trim(),e.Label.Trim());
 				}
 			}
 			catch(Exception xx)

@@ -128,6 +128,8 @@ namespace Lorririx.NetExam.UI
             // The statistics and chart panel is shown only when the top score is above zero.
             decimal maxscore = Func.ConvertToDecimal(maxtotal.ToString());
             this.pnlStatistics.Visible = (maxscore > 0);
+            // 重新载入成绩后按新的分布重画图表
+            pnlChart.Invalidate();
         }
         private void cmbExamList_SelectedIndexChanged(object sender, EventArgs e)
         {
