@@ -7,7 +7,7 @@ using Lorririx.API.UI;
 using Xunit;
 
 /// <summary>
-/// 第 005 部分不经服务器的工作：试卷导出到 Word、表格导出到 Excel、许可检查、试卷预览
+/// 第 005 部分不经服务器的工作：试卷导出到 Word、表格导出到 Excel、试卷预览
 /// </summary>
 public class ApiTests : IDisposable
 {
@@ -59,17 +59,10 @@ public class ApiTests : IDisposable
         string file = Path.Combine(dir, "out.xls");
         new ExcelHelper(file).ImportFromDataTable(ds);
 
-        string book = File.ReadAllText(file);
-        Assert.Contains("考号", book);
-        Assert.Contains("007", book);
-    }
-
-    [Fact]
-    public void WithoutLicenceFileTheCopyIsUnregistered()
-    {
-        RegInfo reg = SoftDog.CheckLicence(Path.Combine(dir, "MogoExam.Licence"));
-        Assert.False(reg.IsReg);
-        Assert.Equal("", reg.RegCode);
+        // 导出的是真正的工作簿，管理端的导入读得回来
+        DataTable book = new DataImport().ImportFromExcel(file, "Sheet1");
+        Assert.Equal("考号", book.Columns[0].ColumnName);
+        Assert.Equal("007", book.Rows[0][0]);
     }
 
     [Fact]

@@ -79,22 +79,22 @@ namespace Lorririx.Tests
         /// </summary>
         private static string[] Seats(string examId)
         {
-            DataTable t = RemoteUniDac.ExecuteQuery("select StudentId,ExamTimeId,SeatNo from Stdnt_ExamInfo where ExamId='" + examId + "' order by ExamTimeId,cast(SeatNo as INTEGER)", "s").Tables[0];
-            return t.Rows.Cast<DataRow>().Select(r => r["StudentId"] + ":" + r["ExamTimeId"] + ":" + r["SeatNo"]).ToArray();
+            DataTable t = RemoteUniDac.ExecuteQuery("select StudentId,ExamId,ExamTimeId,SeatNo from Stdnt_ExamInfo order by ExamTimeId,cast(SeatNo as INTEGER)", "s").Tables[0];
+            return t.Rows.Cast<DataRow>().Where(r => r["ExamId"].ToString() == examId).Select(r => r["StudentId"] + ":" + r["ExamTimeId"] + ":" + r["SeatNo"]).ToArray();
         }
 
         private static string State(string examId, string sid)
         {
-            return RemoteUniDac.ExecuteScalar("select OnlineState||'|'||RetryTimes||'|'||ExamType from Stdnt_ExamInfo where ExamId='" + examId + "' and StudentId='" + sid + "'");
+            return Sql.Scalar("select OnlineState||'|'||RetryTimes||'|'||ExamType from Stdnt_ExamInfo where ExamId=@e and StudentId=@s", "@e", examId, "@s", sid);
         }
 
         /// <summary>
-        /// 考生开始考试：服务器在 BEGIN 时写下的在线状态与机器
+        /// 考生开始考试：服务器在 BEGIN 时写下的在线状态与机器（考生机即测试连接服务器所用的地址）
         /// </summary>
         private static void Online(string examId, string sid)
         {
-            RemoteUniDac.ExecCommand("update Stdnt_ExamInfo set OnlineState='1',ComputeName='127.0.0.1' where ExamId=@e and StudentId=@s",
-                new SerialParameter[] { new SerialParameter("@e", examId), new SerialParameter("@s", sid) });
+            RemoteUniDac.ExecCommand("update Stdnt_ExamInfo set OnlineState='1',ComputeName=@c where ExamId=@e and StudentId=@s",
+                Sql.Params("@c", SysEnv.RemoteServerIP, "@e", examId, "@s", sid));
         }
 
         [Fact]
@@ -135,9 +135,10 @@ namespace Lorririx.Tests
             Assert.Equal(new[] { s[0] + ":" + room + "1:1", s[1] + ":" + room + "1:2", s[2] + ":" + room + "2:1", s[3] + ":" + room + "2:2", s[4] + ":" + room + "3:1" }, Seats(exam));
             Assert.Equal(0, ExamTimeLogic.GetNonArrageStudentCount(g, exam));
             Assert.Equal("0|2|0", State(exam, s[4]));
-            DataTable times = RemoteUniDac.ExecuteQuery("select ExamTimeId,RoomId,StartTime,EndTime from Exam_Time where ExamId='" + exam + "' and RoomId=" + room + " order by ExamTimeId", "t").Tables[0];
-            Assert.Equal(new[] { room + "1", room + "2", room + "3" }, times.Rows.Cast<DataRow>().Select(r => r["ExamTimeId"].ToString()).ToArray());
-            Assert.All(times.Rows.Cast<DataRow>(), r => Assert.Equal("2030-06-02 08:00:00|2030-06-02 10:00:00", r["StartTime"] + "|" + r["EndTime"]));
+            DataRow[] times = RemoteUniDac.ExecuteQuery("select ExamId,ExamTimeId,RoomId,StartTime,EndTime from Exam_Time order by ExamTimeId", "t").Tables[0].Rows.Cast<DataRow>()
+                .Where(r => r["ExamId"].ToString() == exam && r["RoomId"].ToString() == room).ToArray();
+            Assert.Equal(new[] { room + "1", room + "2", room + "3" }, times.Select(r => r["ExamTimeId"].ToString()).ToArray());
+            Assert.All(times, r => Assert.Equal("2030-06-02 08:00:00|2030-06-02 10:00:00", r["StartTime"] + "|" + r["EndTime"]));
         }
 
         [Fact]
@@ -172,7 +173,7 @@ namespace Lorririx.Tests
             ExamTimeLogic.ResetExamTime(exam, roomA);
             Assert.Equal(new[] { b[0] + ":" + roomB + "1:1", b[1] + ":" + roomB + "1:2", b[2] + ":" + roomB + "1:3" }, Seats(exam));
             Assert.Equal(2, ExamTimeLogic.GetNonArrageStudentCount(ga, exam));
-            Assert.Equal("0", RemoteUniDac.ExecuteScalar("select count(*) from Exam_Time where ExamId='" + exam + "' and RoomId=" + roomA));
+            Assert.Equal("0", Sql.Scalar("select count(*) from Exam_Time where ExamId=@e and RoomId=@r", "@e", exam, "@r", roomA));
         }
 
         [Fact]
@@ -180,8 +181,8 @@ namespace Lorririx.Tests
         {
             string exam = Exam(), other = Exam();
             ExamTimeLogic.UpdateExamTime(exam, 1, "2030-06-03 09:00:00", "2030-06-03 11:30:00");
-            Assert.Equal("2030-06-03 09:00:00|2030-06-03 11:30:00", RemoteUniDac.ExecuteScalar("select StartTime||'|'||EndTime from Exam_Time where ExamId='" + exam + "' and ExamTimeId=1"));
-            Assert.Equal("2030-06-01 08:00:00", RemoteUniDac.ExecuteScalar("select StartTime from Exam_Time where ExamId='" + other + "' and ExamTimeId=1"));
+            Assert.Equal("2030-06-03 09:00:00|2030-06-03 11:30:00", Sql.Scalar("select StartTime||'|'||EndTime from Exam_Time where ExamId=@e and ExamTimeId=1", "@e", exam));
+            Assert.Equal("2030-06-01 08:00:00", Sql.Scalar("select StartTime from Exam_Time where ExamId=@e and ExamTimeId=1", "@e", other));
         }
 
         [Fact]
@@ -271,20 +272,20 @@ namespace Lorririx.Tests
             Arrange(g, exam, room, 2);
             Online(exam, s[0]);
             // 异常中断（服务器记为 4）的考生还会续考
-            RemoteUniDac.ExecCommand("update Stdnt_ExamInfo set OnlineState='4' where ExamId='" + exam + "' and StudentId='" + s[2] + "'");
+            RemoteUniDac.ExecCommand("update Stdnt_ExamInfo set OnlineState='4' where ExamId=@e and StudentId=@s", Sql.Params("@e", exam, "@s", s[2]));
 
             Assert.Equal("该考次正在考试中，不允许删除！", Assert.Throws<Exception>(() => ExamTimeLogic.DeleteExamTime(exam, room + "1")).Message);
             Assert.Equal("该考次正在考试中，不允许删除！", Assert.Throws<Exception>(() => ExamTimeLogic.DeleteExamTime(exam, room + "2")).Message);
             Assert.Equal("该考试正在考试中，不允许删除考次！", Assert.Throws<Exception>(() => ExamTimeLogic.DeleteExamTime(exam)).Message);
 
-            RemoteUniDac.ExecCommand("update Stdnt_ExamInfo set OnlineState='9' where ExamId='" + exam + "' and StudentId='" + s[2] + "'");
+            RemoteUniDac.ExecCommand("update Stdnt_ExamInfo set OnlineState='9' where ExamId=@e and StudentId=@s", Sql.Params("@e", exam, "@s", s[2]));
             ExamTimeLogic.DeleteExamTime(exam, room + "2");
             Assert.Equal(new[] { s[0] + ":" + room + "1:1", s[1] + ":" + room + "1:2" }, Seats(exam));
 
-            RemoteUniDac.ExecCommand("update Stdnt_ExamInfo set OnlineState='9' where ExamId='" + exam + "'");
+            RemoteUniDac.ExecCommand("update Stdnt_ExamInfo set OnlineState='9' where ExamId=@e", Sql.Params("@e", exam));
             ExamTimeLogic.DeleteExamTime(exam);
             Assert.Empty(Seats(exam));
-            Assert.Equal("0", RemoteUniDac.ExecuteScalar("select count(*) from Exam_Time where ExamId='" + exam + "'"));
+            Assert.Equal("0", Sql.Scalar("select count(*) from Exam_Time where ExamId=@e", "@e", exam));
             Assert.Single(ExamTimeLogic.ReadExamTimeInfo().Tables["Exam_List"].Select("ExamId='" + exam + "'"));
         }
 
@@ -296,13 +297,13 @@ namespace Lorririx.Tests
             Arrange(g, exam, Room(), 5);
 
             ExamLogic.UpdateExamState(exam, "0");
-            Assert.Equal("0", RemoteUniDac.ExecuteScalar("select State from Exam_List where ExamId='" + exam + "'"));
+            Assert.Equal("0", Sql.Scalar("select State from Exam_List where ExamId=@e", "@e", exam));
             ExamLogic.UpdateExamState(exam, "1");
-            Assert.Equal("1", RemoteUniDac.ExecuteScalar("select State from Exam_List where ExamId='" + exam + "'"));
+            Assert.Equal("1", Sql.Scalar("select State from Exam_List where ExamId=@e", "@e", exam));
 
             ExamLogic.DelExamInfo(exam);
-            Assert.Equal("0|0|0", RemoteUniDac.ExecuteScalar("select (select count(*) from Exam_List where ExamId='" + exam + "')||'|'||(select count(*) from Exam_Time where ExamId='" + exam + "')||'|'||(select count(*) from Stdnt_ExamInfo where ExamId='" + exam + "')"));
-            Assert.Equal("1", RemoteUniDac.ExecuteScalar("select count(*) from Exam_List where ExamId='" + kept + "'"));
+            Assert.Equal("0|0|0", Sql.Scalar("select (select count(*) from Exam_List where ExamId=@e)||'|'||(select count(*) from Exam_Time where ExamId=@e)||'|'||(select count(*) from Stdnt_ExamInfo where ExamId=@e)", "@e", exam));
+            Assert.Equal("1", Sql.Scalar("select count(*) from Exam_List where ExamId=@e", "@e", kept));
         }
 
         [Fact]
@@ -364,13 +365,13 @@ namespace Lorririx.Tests
             bool hadTemp = Directory.Exists(temp);
             Assert.Equal(1, ExamLogic.ImportExam(package));
             // 导入的题库另编新号，考试与模板改用它
-            string imported = RemoteUniDac.ExecuteScalar("select StoreId from Exam_List where ExamId='" + ee.ExamID + "'");
+            string imported = Sql.Scalar("select StoreId from Exam_List where ExamId=@e", "@e", ee.ExamID);
             Assert.NotEqual(store, imported);
-            Assert.Equal(imported, RemoteUniDac.ExecuteScalar("select StoreId from Mode_List where ModeId='" + mode.ModeId + "'"));
+            Assert.Equal(imported, Sql.Scalar("select StoreId from Mode_List where ModeId=@m", "@m", mode.ModeId));
             Assert.Equal("2", new QuestionStoreDacRemote(imported).ExecuteScalar("select count(*) from Store_Questions"));
 
             Assert.Equal(0, ExamLogic.ImportExam(package));
-            Assert.Equal("1", RemoteUniDac.ExecuteScalar("select count(*) from Exam_List where ExamId='" + ee.ExamID + "'"));
+            Assert.Equal("1", Sql.Scalar("select count(*) from Exam_List where ExamId=@e", "@e", ee.ExamID));
             File.Delete(package);
             if (!hadTemp) Directory.Delete(temp, true);
         }

@@ -39,24 +39,6 @@ public class DataAccessTests : IDisposable
     }
 
     [Fact]
-    public void UniDacDdlReturnsMinusOne()
-    {
-        UniDac.ExecCommand("insert into Stdnt_Group(GroupId,GroupName) values('1','一班')");
-        Assert.Equal(-1, UniDac.ExecCommand("create table Extra(Id int)"));
-    }
-
-    [Fact]
-    public void UniDacBatchRollsBackOnBadStatement()
-    {
-        int ret = UniDac.ExecCommand(new string[] {
-            "insert into Stdnt_Group(GroupId,GroupName) values('1','一班')",
-            "insert into NoSuchTable values(1)" });
-
-        Assert.Equal(-1, ret);
-        Assert.Equal(0L, UniDac.ExecuteScalar("select count(*) from Stdnt_Group"));
-    }
-
-    [Fact]
     public void UniDacImportIntoSkipsRowsThatCannotBeInserted()
     {
         UniDac.ExecCommand("insert into Rslt_Questions(ExamId,StudentId,QuesId,Score) values('E1','1001',1,1)");

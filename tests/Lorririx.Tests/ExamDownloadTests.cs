@@ -131,12 +131,12 @@ namespace Lorririx.Tests
                 Assert.Equal("BAD", ExamLogic.DownLoadExam(upperIP, "no" + exam));
                 Assert.Equal("OK", ExamLogic.DownLoadExam(upperIP, exam));
 
-                Assert.Equal("统考" + mark + "|" + store, RemoteUniDac.ExecuteScalar("select ExamName||'|'||StoreId from Exam_List where ExamId='" + exam + "'"));
-                Assert.Equal("2|50", RemoteUniDac.ExecuteScalar("select Amount||'|'||Score from Mode_Param where ModeId=(select ModeId from Exam_List where ExamId='" + exam + "')"));
-                Assert.Equal("2", new QuestionStoreDacRemote(store).ExecuteScalar("select count(*) from Store_Questions where Descript like '" + mark + "%'"));
+                Assert.Equal("统考" + mark + "|" + store, Sql.Scalar("select ExamName||'|'||StoreId from Exam_List where ExamId=@e", "@e", exam));
+                Assert.Equal("2|50", Sql.Scalar("select Amount||'|'||Score from Mode_Param where ModeId=(select ModeId from Exam_List where ExamId=@e)", "@e", exam));
+                Assert.Equal("2", new QuestionStoreDacRemote(store).ExecuteScalar("select count(*) from Store_Questions where Descript like @m", Sql.Params("@m", mark + "%")));
 
                 Assert.Equal("BAD", ExamLogic.DownLoadExam(upperIP, exam));
-                Assert.Equal("1", RemoteUniDac.ExecuteScalar("select count(*) from Exam_List where ExamId='" + exam + "'"));
+                Assert.Equal("1", Sql.Scalar("select count(*) from Exam_List where ExamId=@e", "@e", exam));
             }
             finally
             {

@@ -287,11 +287,6 @@ namespace Lorririx.Tests
             return values.Select(v => v.ToString()).ToArray();
         }
 
-        private static string Scalar(string sql)
-        {
-            return RemoteUniDac.ExecuteScalar(sql);
-        }
-
         /// <summary>
         /// 操作题文件夹中的文件（名字以 \ 结尾的是文件夹）
         /// </summary>
@@ -324,7 +319,7 @@ namespace Lorririx.Tests
 
         private static string LastDate(string sid)
         {
-            return Scalar("select max(JudgeDate) from Rslt_List where StudentId='" + sid + "'");
+            return Sql.Scalar("select max(JudgeDate) from Rslt_List where StudentId=@s", "@s", sid);
         }
 
         [Fact]
@@ -378,7 +373,7 @@ namespace Lorririx.Tests
             Assert.Equal("北京|上海", Subject(paper, "4").Attributes["Key"].Value);
             string image = Subject(paper, "1").SelectSingleNode("Descript/@Image").Value;
             Assert.Equal(new byte[] { 137, 80, 78, 71, 1, 2, 3 }, media[image]);
-            Assert.Equal("1|" + SysEnv.RemoteServerIP + "|2", Scalar("select OnlineState||'|'||ComputeName||'|'||RetryTimes from Stdnt_ExamInfo where StudentId='" + sid + "' and ExamId='" + e.ExamId + "'"));
+            Assert.Equal("1|" + SysEnv.RemoteServerIP + "|2", Sql.Scalar("select OnlineState||'|'||ComputeName||'|'||RetryTimes from Stdnt_ExamInfo where StudentId=@s and ExamId=@e", "@s", sid, "@e", e.ExamId));
 
             // 答了一题后中断：以状态 4 再次开始时拿回原卷和答案，不带状态时重新出卷
             Answer(paper, e.QuesId["1"], "C", "0");
@@ -409,7 +404,7 @@ namespace Lorririx.Tests
         {
             Exam e = Arrange();
             string sid = e.Students[0], path = e.ExamId + "\\" + sid;
-            string where = " from Stdnt_ExamInfo where StudentId='" + sid + "' and ExamId='" + e.ExamId + "'";
+            string where = " from Stdnt_ExamInfo where StudentId=@s and ExamId=@e";
             XmlDocument paper = Begin(sid, e.ExamId, null, new Dictionary<string, byte[]>());
 
             // 半小时前开始考试：心跳把已用时间记为 30 分钟，再登录时剩余 60 分钟
@@ -417,7 +412,7 @@ namespace Lorririx.Tests
                 new SerialParameter("@t", DateTime.Now.AddMinutes(-30).ToString("yyyy-MM-dd HH:mm:ss")),
                 new SerialParameter("@s", sid), new SerialParameter("@e", e.ExamId) });
             Assert.Equal("OK", Command("HEARTBEAT:" + path));
-            Assert.Equal("30", Scalar("select UsedTime" + where));
+            Assert.Equal("30", Sql.Scalar("select UsedTime" + where, "@s", sid, "@e", e.ExamId));
             DataTable exams = SocketClient.XmlToDataSet(Command("GOIN:" + sid)).Tables["Exam_List"];
             Assert.Equal("60", exams.Select("ExamId='" + e.ExamId + "'")[0]["TimeSpan"].ToString());
 
@@ -455,14 +450,15 @@ namespace Lorririx.Tests
             Assert.True(Directory.Exists(Path.Combine(dir, "new1")));
             Assert.True(File.Exists(Path.Combine(dir, "b.txt")));
             Assert.False(File.Exists(Path.Combine(dir, "a.txt")));
-            Assert.Equal("9", Scalar("select OnlineState" + where));
-            DataRow result = RemoteUniDac.ExecuteQuery("select * from Rslt_List where StudentId='" + sid + "'", "r").Tables[0].Rows[0];
+            Assert.Equal("9", Sql.Scalar("select OnlineState" + where, "@s", sid, "@e", e.ExamId));
+            DataRow result = RemoteUniDac.ExecuteQuery("select * from Rslt_List", "r").Tables[0].Rows.Cast<DataRow>().Single(r => r["StudentId"].ToString() == sid);
             Assert.Equal(new[] { "考生0", "期末考试0", "0", "5", "10", "0", "15" },
                 Texts(result["Name"], result["ExamName"], result["Single"], result["Multi"], result["Calking"], result["Oprate"], result["TotalScore"]));
             // 答错的题记入题库的 Rslt_Questions
-            DataTable wrong = new QuestionStoreDacRemote(e.StoreId).ExecuteQuery("select QuesId,Answer,Score,ErrTimes from Rslt_Questions where StudentId='" + sid + "' order by QuesId", "q").Tables[0];
-            Assert.Equal(new[] { e.QuesId["2"], "A", "-2", "1" }, Texts(wrong.Rows[0].ItemArray));
-            Assert.Equal(e.QuesId["5"], wrong.Rows[1]["QuesId"].ToString());
+            DataRow[] wrong = new QuestionStoreDacRemote(e.StoreId).ExecuteQuery("select QuesId,Answer,Score,ErrTimes,StudentId from Rslt_Questions order by QuesId", "q").Tables[0]
+                .Rows.Cast<DataRow>().Where(r => r["StudentId"].ToString() == sid).ToArray();
+            Assert.Equal(new[] { e.QuesId["2"], "A", "-2", "1", sid }, Texts(wrong[0].ItemArray));
+            Assert.Equal(e.QuesId["5"], wrong[1]["QuesId"].ToString());
 
             XmlDocument kept = new XmlDocument();
             kept.LoadXml(SocketClient.CallRemotePaper(path, result["JudgeDate"].ToString()));
@@ -484,17 +480,16 @@ namespace Lorririx.Tests
             Answer(paper, e.QuesId["7"], "abcd", "10");
             Commit(path, paper, Files(e, "new1\\", "b.txt"));
             // 交卷时的总分含操作题与打字题（都记入操作分）
-            Assert.Equal("20.0|70.0", RemoteUniDac.ExecuteScalar("select Oprate||'|'||TotalScore from Rslt_List where StudentId=@s", new[] { new SerialParameter("@s", sid) }));
+            Assert.Equal("20.0|70.0", Sql.Scalar("select Oprate||'|'||TotalScore from Rslt_List where StudentId=@s", "@s", sid));
 
             string date = LastDate(sid);
             XmlDocument judged = Judge(e, sid, date);
             foreach (string type in new[] { "1", "2", "3", "4", "5", "6", "7" })
                 Assert.Equal(10m, decimal.Parse(Subject(judged, type).Attributes["Result"].Value));
             Assert.Equal("操作正确|操作正确|", Subject(judged, "5").Attributes["Answer"].Value);
-            DataTable rs = RemoteUniDac.ExecuteQuery("select * from Rslt_List where StudentId='" + sid + "'", "r").Tables[0];
-            Assert.Equal(1, rs.Rows.Count);
+            DataRow rs = RemoteUniDac.ExecuteQuery("select * from Rslt_List", "r").Tables[0].Rows.Cast<DataRow>().Single(r => r["StudentId"].ToString() == sid);
             Assert.Equal(new[] { "考生1", "期末考试0", date, "20", "70" },
-                Texts(rs.Rows[0]["Name"], rs.Rows[0]["ExamName"], rs.Rows[0]["JudgeDate"], rs.Rows[0]["Oprate"], rs.Rows[0]["TotalScore"]));
+                Texts(rs["Name"], rs["ExamName"], rs["JudgeDate"], rs["Oprate"], rs["TotalScore"]));
         }
 
         [Fact]
@@ -517,11 +512,11 @@ namespace Lorririx.Tests
             string[] types = { "1", "2", "3", "4", "5", "6", "7" };
             Assert.Equal(new[] { 0m, 5m, 0m, 5m, 5m, 0m, 7.5m }, types.Select(t => decimal.Parse(Subject(judged, t).Attributes["Result"].Value)).ToArray());
             Assert.Equal("操作正确|错误：文件a.txt没有改名为b.txt|", Subject(judged, "5").Attributes["Answer"].Value);
-            Assert.Equal("22.5", Scalar("select TotalScore from Rslt_List where StudentId='" + sid + "'"));
+            Assert.Equal("22.5", Sql.Scalar("select TotalScore from Rslt_List where StudentId=@s", "@s", sid));
             // 评卷判错的题记入题库的错题记录，不记入系统数据库
             QuestionStoreDacRemote bank = new QuestionStoreDacRemote(e.StoreId);
-            Assert.Equal("1", bank.ExecuteScalar("select ErrTimes from Rslt_Questions where StudentId='" + sid + "' and QuesId=" + e.QuesId["3"]));
-            Assert.Equal("0", Scalar("select count(*) from Rslt_Questions where StudentId='" + sid + "'"));
+            Assert.Equal("1", bank.ExecuteScalar("select ErrTimes from Rslt_Questions where StudentId=@s and QuesId=@q", Sql.Params("@s", sid, "@q", e.QuesId["3"])));
+            Assert.Equal("0", Sql.Scalar("select count(*) from Rslt_Questions where StudentId=@s", "@s", sid));
 
             // 人工改卷后存回（SAVEPAPER2）再评：多选题选了错项不得分，填空题两空都对得满分
             Answer(judged, e.QuesId["2"], "AB", "5");
@@ -575,8 +570,8 @@ namespace Lorririx.Tests
                 line.Write(photo);
                 Assert.Equal("TRANSEND", line.ReadToEnd());
             }
-            DataTable ph = RemoteUniDac.ExecuteQuery("select Photo from Stdnt_ExamInfo where StudentId='" + sid + "'", "p").Tables[0];
-            Assert.Equal(photo, (byte[])ph.Rows[0]["Photo"]);
+            DataRow ph = RemoteUniDac.ExecuteQuery("select StudentId,Photo from Stdnt_ExamInfo", "p").Tables[0].Rows.Cast<DataRow>().First(r => r["StudentId"].ToString() == sid);
+            Assert.Equal(photo, (byte[])ph["Photo"]);
         }
 
         [Fact]
@@ -585,7 +580,7 @@ namespace Lorririx.Tests
             Exam e = Arrange();
             string sid = e.Students[3], path = e.ExamId + "\\" + sid;
             XmlDocument paper = Begin(sid, e.ExamId, null, new Dictionary<string, byte[]>());
-            string ip = Scalar("select ComputeName from Stdnt_ExamInfo where StudentId='" + sid + "' and ExamId='" + e.ExamId + "'");
+            string ip = Sql.Scalar("select ComputeName from Stdnt_ExamInfo where StudentId=@s and ExamId=@e", "@s", sid, "@e", e.ExamId);
             TcpListener desk = new TcpListener(IPAddress.Any, 2001);
             desk.Start();
             try
@@ -598,7 +593,7 @@ namespace Lorririx.Tests
             }
             finally { desk.Stop(); }
 
-            Assert.Equal("3", Scalar("select OnlineState from Stdnt_ExamInfo where StudentId='" + sid + "' and ExamId='" + e.ExamId + "'"));
+            Assert.Equal("3", Sql.Scalar("select OnlineState from Stdnt_ExamInfo where StudentId=@s and ExamId=@e", "@s", sid, "@e", e.ExamId));
             Assert.Equal("CANCEL", Command("HEARTBEAT:" + path));
             using (Line line = new Line("COMMITPAPER:" + path))
                 Assert.Equal("CANCEL", line.ReadToEnd());

@@ -90,12 +90,13 @@ public class GraderTests : IDisposable
         app.Workbooks.Add(Type.Missing);
         Excel.Worksheet sheet = (Excel.Worksheet)app.Workbooks[1].Worksheets[1];
         sheet.Cells[2, 2] = "'007";
+        sheet.get_Range("B2", Type.Missing).Font.Bold = true;
         string file = Path.Combine(dir, "book.xls");
         sheet._SaveAs(file, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
         app.Quit();
         XmlNode q = Question();
-        new ExcelAssist().OperationExcel(q, Params(new[] { "B2", "007" }, new[] { "B2", "7" }), new[] { "31", "31" }, file);
-        Assert.Equal("5.00", q.Attributes["Result"].Value);
-        Assert.Equal("操作正确|错误：B2的内容不是7|", q.Attributes["Answer"].Value);
+        new ExcelAssist().OperationExcel(q, Params(new[] { "B2", "007" }, new[] { "B2", "7" }, new[] { "B2", "1" }, new[] { "B2", "宋体" }), new[] { "31", "31", "35", "33" }, file);
+        Assert.Equal("7.50", q.Attributes["Result"].Value);
+        Assert.Equal("操作正确|错误：B2的内容不是7|操作正确|操作正确|", q.Attributes["Answer"].Value);
     }
 }

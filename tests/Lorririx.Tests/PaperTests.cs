@@ -30,7 +30,7 @@ namespace Lorririx.Tests
             string user = "u" + Func.ShortGuid();
             QuestionStoreBll bll = new QuestionStoreBll();
             Assert.Equal("OK", bll.CreateNewStore(user));
-            string id = RemoteUniDac.ExecuteScalar("select StoreId from Store_List where Discript='" + user + "'");
+            string id = Sql.Scalar("select StoreId from Store_List where Discript=@u", "@u", user);
             bll.AddKownPoint(id, "K1", "函数");
             bll.AddKownPoint(id, "K2", "数列");
             string[][] questions = { new[] { "1", "0", "K1", "3" }, new[] { "1", "1", "K2", "3" }, new[] { "3", "0", "K1", "4" }, new[] { "2", "2", "K2", "2" } };
@@ -333,8 +333,8 @@ namespace Lorririx.Tests
 
         private static string[] Seats(string examId)
         {
-            return RemoteUniDac.ExecuteQuery("select StudentId,ExamTimeId,SeatNo from Stdnt_ExamInfo where ExamId='" + examId + "' order by StudentId", "s")
-                .Tables["s"].Rows.Cast<DataRow>().Select(r => r["ExamTimeId"] + "-" + r["SeatNo"]).ToArray();
+            return RemoteUniDac.ExecuteQuery("select StudentId,ExamId,ExamTimeId,SeatNo from Stdnt_ExamInfo order by StudentId", "s")
+                .Tables["s"].Rows.Cast<DataRow>().Where(r => r["ExamId"].ToString() == examId).Select(r => r["ExamTimeId"] + "-" + r["SeatNo"]).ToArray();
         }
 
         [Fact]
@@ -355,7 +355,7 @@ namespace Lorririx.Tests
             Assert.Equal("2026-12-13 09:00:00", exam["StartDate"]);
             Assert.Equal("60", exam["TimeSpan"].ToString());
             Assert.Equal(new[] { "1-1", "1-2", "2-1", "2-2", "3-1" }, Seats(ee.ExamID));
-            Assert.Equal("3", RemoteUniDac.ExecuteScalar("select count(*) from Exam_Time where ExamId='" + ee.ExamID + "'"));
+            Assert.Equal("3", Sql.Scalar("select count(*) from Exam_Time where ExamId=@e", "@e", ee.ExamID));
             Assert.Equal(0, ExamLogic.GetNonArrageStudentCount(g[0], ee.ExamID));
         }
 
@@ -385,10 +385,10 @@ namespace Lorririx.Tests
             Assert.Equal(2, ExamLogic.GetNonArrageStudentCount(g[1], ee.ExamID));
             ExamLogic.RedistributeExam(edited, g[1], 2, 3);
 
-            DataRow exam = RemoteUniDac.ExecuteQuery("select * from Exam_List where ExamId='" + ee.ExamID + "'", "e").Tables["e"].Rows[0];
+            DataRow exam = RemoteUniDac.ExecuteQuery("select * from Exam_List", "e").Tables["e"].Rows.Cast<DataRow>().Single(r => r["ExamId"].ToString() == ee.ExamID);
             Assert.Equal("期中考试（补）", exam["ExamName"]);
             Assert.Equal("90", exam["TimeSpan"].ToString());
-            Assert.Equal("4", RemoteUniDac.ExecuteScalar("select count(*) from Exam_Time where ExamId='" + ee.ExamID + "' and StartTime='2026-12-13 10:30:00'"));
+            Assert.Equal("4", Sql.Scalar("select count(*) from Exam_Time where ExamId=@e and StartTime='2026-12-13 10:30:00'", "@e", ee.ExamID));
             // 乙组接着第 3 考次的第 2 座，坐满后开第 4 考次
             Assert.Equal(new[] { "1-1", "1-2", "2-1", "2-2", "3-1", "3-2", "4-1" }, Seats(ee.ExamID));
         }

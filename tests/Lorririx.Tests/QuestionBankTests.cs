@@ -37,12 +37,12 @@ namespace Lorririx.Tests
         {
             string user = "qb" + Func.ShortGuid();
             Assert.Equal("OK", bll.CreateNewStore(user));
-            return RemoteUniDac.ExecuteScalar("select StoreId from Store_List where Discript='" + user + "'");
+            return Sql.Scalar("select StoreId from Store_List where Discript=@u", "@u", user);
         }
 
         private static string FileOf(string storeId)
         {
-            return RemoteUniDac.ExecuteScalar("select FileName from Store_List where StoreId='" + storeId + "'");
+            return Sql.Scalar("select FileName from Store_List where StoreId=@s", "@s", storeId);
         }
 
         private static QuestionEntity Question(string type, string descript, string answer, params string[] options)
@@ -337,21 +337,31 @@ namespace Lorririx.Tests
         }
 
         [Fact]
-        public void ExportedQuestionsAreTheExcelStandInsTextAndCannotBeReadBack()
+        public void ExportedQuestionsAreImportedAgainByTheWizard()
         {
-            string bank = NewBank();
+            string bank = NewBank(), copy = NewBank();
             bll.AddQuestion(bank, Question("1", "“床前明月光”的作者是谁？", "B", "杜甫", "李白"));
             bll.AddQuestion(bank, Question("3", "苏轼是宋代词人。", "对"));
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + "题目.xls");
             bll.ExportQuestions(bank, file);
-            string text = File.ReadAllText(file);
-            Assert.Contains(">题目内容</Cell>", text);
-            Assert.Contains(">单选题</Cell>", text);
-            Assert.Contains(">判断题</Cell>", text);
-            Assert.Contains(">苏轼是宋代词人。</Cell>", text);
-            // 导出的不是真正的 .xls：再导入时读不出来
-            Assert.ThrowsAny<Exception>(() => bll.ImportQuestions(bank, file));
+
+            // 导出的列即导入向导的标准格式
+            using (DlgImportQuestion dlg = new DlgImportQuestion(copy))
+            {
+                dlg.Show();
+                dlg.Controls.Find("txtFilePath", true)[0].Text = file;
+                dlg.Controls.Find("txtTableName", true)[0].Text = "Sheet1";
+                Call(dlg, "OpenDataFile");
+                Assert.True((bool)Call(dlg, "FieldChecked"));
+                Call(dlg, "BrowserData");
+                Call(dlg, "CheckData");
+                Call(dlg, "DoAddImport");
+            }
             File.Delete(file);
+            Func<string, string[]> rows = b => Questions(b).Rows.Cast<DataRow>()
+                .Select(r => r["QuesType"] + "|" + r["Descript"] + "|" + r["Option1"] + "|" + r["Option2"] + "|" + r["QuesKey"]).ToArray();
+            Assert.Equal(2, rows(copy).Length);
+            Assert.Equal(rows(bank), rows(copy));
         }
 
         [Fact]
@@ -391,7 +401,7 @@ namespace Lorririx.Tests
             string bank = NewBank();
             Assert.True(bll.Rename(bank, "唐诗题库"));
             Assert.False(bll.Rename("no" + bank, "唐诗题库"));
-            Assert.Equal("唐诗题库", RemoteUniDac.ExecuteScalar("select StoreName from Store_List where StoreId='" + bank + "'"));
+            Assert.Equal("唐诗题库", Sql.Scalar("select StoreName from Store_List where StoreId=@s", "@s", bank));
         }
 
         [Fact]
@@ -416,7 +426,7 @@ namespace Lorririx.Tests
             bll.AddQuestion(bank, Question("1", "“床前明月光”的作者是谁？", "B", "杜甫", "李白"));
             Assert.False(bll.IsInUsed(bank));
             Assert.Equal("OK", bll.AbruptStore(bank));
-            Assert.Equal("", RemoteUniDac.ExecuteScalar("select StoreName from Store_List where StoreId='" + bank + "'"));
+            Assert.Equal("", Sql.Scalar("select StoreName from Store_List where StoreId=@s", "@s", bank));
             // 服务器与本测试在同一台机器上，分离后留下的题库文件就是要附加的本地文件
             string local = file.Replace('\\', '/');
             Assert.True(File.Exists(local));
@@ -428,7 +438,7 @@ namespace Lorririx.Tests
             Assert.False(bll.IsValidateStoreFile(other));
             File.Delete(other);
             string attached = bll.AttachStore("唐诗回归" + bank, local);
-            Assert.Equal("唐诗回归" + bank, RemoteUniDac.ExecuteScalar("select StoreName from Store_List where StoreId='" + attached + "'"));
+            Assert.Equal("唐诗回归" + bank, Sql.Scalar("select StoreName from Store_List where StoreId=@s", "@s", attached));
             Assert.True(File.Exists(Path.Combine(server.ServerDir, "data", "store_" + attached + ".db")));
             Assert.Equal("1", Count(attached, "Store_Questions"));
         }
@@ -445,7 +455,7 @@ namespace Lorririx.Tests
             RemoteUniDac.ExecCommand("delete from Mode_List where ModeId=@m", new SerialParameter[] { new SerialParameter("@m", mode) });
             Assert.Equal("OK", bll.DelStore(bank, file));
             Assert.False(File.Exists(file.Replace('\\', '/')));
-            Assert.Equal("", RemoteUniDac.ExecuteScalar("select StoreName from Store_List where StoreId='" + bank + "'"));
+            Assert.Equal("", Sql.Scalar("select StoreName from Store_List where StoreId=@s", "@s", bank));
         }
 
         [Fact]

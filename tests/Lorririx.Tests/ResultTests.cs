@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -475,9 +476,10 @@ namespace Lorririx.Tests
             {
                 Assert.Equal("OK", ResultLogic.UploadResult(ip, exam.ExamId));
                 Assert.Equal("所选择的考试没有成绩数据哦~~", ResultLogic.UploadResult(ip, "NOEXAM"));
-                DataTable up = RemoteUniDac.ExecuteQuery(ip, 1103, "select StudentId,Name,TotalScore from Rslt_List where ExamId = '" + exam.ExamId + "' order by StudentId", "Rslt_List").Tables[0];
+                DataRow[] up = RemoteUniDac.ExecuteQuery(ip, 1103, "select ExamId,StudentId,Name,TotalScore from Rslt_List order by StudentId", "Rslt_List").Tables[0]
+                    .Rows.Cast<DataRow>().Where(r => r["ExamId"].ToString() == exam.ExamId).ToArray();
                 Assert.Equal(new object[] { "R181", "杨一", 100.0, "R182", 90.0 }, new object[] {
-                    up.Rows[0]["StudentId"], up.Rows[0]["Name"], Score(up.Rows[0], "TotalScore"), up.Rows[1]["StudentId"], Score(up.Rows[1], "TotalScore") });
+                    up[0]["StudentId"], up[0]["Name"], Score(up[0], "TotalScore"), up[1]["StudentId"], Score(up[1], "TotalScore") });
             }
             finally
             {

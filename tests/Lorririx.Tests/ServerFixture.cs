@@ -48,6 +48,31 @@ namespace Lorririx.Tests
         }
     }
 
+    /// <summary>
+    /// 测试中的 SQL 按参数传值
+    /// </summary>
+    public static class Sql
+    {
+        /// <summary>
+        /// 参数：名字与值成对给出，如 Params("@e", examId, "@s", studentId)
+        /// </summary>
+        public static SerialParameter[] Params(params string[] pairs)
+        {
+            SerialParameter[] prams = new SerialParameter[pairs.Length / 2];
+            for (int i = 0; i < prams.Length; i++)
+                prams[i] = new SerialParameter(pairs[2 * i], pairs[2 * i + 1]);
+            return prams;
+        }
+
+        /// <summary>
+        /// 查询系统数据库中单个的值，参数同 Params
+        /// </summary>
+        public static string Scalar(string sql, params string[] pairs)
+        {
+            return RemoteUniDac.ExecuteScalar(sql, Params(pairs));
+        }
+    }
+
     [CollectionDefinition("Server")]
     public class ServerCollection : ICollectionFixture<ServerFixture> { }
 }

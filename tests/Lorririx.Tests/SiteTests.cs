@@ -67,7 +67,7 @@ namespace Lorririx.Tests
             Assert.False(SysEnv.IsReg);
             RemoteUniDac.ExecCommand("delete from Stdnt_BaseInfo");
             for (int i = 1; i <= 5; i++)
-                RemoteUniDac.ExecCommand("insert into Stdnt_BaseInfo(StudentId,Name) values('MS" + i + "','a')");
+                RemoteUniDac.ExecCommand("insert into Stdnt_BaseInfo(StudentId,Name) values(@s,'a')", new[] { new SerialParameter("@s", "MS" + i) });
             using (FmSiteManage fm = new FmSiteManage())
             using (DlgImport dlg = new DlgImport(StudentTests.Field<DataGridView>(fm, "dgvSchool"), "Schl_BaseInfo", "SchoolId"))
             {

@@ -52,6 +52,11 @@ namespace Lorririx.Tests
             Assert.Equal(before + 2, import.getStudentCount());
             Assert.Equal("G01", RemoteUniDac.ExecuteScalar("select GroupId from Stdnt_BaseInfo where StudentId='X001'"));
             Assert.Equal("二班", RemoteUniDac.ExecuteScalar("select GroupId from Stdnt_BaseInfo where StudentId='20100102'"));
+
+            // 不是工作簿的文件：没有工作表可列，不抛出异常（导入向导照常开着）
+            File.WriteAllText(file, "考号,姓名");
+            Assert.Null(import.GetExcelTables(file));
+            File.Delete(file);
         }
     }
 }
