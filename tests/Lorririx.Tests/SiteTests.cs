@@ -26,7 +26,7 @@ namespace Lorririx.Tests
         // 窗体未显示时 Mono 表格首格的编辑框是空的，测试先退出这一编辑（相当于按 Esc），否则空值写回该行
 
         [Fact]
-        public void SiteFormSavesNewAndEditedSitesAndSkipsBlankAndDeletedRows()
+        public void SiteFormSavesNewAndEditedSitesAndABlankRowTypedLater()
         {
             SchoolEntity first = new SchoolEntity();
             first.ID = "";
@@ -52,12 +52,17 @@ namespace Lorririx.Tests
                 tbl.Rows.Add(tbl.NewRow());
 
                 Assert.Equal(2, StudentTests.Call(fm, "Save"));
+                // 跳过的空行 ID 仍为空，之后在此键入的考点作为新考点保存
+                DataRow blank = tbl.Select("isnull(SchoolId,'')=''")[0];
+                blank["SchoolId"] = "K4";
+                blank["SchoolName"] = "四中";
+                StudentTests.Call(fm, "Save");
             }
-            Assert.Equal("K1,K3", Scalar("select group_concat(SchoolId) from (select SchoolId from Schl_BaseInfo order by SchoolId)"));
+            Assert.Equal("K1,K3,K4", Scalar("select group_concat(SchoolId) from (select SchoolId from Schl_BaseInfo order by SchoolId)"));
             Assert.Equal("东街", Scalar("select Address from Schl_BaseInfo where SchoolId='K1'"));
             Assert.Equal("三中|123", Scalar("select SchoolName||'|'||Telephone from Schl_BaseInfo where SchoolId='K3'"));
             // 保存考点时考生都归入该考点
-            Assert.Equal("K3", Scalar("select SchoolId from Stdnt_BaseInfo where StudentId='KS1'"));
+            Assert.Equal("K4", Scalar("select SchoolId from Stdnt_BaseInfo where StudentId='KS1'"));
         }
 
         [Fact]

@@ -229,9 +229,6 @@ namespace Lorririx.NetExam.UI
             this.dgvSchool.CurrentCell = null;
             // Mono 结束单元格编辑时不提交正在新增的行
             this.BindingContext[dv].EndCurrentEdit();
-            // 没有考点代号的新增行（如 Mono 进入新行时提交的空行）不是考点：从表中去掉，以后在此键入的考点作为新增行保存
-            foreach (DataRow blank in ds.Tables["Schl_BaseInfo"].Select("isnull(SchoolId,'')=''", "", DataViewRowState.Added))
-                blank.Delete();
             // GetChanges returns null when nothing was added, modified or deleted. In that case
             // Save returns 0 and no message is shown.
             DataTable dt = ds.Tables["Schl_BaseInfo"].GetChanges();
@@ -242,7 +239,7 @@ namespace Lorririx.NetExam.UI
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
-                        // 删除的考点已在服务器上删除；代号被清空的考点不保存
+                        // 删除的考点已在服务器上删除；没有考点代号的行（如 Mono 进入新行时提交的空行）不保存
                         if (dr.RowState == DataRowState.Deleted || dr["SchoolId"].ToString().Trim() == "")
                             continue;
                         if (dr.RowState == DataRowState.Added)//新增
@@ -290,7 +287,8 @@ namespace Lorririx.NetExam.UI
                             }
                         }
                         // This call runs for every added or modified row that has a site code,
-                        // using the shared school entity as filled above.
+                        // using the shared school entity as filled above. A blank row skipped here
+                        // keeps its empty ID, so a code typed into it later is inserted.
                         SchoolLogic.SaveSchoolInfo(school);
                         rows++;
                     }

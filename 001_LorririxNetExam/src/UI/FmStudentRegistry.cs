@@ -499,9 +499,17 @@ namespace Lorririx.NetExam.UI
             // Mono 结束单元格编辑时不提交正在新增的行
             this.BindingContext[dv].EndCurrentEdit();
 
-            // 考号和姓名都为空的新增行（Mono 进入新行时提交的空行）不是考生：从表中去掉，以后在此键入的考生作为新增行保存
-            foreach (DataRow blank in ds.Tables["Stdnt_BaseInfo"].Select("isnull(StudentId,'')='' and isnull(Name,'')=''", "", DataViewRowState.Added))
-                blank.Delete();
+            // 考号和姓名都为空的新增行（Mono 进入新行时提交的空行）不是考生：从表中去掉，以后在此键入的考生作为新增行保存。
+            // 去掉时表格解除绑定，之后重新绑定，否则 Mono 的表格仍显示去掉的行；编辑框中还是空行的文字，从数据重取
+            DataRow[] blanks = ds.Tables["Stdnt_BaseInfo"].Select("isnull(StudentId,'')='' and isnull(Name,'')=''", "", DataViewRowState.Added);
+            if (blanks.Length > 0)
+            {
+                dgvStudent.DataSource = null;
+                foreach (DataRow blank in blanks)
+                    blank.Delete();
+                dgvStudent.DataSource = dv;
+                dgvStudent.RefreshEdit();
+            }
 
             // An unregistered copy refuses to save once the table holds more than 5 rows.
             if (!SysEnv.IsReg && SysEnv.RegCode == string.Empty&&ds.Tables["Stdnt_BaseInfo"].Rows.Count>5)
