@@ -98,7 +98,7 @@ namespace Lorririx.Tests
         /// <summary>
         /// 执行页面上的操作，其间弹出的提示框都按第一个按钮（确定/是）回答，返回提示的文字
         /// </summary>
-        private static List<string> Answering(Action action)
+        internal static List<string> Answering(Action action)
         {
             List<string> texts = new List<string>();
             using (Timer timer = new Timer())
@@ -119,7 +119,7 @@ namespace Lorririx.Tests
             return texts;
         }
 
-        private static string Xls(string sheetName, params string[][] rows)
+        internal static string Xls(string sheetName, params string[][] rows)
         {
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xls");
             HSSFWorkbook wb = new HSSFWorkbook();
@@ -285,9 +285,10 @@ namespace Lorririx.Tests
                 dlg.Controls.Find("txtFilePath", true)[0].Text = file;
                 dlg.Controls.Find("txtTableName", true)[0].Text = "宋词";
                 Call(dlg, "OpenDataFile");
-                // 在对应字段的下拉中改选时，Mono 存下的是显示文字
-                DataTable fields = Field<DataTable>(dlg, "tblField");
-                fields.Select("SourceField='答案'")[0]["TargetField"] = "答案";
+                // 在对应字段的下拉中改选、手工勾选时，Mono 存下的是显示文字和“True”
+                DataRow key = Field<DataTable>(dlg, "tblField").Select("SourceField='答案'")[0];
+                key["TargetField"] = "答案";
+                key["Selected"] = "True";
                 Assert.True((bool)Call(dlg, "FieldChecked"));
                 Call(dlg, "BrowserData");
                 Call(dlg, "CheckData");
@@ -340,8 +341,11 @@ namespace Lorririx.Tests
         public void ExportedQuestionsAreImportedAgainByTheWizard()
         {
             string bank = NewBank(), copy = NewBank();
-            bll.AddQuestion(bank, Question("1", "“床前明月光”的作者是谁？", "B", "杜甫", "李白"));
-            bll.AddQuestion(bank, Question("3", "苏轼是宋代词人。", "对"));
+            QuestionEntity hard = Question("1", "“床前明月光”的作者是谁？", "B", "杜甫", "李白"), easy = Question("3", "苏轼是宋代词人。", "对");
+            hard.easyLevel = "2";
+            easy.easyLevel = "0";
+            bll.AddQuestion(bank, hard);
+            bll.AddQuestion(bank, easy);
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + "题目.xls");
             bll.ExportQuestions(bank, file);
 
@@ -359,8 +363,9 @@ namespace Lorririx.Tests
             }
             File.Delete(file);
             Func<string, string[]> rows = b => Questions(b).Rows.Cast<DataRow>()
-                .Select(r => r["QuesType"] + "|" + r["Descript"] + "|" + r["Option1"] + "|" + r["Option2"] + "|" + r["QuesKey"]).ToArray();
-            Assert.Equal(2, rows(copy).Length);
+                .Select(r => r["QuesType"] + "|" + r["Descript"] + "|" + r["Option1"] + "|" + r["Option2"] + "|" + r["QuesKey"] + "|" + r["EasyLevel"]).ToArray();
+            // 导出的难易度是代码，导入时照样取回
+            Assert.Equal(new[] { "2", "0" }, rows(copy).Select(r => r.Substring(r.LastIndexOf('|') + 1)).ToArray());
             Assert.Equal(rows(bank), rows(copy));
         }
 

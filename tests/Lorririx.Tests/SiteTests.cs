@@ -92,5 +92,35 @@ namespace Lorririx.Tests
             }
             Assert.Equal("M1|实验中学", Scalar("select group_concat(SchoolId||'|'||SchoolName) from Schl_BaseInfo"));
         }
+
+        [Fact]
+        public void SitesMappedAndTickedByHandAreImported()
+        {
+            RemoteUniDac.ExecCommand("delete from Stdnt_BaseInfo");
+            string file = QuestionBankTests.Xls("Sheet1", new[] { "编号", "单位", "地点" }, new[] { "H1", "实验中学", "东大街1号" });
+            using (FmSiteManage fm = new FmSiteManage())
+            using (DlgImport dlg = new DlgImport(StudentTests.Field<DataGridView>(fm, "dgvSchool"), "Schl_BaseInfo", "SchoolId"))
+            {
+                dlg.Show();
+                StudentTests.Field<RadioButton>(dlg, "rdbSelfDefine").Checked = true;
+                StudentTests.Field<TextBox>(dlg, "txtFilePath").Text = file;
+                StudentTests.Field<ComboBox>(dlg, "txtTableName").Text = "Sheet1";
+                StudentTests.Call(dlg, "OpenDataFile");
+                // 在下拉中选定对应含义、手工勾选“是否导入”时，Mono 存下的是显示文字和“True”
+                DataTable fields = StudentTests.Field<DataTable>(dlg, "tblField");
+                string[] targets = { "考点代号", "考点名称", "地址" };
+                for (int i = 0; i < 3; i++)
+                {
+                    fields.Rows[i]["TargetField"] = targets[i];
+                    fields.Rows[i]["Selected"] = "True";
+                }
+                Assert.Empty(QuestionBankTests.Answering(() => Assert.True((bool)StudentTests.Call(dlg, "FieldChecked"))));
+                StudentTests.Call(dlg, "BrowserData");
+                Assert.True((bool)StudentTests.Call(dlg, "CheckData"));
+                StudentTests.Call(dlg, "DoImport");
+            }
+            System.IO.File.Delete(file);
+            Assert.Equal("H1|实验中学|东大街1号", Scalar("select SchoolId||'|'||SchoolName||'|'||Address from Schl_BaseInfo"));
+        }
     }
 }

@@ -178,13 +178,13 @@ namespace Lorririx.API.Common
         }
 
         /// <summary>
-        /// 难易度名称转为代码，未知时为空
+        /// 难易度名称（或已是代码）转为代码，未知时为空
         /// </summary>
         public static string getEasyLevelCode(string name)
         {
             foreach (MyListItem item in getEasyLevel(false))
             {
-                if (item.TextField == name) return item.ValueField;
+                if (item.TextField == name || item.ValueField == name) return item.ValueField;
             }
             return "";
         }

@@ -369,10 +369,13 @@ namespace Lorririx.NetExam.BLL
 			// Edits made in the grid are committed first so that Select below sees the current
 			// ticks and targets.
 			tblField.AcceptChanges();
-			// Mono 的 DataGridViewComboBoxCell 把下拉中选定的显示文字（如“题目内容”）存为值，换回字段名
+			// Mono 的 DataGridViewComboBoxCell 把下拉中选定的显示文字（如“题目内容”）存为值，手工勾选的 DataGridViewCheckBoxCell 存为“True”，换回字段名和“1”
 			foreach(DataRow dr in tblField.Rows)
+			{
+				if(dr["Selected"].ToString()=="True") dr["Selected"] = "1";
 				foreach(MyListItem item in lstFields)
 					if(dr["TargetField"].ToString()==item.TextField) dr["TargetField"] = item.ValueField;
+			}
 			
 			//检验题目内容字段
 			DataRow[] rows = tblField.Select("TargetField='Descript'");

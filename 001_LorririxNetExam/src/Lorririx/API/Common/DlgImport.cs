@@ -396,6 +396,13 @@ namespace Lorririx.API.Common
         {
             // Commits the mapping rows before the Select filters below read them.
             tblField.AcceptChanges();
+            // Mono 的 DataGridViewComboBoxCell 把下拉中选定的显示文字存为值，手工勾选的 DataGridViewCheckBoxCell 存为“True”，换回字段名和“1”
+            foreach (DataRow dr in tblField.Rows)
+            {
+                if (dr["Selected"].ToString() == "True") dr["Selected"] = "1";
+                foreach (MyListItem mli in al)
+                    if (dr["TargetField"].ToString() == mli.TextField) dr["TargetField"] = mli.ValueField;
+            }
 
             // 检查【准考证号】对应
             DataRow[] drs = tblField.Select("TargetField='" + strKeyField + "'");
