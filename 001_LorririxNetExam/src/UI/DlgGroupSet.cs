@@ -211,6 +211,8 @@ namespace Lorririx.NetExam.UI
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
+                        if (dr.RowState == DataRowState.Deleted)
+                            continue;
                         if ((dr["GroupId"].ToString().Trim() != "")&&(dr["GroupName"].ToString().Trim() != ""))
                         {
                             if (dr.RowState == DataRowState.Added)
