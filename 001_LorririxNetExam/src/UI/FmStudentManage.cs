@@ -120,7 +120,9 @@ namespace Lorririx.NetExam.UI
                     {
                         foreach (DataGridViewRow dr in dgvStudent.SelectedRows)
                         {
-                            dv[dr.Index].Row.Delete();
+                            DataRow row = dv[dr.Index].Row;
+                            row.Delete();
+                            row.AcceptChanges();
                         }
                     }
                     tBtnSave.Enabled = tBtnEdit.Enabled = tBtnOutport.Enabled = tBtnPrint.Enabled = tBtnDel.Enabled = (dv.Count > 0);
@@ -208,6 +210,7 @@ namespace Lorririx.NetExam.UI
 
         void dlgVideo_SendMsg(byte[] bt)
         {
+            bool saved = false;
             try
             {
                 StudentLogic.UpdatePhoto(bt, student.考号);
@@ -216,6 +219,7 @@ namespace Lorririx.NetExam.UI
                 DataRowView drv = (DataRowView)this.BindingContext[dv].Current;
                 DataRow dr = drv.Row;
                 dr["Photo"] = ms.ToArray();
+                saved = true;
                 // Pumps messages so the new photo is painted, then waits a second before moving
                 // on. Each camera capture therefore advances to the next candidate.
                 Application.DoEvents();
@@ -231,8 +235,12 @@ namespace Lorririx.NetExam.UI
                 // relied on to raise SelectionChanged here.
                 dgvStudent_SelectionChanged(new object(), new EventArgs());
             }
-            catch
+            catch (Exception ex)
             {
+                if (!saved)
+                {
+                    MessageBox.Show(ex.ToString());
+                }
             }
         }
 
@@ -323,11 +331,13 @@ namespace Lorririx.NetExam.UI
             // 0.
             DataTable dt = ds.Tables["Stdnt_BaseInfo"].GetChanges();
             int count = 0;
+            bool failed = false;
+            StudentEntity student = new StudentEntity();
             if (dt != null)
             {
                 try
                 {
-                    foreach (DataRow dr in dt.Rows)
+                    foreach (DataRow dr in ds.Tables["Stdnt_BaseInfo"].Select("", "", DataViewRowState.Added | DataViewRowState.ModifiedCurrent))
                     {
                         // Only added and modified rows are sent. Deleted rows were already removed
                         // through DelStudentInfo.
@@ -345,9 +355,11 @@ namespace Lorririx.NetExam.UI
                                     
                                     StudentLogic.Add(student);
                                     count++;
+                                    dr.AcceptChanges();
                                 }
                                 catch
                                 {
+                                    failed = true;
                                 }
                             }
                         }
@@ -366,15 +378,21 @@ namespace Lorririx.NetExam.UI
                                     student.组别 = dr["GroupId"].ToString();
                                     StudentLogic.Update(student, id);
                                     count++;
+                                    dr.AcceptChanges();
                                 }
                                 catch
                                 {
+                                    failed = true;
                                 }
                             }
                         }
                     }
-                    // Marks every change as accepted so the next Save does not resend it. Rows
-                    // whose Add or Update threw are accepted as well and are not retried.
+                    // Saved rows are accepted as they go, so the next Save does not resend them.
+                    // Rows whose Add or Update threw stay pending and the save reports failure.
+                    if (failed)
+                    {
+                        return -1;
+                    }
                     ds.Tables["Stdnt_BaseInfo"].AcceptChanges();
                 }
                 catch 
@@ -418,8 +436,8 @@ namespace Lorririx.NetExam.UI
         {
             try
             {
-                // Restores every row to its last accepted state, including rows deleted locally
-                // since the last Save.
+                // Restores every row to its last accepted state. Deleted rows are accepted at
+                // deletion, so they stay removed.
                 ds.Tables["Stdnt_BaseInfo"].RejectChanges();
                 this.dgvStudent.DataSource = dv;
             }
