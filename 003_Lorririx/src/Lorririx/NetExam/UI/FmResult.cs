@@ -191,6 +191,7 @@ namespace Lorririx.NetExam.UI
 
         private void tBtnLevelTrans_Click(object sender, EventArgs e)
         {
+            if (dv == null) return;
             DlgResultLevel dlg = new DlgResultLevel(dv.ToTable());
             if (dlg.ShowDialog() == DialogResult.OK)
                 LoadResult(ExamId);
