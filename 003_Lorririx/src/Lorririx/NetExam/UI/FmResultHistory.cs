@@ -328,7 +328,7 @@ namespace Lorririx.NetExam.UI
                         this.dv[row.Index].Row.Delete();
                     }
                 }
-                else
+                else if (this.dgvResult.CurrentRow != null)
                 {
                     ResultLogic.Del(this.dv[this.dgvResult.CurrentRow.Index].Row["ID"].ToString().Trim());
                     this.dv[this.dgvResult.CurrentRow.Index].Row.Delete();
@@ -419,9 +419,9 @@ namespace Lorririx.NetExam.UI
                             string studentName = this.dv[row.Index].Row["Name"].ToString().Trim();
                             string examId = this.dv[row.Index].Row["ExamId"].ToString().Trim();
                             string examDate = this.dv[row.Index].Row["JudgeDate"].ToString().Trim();
-                            // The file name is built from the exam text shown in the combo box and
-                            // the student's name.
-                            string saveXmlPath = dialog.SelectedPath + @"\" + this.cmbExamList.Text + "(" + studentName + ")的答卷.doc";
+                            // The file name is built from the exam text shown in the combo box,
+                            // the student's name and the attempt's JudgeDate.
+                            string saveXmlPath = dialog.SelectedPath + @"\" + this.cmbExamList.Text + "(" + studentName + ")_" + string.Join("-", examDate.Split(System.IO.Path.GetInvalidFileNameChars())) + "的答卷.doc";
                             string score = this.dv[row.Index].Row["TotalScore"].ToString().Trim();
                             // The sheet is looked up by student ID, exam ID and JudgeDate
                             // together, so each archived attempt is fetched separately.
