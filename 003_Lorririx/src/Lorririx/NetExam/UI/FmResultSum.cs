@@ -135,9 +135,15 @@ namespace Lorririx.NetExam.UI
                 // When nothing is selected, ExamId becomes "" and that value is still passed to
                 // the query.
                 this.ExamId = cmbExamList.ComboBox.SelectedValue == null ? "" : cmbExamList.ComboBox.SelectedValue.ToString().Trim();
-                this.dsResult = ResultLogic.getTotal(this.ExamId,SysEnv.ProdID);
-                // This binds the statistics table directly and leaves dv unchanged.
-                dgvResult.DataSource = dsResult.Tables["Rslt_List"];
+                // A selected site node reloads its candidate layout and dv for the new exam.
+                if (tvSchool.SelectedNode != null && tvSchool.SelectedNode.Name == "SchoolNode")
+                    treeView1_AfterSelect(this.tvSchool, new TreeViewEventArgs(this.tvSchool.SelectedNode));
+                else
+                {
+                    this.dsResult = ResultLogic.getTotal(this.ExamId,SysEnv.ProdID);
+                    // This binds the statistics table directly and leaves dv unchanged.
+                    dgvResult.DataSource = dsResult.Tables["Rslt_List"];
+                }
             }
             catch
             { 
