@@ -419,6 +419,7 @@ namespace Lorririx.API.Common
 										}
 										case "UPFILE": //接收客户端提交的文件
 										{
+											if (!InStartPath(StartPath+@"\"+Tokens[1])) throw new UnauthorizedAccessException(Tokens[1]);
 											sw.WriteLine("TRANSBEGIN");
 											sw.Flush();
 											ReciveFile(StartPath+@"\"+Tokens[1],Tokens[2],ref ns);
@@ -429,6 +430,7 @@ namespace Lorririx.API.Common
 										}
 										case "DOWNFILE": //发送服务端文件
 										{
+											if (!InStartPath(StartPath+@"\"+Tokens[1])) throw new UnauthorizedAccessException(Tokens[1]);
 											FileInfo fi = new FileInfo(StartPath+@"\"+Tokens[1]);
 											if (fi.Exists)
 											{
@@ -705,6 +707,7 @@ namespace Lorririx.API.Common
 											else
 											{
 												bakFile = Tokens[1].Replace(">",":");
+												if (!InStartPath(bakFile)) throw new UnauthorizedAccessException(bakFile);
 											}
 											if (bakFile != "")
 											{
@@ -737,6 +740,7 @@ namespace Lorririx.API.Common
 											}
 											else
 											{
+												if (!InStartPath(Tokens[1].Replace(">",":"))) throw new UnauthorizedAccessException(Tokens[1]);
 												FileSystemHelper.DeleteFile(Tokens[1].Replace(">",":"));
 												File.Move(StartPath+@"\TEMP\temp.bak",Tokens[1].Replace(">",":"));
 											}
@@ -1252,7 +1256,6 @@ namespace Lorririx.API.Common
             StreamWriter sw = new StreamWriter(ns);
             BinaryReader br = new BinaryReader(ns);
             string xmldoc;
-            if (File.Exists(PaperFile)) File.Delete(PaperFile);
             sw.Write("SENDPAPER");
             sw.Flush();
             try
@@ -1284,6 +1287,7 @@ namespace Lorririx.API.Common
                 {
                     XmlDocument xdoc = new XmlDocument();
                     xdoc.LoadXml(xmldoc);
+                    if (File.Exists(PaperFile)) File.Delete(PaperFile);
                     crypt.Write(ref xdoc, PaperFile);
                     sw.Write("SAVEOK");
                     sw.Flush();
@@ -1412,6 +1416,12 @@ namespace Lorririx.API.Common
             return buff;
 		}
 
+
+		private bool InStartPath(string path)
+		{
+			string root = Path.GetFullPath(StartPath + @"\");
+			return Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
+		}
 
 		private void timer1_Tick(object sender, System.EventArgs e)
 		{
