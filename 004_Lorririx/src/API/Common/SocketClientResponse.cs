@@ -44,7 +44,7 @@ namespace Lorririx.API.Common
 
                     while (true)
                     {
-                        dwRead = stream.Read(Buffer, 0, BufferSize);
+                        dwRead = (dwTotalRead == 0) ? nBytes : stream.Read(Buffer, 0, BufferSize);
                         nBytes = dwRead;
                         if (dwRead == 0) return false;
 
@@ -60,7 +60,7 @@ namespace Lorririx.API.Common
                         dwTotalRead += nBytes;
                         if (dwTotalRead > dwMessageLen) return false;
 
-                        strContent = strContent + Encoding.ASCII.GetString(Buffer, 0, nBytes);
+                        strContent = strContent + Encoding.ASCII.GetString(Buffer, nBytes - dwRead, dwRead);
 
                         if (dwTotalRead == dwMessageLen)
                         {
@@ -98,7 +98,7 @@ namespace Lorririx.API.Common
                 byte[] messageBytes = Encoding.ASCII.GetBytes(response.XmlDoc.DocumentElement.SelectSingleNode("TotalLen").InnerText);
 
                 string setBuffer = response.XmlDoc.OuterXml;
-                response.XmlDoc.RemoveChild(response.XmlDoc.DocumentElement.SelectSingleNode("TotalLen"));
+                response.XmlDoc.DocumentElement.RemoveChild(response.XmlDoc.DocumentElement.SelectSingleNode("TotalLen"));
                 byte[] bytes = Encoding.ASCII.GetBytes(response.XmlDoc.OuterXml);
                 stream.Write(headerBytes, 0, headerBytes.Length);
                 stream.Write(messageBytes, 0, messageBytes.Length);
