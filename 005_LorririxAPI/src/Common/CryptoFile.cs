@@ -252,7 +252,7 @@ namespace Lorririx.API.Common
         }
         public void SetIV(string s)
         {
-            if (s.Length != 8)
+            if (s.Length != symm.BlockSize / 8)
             {
                 iv = null;
                 return;
