@@ -113,7 +113,8 @@ namespace Lorririx.API.Common
                     ConfigHelper.setConnectionString();
                     // Inserted at the front so that the new name is selectable even when the list
                     // was never loaded.
-                    this.cmbSqlDataBaseList.Items.Insert(0, DEFAULT_DB_NAME);
+                    if (this.cmbSqlDataBaseList.DataSource == null)
+                        this.cmbSqlDataBaseList.Items.Insert(0, DEFAULT_DB_NAME);
                     this.cmbSqlDataBaseList.Text = DEFAULT_DB_NAME;
                     // Called after each change to the stored connection, here and in both other
                     // places that change it.
