@@ -160,7 +160,7 @@ namespace Lorririx.API.Common
 			}
 			object o=cmd.ExecuteScalar();
 			if(o != null )
-				return (int)o;
+				return o;
 			else
 				return 0;
 		}
@@ -227,7 +227,7 @@ namespace Lorririx.API.Common
 			for(int i=0; i<dra.Length; i++)
 			{
 				colValues = "";
-				for(int j=1; j<ary.Length; j++)
+				for(int j=0; j<ary.Length; j++)
 				{
 					colValues += "'"+this.StringCheck(dra[i][j].ToString().Trim())+"'," ;
 				}
@@ -250,7 +250,7 @@ namespace Lorririx.API.Common
 			dsSubj.Relations.Add(dr);
 			//导入试题
 			string subj_sql = "insert into Store_Questions(Descript,Content, Option1, Option2, Option3, Option4,Option5, Option6, QuesType, KnowRange, EasyLevel, imagePath, QuesKey) values(@_Descript,@_Content, @_Option1, @_Option2, @_Option3, @_Option4,@_Option5, @_Option6, @_QuesType, @_KnowRange, @_EasyLevel, @_ImagePath, @_QuesKey)";
-			OleDbParameter[] prams = new OleDbParameter[10];
+			OleDbParameter[] prams = new OleDbParameter[13];
 			String colParam="@_Descript,@_Content, @_Option1, @_Option2, @_Option3, @_Option4,@_Option5, @_Option6, @_QuesType, @_KnowRange, @_EasyLevel, @_ImagePath, @_QuesKey";
 			string[] aryParams=colParam.Split(',');
 			for(int i=0;i<prams.Length;i++)
@@ -261,9 +261,9 @@ namespace Lorririx.API.Common
 				for(int i=0; i<dsSubj.Tables["Sheet1"].Rows.Count; i++)
 				{
 					//试题数据
-					for(int j=1;j<dsSubj.Tables["Sheet1"].Columns.Count;j++)
+					for(int j=1;j<dsSubj.Tables["Sheet1"].Columns.Count && j<=prams.Length;j++)
 					{//'sheet1','QuesId','Descript','Content','Option1','Option2','Option3','Option4','Option5','Option6','QuesType','KnowRange','EasyLevel','imagePath','QuesKey','DownLoad'
-						prams[j].Value =(dsSubj.Tables["Sheet1"].Rows[i][j]==null ? "" : dsSubj.Tables["Sheet1"].Rows[i][j].ToString());
+						prams[j-1].Value =(dsSubj.Tables["Sheet1"].Rows[i][j]==null ? "" : dsSubj.Tables["Sheet1"].Rows[i][j].ToString());
 					}
 					int ret=this.ExecCommand(subj_sql, prams);			
 					nsubjs++;
@@ -272,7 +272,7 @@ namespace Lorririx.API.Common
 					{
 						//获得试题id
 						int qid=this.ExecScalar("select max(QuesId) from Store_Questions");
-						DataRow[] drs=dsSubj.Tables["Sheet2"].Rows[i].GetChildRows(dsSubj.Relations["relation"]);
+						DataRow[] drs=dsSubj.Tables["Sheet1"].Rows[i].GetChildRows(dsSubj.Relations["relation"]);
 						//设置子表试题id
 						for(int k=0; k<drs.Length; k++)
 						{
@@ -284,7 +284,7 @@ namespace Lorririx.API.Common
 
 				//导入操作步骤
 				string opr_sql="insert into Store_OprateStep(QuesId, StepDescript, OprateCode, Param1, Param2, Param3, Param4, Param5, Param6, Param7, Param8, HasScore) values(@_QuesId, @_StepDescript, @_OprateCode, @_Param1, @_Param2, @_Param3, @_Param4, @_Param5, @_Param6, @_Param7, @_Param8, @_HasScore)";
-				prams = new OleDbParameter[13];
+				prams = new OleDbParameter[12];
 				colParam="@_QuesId, @_StepDescript, @_OprateCode, @_Param1, @_Param2, @_Param3, @_Param4, @_Param5, @_Param6, @_Param7, @_Param8, @_HasScore";
 				aryParams=colParam.Split(',');
 				for(int i=0;i<prams.Length;i++)
