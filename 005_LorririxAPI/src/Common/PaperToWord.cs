@@ -441,7 +441,7 @@ namespace Lorririx.API.Common
                                 // Each newline in the answer separates the answer for the next
                                 // stem part. An empty line stays as an empty entry, so the parts
                                 // after it keep their positions.
-                                aAnswer = xn.Attributes["Answer"].Value.Replace("\n", "|").Trim('|').Split('|');
+                                aAnswer = xn.Attributes["Answer"].Value.Replace("\n", "|").TrimEnd('|').Split('|');
                                 for (int k = 0; k < aStem.Length - 1; k++)
                                 {
                                     sbText.Append("\n" + aStem[k]);
