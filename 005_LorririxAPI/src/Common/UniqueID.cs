@@ -2,15 +2,15 @@ using System;
 
 namespace Lorririx.API.Common{
     /// <summary>
-    /// Builds random codes one character at a time from a Random seeded with the tick count, so two
-    /// instances created within the same tick produce the same sequence.
+    /// Builds random codes one character at a time from a Random seeded from a new Guid, so two
+    /// instances created within the same tick produce different sequences.
     /// </summary>
     public class UniqueID{
         private string _strout;
         private Random _rnd;
 
         public UniqueID(){
-            _rnd=new Random(Environment.TickCount);
+            _rnd=new Random(Guid.NewGuid().GetHashCode());
         }
 
         /// <summary>
