@@ -26,7 +26,7 @@ namespace Microsoft.Office.Interop.Word {
     public enum WdSaveFormat { wdFormatHTML = 8 }
     public enum WdFindWrap { wdFindStop = 0 }
     public enum WdReplace { wdReplaceNone = 0 }
-    public enum WdGoToItem { wdGoToBookmark = -1 }
+    public enum WdGoToItem { wdGoToBookmark = -1, wdGoToTable = 2 }
     public enum WdGoToDirection { wdGoToFirst = 1 }
     public enum WdSaveOptions { wdDoNotSaveChanges = 0 }
     public enum WdHeaderFooterIndex { wdHeaderFooterPrimary = 1 }

@@ -87,8 +87,8 @@ namespace Lorririx.API.Common {
                 //2010
                 oDoc = oWordApplic.Documents.Open(ref Path,
                      ref oMissing,
+                     ref ReadOnly,
                      ref oMissing,
-                     ref oMissing,
                         ref oMissing,
                         ref oMissing,
                         ref oMissing,
@@ -96,7 +96,7 @@ namespace Lorririx.API.Common {
                         ref oMissing,
                         ref oMissing,
                         ref oMissing,
-                        ref oMissing,
+                        ref Visible,
                         ref oMissing,
                         ref oMissing,
                         ref oMissing,
@@ -165,7 +165,7 @@ namespace Lorririx.API.Common {
                                     ref oMissing,
                                     ref oMissing,
                                     ref oMissing);
-            } else if (Ver == "12.0") {
+            } else {
                 //12.0
                 oDoc.SaveAs(ref FileName,
                                     ref oMissing,
@@ -207,7 +207,7 @@ namespace Lorririx.API.Common {
             } else if (Ver == "11.0") {
                 //11.0
                 oDoc.SaveAs(ref FileName,
-                                    ref oMissing,
+                                    ref FileFormat,
                                     ref oMissing,
                                     ref oMissing,
                                     ref oMissing,
@@ -222,10 +222,10 @@ namespace Lorririx.API.Common {
                                     ref oMissing,
                                     ref oMissing,
                                     ref oMissing);
-            } else if (Ver == "12.0") {
+            } else {
                 //12.0
                 oDoc.SaveAs(ref FileName,
-                                    ref oMissing,
+                                    ref FileFormat,
                                     ref oMissing,
                                     ref oMissing,
                                     ref oMissing,
@@ -606,7 +606,7 @@ namespace Lorririx.API.Common {
         /// </summary>
         public void GoToTheTable(int ntable) {
             object oMissing = System.Reflection.Missing.Value;
-            object Target = Word.WdUnits.wdTable;
+            object Target = Word.WdGoToItem.wdGoToTable;
             object Position = Word.WdGoToDirection.wdGoToFirst;
             object Count = 1;
             oWordApplic.Selection.GoTo(ref Target, ref Position, ref Count, ref oMissing);
@@ -732,7 +732,7 @@ namespace Lorririx.API.Common {
                                 // split holds one option's text plus the next option's letter.
                                 // "A、甲B、乙C、丙" splits into "A", "甲B", "乙C", "丙", and TrimEnd
                                 // removes the trailing letter.
-                                string[] aryBuf = strBuf.Split("、.".ToCharArray());
+                                string[] aryBuf = System.Text.RegularExpressions.Regex.Split(strBuf, "(?<=[A-Fa-f])[、.:]");
                                 // Starts at 1 because piece 0 is the "A" label; only up to six
                                 // options are kept.
                                 for (int j = 1; j < aryBuf.Length; j++) {
@@ -873,9 +873,9 @@ namespace Lorririx.API.Common {
         }
         private bool IsKeySegment(string s) {
             s = s.Trim();
-            // "答案解析" also starts with "答案", and key lines are checked before explanation lines, so
-            // such a line is taken as the answer.
-            return s.StartsWith("答案") || s.StartsWith("正确答案") || s.StartsWith("标准答案") || s.StartsWith("参考答案") ? true : false;
+            // "答案解析" also starts with "答案", so it is excluded here and read as an explanation
+            // line instead.
+            return (s.StartsWith("答案") && !s.StartsWith("答案解析")) || s.StartsWith("正确答案") || s.StartsWith("标准答案") || s.StartsWith("参考答案") ? true : false;
         }
         private bool IsAnalyticSegment(string s) {
             s = s.Trim();
