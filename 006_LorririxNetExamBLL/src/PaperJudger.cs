@@ -361,7 +361,7 @@ namespace Lorririx.NetExam.BLL
                 decimal result = (decimal)count / (decimal)answer.Length * Func.ConvertToDecimal(node.Attributes["Score"].Value);
                 node.Attributes["Result"].Value = result.ToString("f2");
             }
-            catch { }
+            catch { node.Attributes["Result"].Value = "0"; }
         }
         #endregion
 
