@@ -21,7 +21,7 @@ namespace Microsoft.Office.Interop.PowerPoint {
     public enum PpEntryEffect {
         ppEffectCut = 257, ppEffectCutThroughBlack = 258, ppEffectBlindsHorizontal = 769, ppEffectBlindsVertical = 770,
         ppEffectCheckerboardAcross = 1025, ppEffectCheckerboardDown = 1026, ppEffectCoverLeft = 1281, ppEffectCoverUp = 1282,
-        ppEffectCoverRight = 1283, ppEffectCoverDown = 1284, ppEffectDissolve = 1537, ppEffectWipeUp = 2818,
+        ppEffectCoverRight = 1283, ppEffectCoverDown = 1284, ppEffectDissolve = 1537, ppEffectUncoverLeft = 2049, ppEffectWipeUp = 2818,
         ppEffectBoxOut = 3073, ppEffectBoxIn = 3074,
         ppEffectFlyFromLeft = 3329, ppEffectFlyFromTop = 3330, ppEffectFlyFromRight = 3331, ppEffectFlyFromBottom = 3332
     }

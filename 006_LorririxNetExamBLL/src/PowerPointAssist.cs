@@ -36,8 +36,8 @@ namespace Lorririx.NetExam.BLL
             }
             catch (Exception )
             {
-                pre.Close();
-                pptApp.Quit();
+                if (pre != null) pre.Close();
+                if (pptApp != null) pptApp.Quit();
                 GC.Collect();
                 return false;
             }
@@ -409,7 +409,7 @@ namespace Lorririx.NetExam.BLL
                 case "向左插入": ii = "ppEffectCoverLeft"; break;
                 case "向右插入": ii = "ppEffectCoverRight"; break;
                 case "向上插入": ii = "ppEffectCoverUp"; break;
-                case "向左抽出": ii = "ppEffectCoverUp"; break;
+                case "向左抽出": ii = "ppEffectUncoverLeft"; break;
                 case "剪切": ii = "ppEffectCut"; break;
                 case "从全黑切出": ii = "ppEffectCutThroughBlack"; break;
                 case "溶解": ii = "ppEffectDissolve"; break;
