@@ -58,10 +58,9 @@ namespace Lorririx.NetExam.BLL
                 //返回做题结果
                 if (i_right > 0)
                 {
-                    // Score is right answers over (operation count - 1), times the Score
-                    // attribute. With 5 operations, 3 right and Score 10: 3 / 4 * 10 = 7.50. A
-                    // single operation makes this divide by zero and gives Infinity.
-                    float f = (float)i_right / (float)(strOprateCode.Length - 1) * Lorririx.API.Common.Func.ConvertToInt32(nodeQues.Attributes["Score"].Value);
+                    // Score is right answers over the operation count, times the Score
+                    // attribute. With 5 operations, 3 right and Score 10: 3 / 5 * 10 = 6.00.
+                    float f = (float)i_right / (float)strOprateCode.Length * Lorririx.API.Common.Func.ConvertToInt32(nodeQues.Attributes["Score"].Value);
                     // The score is written with two decimals, for example 7.50. Result and Answer
                     // must already exist on nodeQues; a missing one throws and goes to the outer
                     // catch, so no score is written.
@@ -167,9 +166,9 @@ namespace Lorririx.NetExam.BLL
 				object missing = System.Reflection.Missing.Value;//空缺值
 				if (oDoc != null)
 				{
-					// Closing with all arguments missing leaves saving to Word's default. Quit
-					// below passes wdDoNotSaveChanges, so the student's file is not changed.
-					oDoc.Close(ref missing, ref missing, ref missing);//关闭文档
+					// Closing with wdDoNotSaveChanges, like Quit below, so the student's file is
+					// not changed.
+					oDoc.Close(ref doNotSave, ref missing, ref missing);//关闭文档
 				}
 
 				if (oWord != null)

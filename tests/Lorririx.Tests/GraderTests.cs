@@ -99,4 +99,16 @@ public class GraderTests : IDisposable
         Assert.Equal("7.50", q.Attributes["Result"].Value);
         Assert.Equal("操作正确|错误：B2的内容不是7|操作正确|操作正确|", q.Attributes["Answer"].Value);
     }
+
+    [Fact]
+    public void WordStepsAllDoneGiveFullScore()
+    {
+        string file = Path.Combine(dir, "a.doc");
+        File.WriteAllText(file, "<document Header.Range.Text='期中考试'><p><r Name='黑体' Bold='-1'>标题</r></p></document>");
+        XmlNode q = Question();
+        // “标题”设为粗体、插入页眉“期中考试”
+        new WordAssist().OprationWord(q, Params(new[] { "标题", "1" }, new[] { "期中考试" }), new[] { "24", "215" }, file);
+        Assert.Equal("10.00", q.Attributes["Result"].Value);
+        Assert.Equal("操作正确|操作正确|", q.Attributes["Answer"].Value);
+    }
 }
