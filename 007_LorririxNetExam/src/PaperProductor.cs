@@ -243,6 +243,7 @@ namespace Lorririx.NetExam
             if (!Directory.Exists(PagePath))
                 Directory.CreateDirectory(PagePath);
             XmlDocument xdocPaper = CreateXml(ExamID, CerID, strPagePath, ref Page);
+            CopyFile(QuestionGroupPath, PagePath, ref Page);
             return xdocPaper;
         }
 
