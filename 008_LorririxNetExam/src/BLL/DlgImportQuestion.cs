@@ -142,7 +142,7 @@ namespace Lorririx.NetExam.BLL
 				}
 				else if(txtFilePath.Text.EndsWith("dbf")||txtFilePath.Text.EndsWith("DBF"))
 				{
-					this.txtTableName.Text = this.txtFilePath.Text.Trim();
+					this.txtTableName.DataSource = new string[] { this.txtFilePath.Text.Trim() };
 				}
 				else if(txtFilePath.Text.EndsWith("xml")|| txtFilePath.Text.EndsWith("XML"))
 				{
@@ -508,10 +508,16 @@ namespace Lorririx.NetExam.BLL
 		/// <summary>
 		/// Each row's question type is converted to a code. Rows whose type comes back "(未知)" or
 		/// empty are deleted, and AcceptChanges removes them from tblData before the save. The
-		/// method always returns true, even when every row is dropped.
+		/// method returns false when no column is mapped to the question type, and otherwise
+		/// true, even when every row is dropped.
 		/// </summary>
 		private bool CheckData()
 		{
+			if(!this.tblData.Columns.Contains("QuesType"))
+			{
+				MessageBox.Show("必须要有【题型】字段。");
+				return false;
+			}
 			int iCount=0;
 			foreach(DataRow dr in this.tblData.Rows)
 			{
