@@ -87,6 +87,7 @@ namespace Lorririx.NetExam.BLL
                 pme.TotalScore = Func.ConvertToInt32(dr["TotalScore"].ToString().Trim()==""?"0": dr["TotalScore"].ToString().Trim());
                 pme.KnowPoint = dr["KnowRange"].ToString().Trim();
                 pme.Master = dr["Master"].ToString().Trim();
+                pme.PaperTypeId = dr["PaperTypeId"].ToString().Trim();
             }
             foreach (DataRow dr in ds.Tables["Mode_Param"].Rows)
             {
