@@ -61,11 +61,11 @@ namespace Lorririx.NetExam.BLL.QuestionStore
                if ((type as Control).Enabled)
                {
                    // Assumes the list has at least one item. For the attribute list, the index is
-                   // appended with no "–" separator after it.
+                   // appended followed by a "–" separator.
                    if ((type as ComboBox).Items[0].ToString().Trim() == "添加只读，隐藏，存档三种属性")
                    {
                        Describe = Describe + "“" + ((type as ComboBox).SelectedItem as string).Trim() + "”  ";
-                       par = par + (type as ComboBox).SelectedIndex;
+                       par = par + (type as ComboBox).SelectedIndex + "–";
                    }
                    else if ((type as ComboBox).Items.Count == 2)
                    {
