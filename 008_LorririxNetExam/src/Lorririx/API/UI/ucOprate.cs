@@ -199,6 +199,7 @@ namespace Lorririx.API.UI
 						strQuestionType="这是一道Internet操作题：";
 						BindComboBox(tblType,cbOprateStepType,"text");
 						cbOprateStepType.Width=300;
+						cbOprateStepType.Enabled=true;
 						break;
 					default:
 						break;
@@ -609,10 +610,9 @@ namespace Lorririx.API.UI
 								bo=true;
 								for(int i=0;i<iStep;i++)
 								{
-									// This removes by ascending index while the list shrinks, so
-									// the entries removed are not the first iStep entries in their
-									// original order.
-									question.OprateStepCollection.RemoveAt(i);
+									// This removes from the end of the list, so the entries
+									// removed are the iStep entries added by this click.
+									question.OprateStepCollection.RemoveAt(question.OprateStepCollection.Count-1);
 								}
 							}
 						}
@@ -687,7 +687,7 @@ namespace Lorririx.API.UI
 								bo=true;
 								for(int i=0;i<iStep;i++)
 								{
-									question.OprateStepCollection.RemoveAt(i);
+									question.OprateStepCollection.RemoveAt(question.OprateStepCollection.Count-1);
 								}
 							}
 						}
