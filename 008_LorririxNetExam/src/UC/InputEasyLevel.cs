@@ -249,7 +249,12 @@ namespace Lorririx.NetExam.UC
                 perMState = numEasy.Value;
 
             // Seconds per character; e.g. 30 per minute gives 2 s, so 150 characters allow 300 s.
-            // A value of 0 makes this infinity and the int cast meaningless.
+            // A value of 0 would make this infinity, so it yields a limit of 0 instead.
+            if (perMState <= 0)
+            {
+                timelimit = 0;
+                return timelimit.ToString();
+            }
             double m = (60.00/(double)perMState) ;
             timelimit =  (int)(m * iTextLength);
             return timelimit.ToString();
