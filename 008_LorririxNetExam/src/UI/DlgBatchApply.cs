@@ -154,6 +154,7 @@ namespace Lorririx.NetExam.UI
             }
             catch (Exception ex)
             {
+                dv.Table.RejectChanges();
                 MessageBox.Show(ex.Message,"设置失败");
             }
         }
