@@ -185,9 +185,10 @@ namespace Lorririx.NetExam.UI
             btnAdd.Visible = false;
             this.AcceptButton = btnUpdate;
             // Only the exam's owner may edit it: grpBox1, grpBox2, grpBox4 and the update button
-            // are enabled only when Master is empty or equals SysEnv.ProdID. grpBox3 (candidate
-            // scope and session size) stays editable either way.
-            grpBox1.Enabled=grpBox2.Enabled=grpBox4.Enabled=btnUpdate.Enabled=((ee.Master == "" || ee.Master == Lorririx.API.Common.SysEnv.ProdID));
+            // are enabled only when Master is empty or equals the current owner value (UserId, or
+            // ProdID when UserId is empty). grpBox3 (candidate scope and session size) stays
+            // editable either way.
+            grpBox1.Enabled=grpBox2.Enabled=grpBox4.Enabled=btnUpdate.Enabled=((ee.Master == "" || ee.Master == (SysEnv.UserId == string.Empty ? SysEnv.ProdID : SysEnv.UserId)));
         }
 
 
