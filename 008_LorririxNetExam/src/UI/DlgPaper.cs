@@ -67,9 +67,9 @@ namespace Lorririx.NetExam.UI
             this.Enabled = false;
             // New names are the template name plus a running number starting at this value, e.g.
             // template "A" with 5 and three copies gives A5, A6, A7.
-            maxPaperNo = paperBll.GetMaxPaperName(paperMode );
             try
             {
+                maxPaperNo = paperBll.GetMaxPaperName(paperMode );
                 for (int i = 0; i < numericUpDown1.Value; i++)
                 {
                     PaperEntity pe = paperBll.CreatePaper(paperMode, paperMode.ModeName + Convert.ToString(maxPaperNo + i));
@@ -199,8 +199,9 @@ namespace Lorririx.NetExam.UI
             try
             {
                 ListView lv = (ListView)sender;
-                // When the edit is cancelled, e.Label is null and is passed on unchanged.
-                paperBll.UpdatePaperName(lv.Items[e.Item].Tag.ToString().Trim(), e.Label);
+                // When the edit is cancelled, e.Label is null and the stored name is left as is.
+                if (e.Label != null)
+                    paperBll.UpdatePaperName(lv.Items[e.Item].Tag.ToString().Trim(), e.Label);
             }
             catch (Exception)
             {
