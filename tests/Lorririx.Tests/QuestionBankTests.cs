@@ -145,6 +145,27 @@ namespace Lorririx.Tests
         }
 
         [Fact]
+        public void EditorStartsTheNextAddedQuestionAtTheFirstBlank()
+        {
+            string bank = NewBank();
+            using (DlgQuesEditor dlg = new DlgQuesEditor(bank, "4"))
+            {
+                // 与题库编辑窗体一样：保存后由它刷新题目列表
+                dlg.doRefresh += delegate { };
+                dlg.Show();
+                // 第一题填了第 1 空，翻到第 7 至 12 空后保存；接着新建的第二题只填第 1 空
+                foreach (string answer in new[] { "甲", "乙" })
+                {
+                    Field<ucEditor>(dlg, "ucEditor1").Text = "填空（ ）";
+                    Field<TextBox>(dlg, "txtBlankAnswer1").Text = answer;
+                    if (answer == "甲") Call(dlg, "btnBlankDown_Click", null, EventArgs.Empty);
+                    Assert.Equal(new string[0], Answering(() => Call(dlg, "btnSave_Click", null, EventArgs.Empty)));
+                }
+            }
+            Assert.Equal(new[] { "甲", "乙" }, Questions(bank).Rows.Cast<DataRow>().Select(r => r["QuesKey"].ToString()).ToArray());
+        }
+
+        [Fact]
         public void QuestionsOfEveryTypeAreAddedAndCountedByType()
         {
             string bank = NewBank();

@@ -322,6 +322,8 @@ namespace Lorririx.NetExam.UI
 
             for (int i = 0; i < arrBlank.Length; i++)
                 arrBlank[i] = "";
+            idx = 0;
+            showBlankText();
         }
 
         private void ResetContainer(Panel pnl)
@@ -440,11 +442,14 @@ namespace Lorririx.NetExam.UI
                     if (QuestionId == "")
                     {
                         rst = store.AddQuestion(this.StoreId, question);
-                        if (rst) doRefresh(question);
-                        // After an add the form is cleared for the next question, and closing the
-                        // dialog then reports OK so the caller can reload.
-                        IsAdded = true;
-                        ResetUI();
+                        if (rst)
+                        {
+                            doRefresh(question);
+                            // After an add the form is cleared for the next question, and closing the
+                            // dialog then reports OK so the caller can reload.
+                            IsAdded = true;
+                            ResetUI();
+                        }
                     }
                     else
                     {
