@@ -244,10 +244,13 @@ namespace Lorririx.NetExam.UI
 
                 tBtnSave.Enabled = txtModeName.Text.Trim() != "";
 
-                tvModeList.SelectedNode.ForeColor = Color.Red;
-                // The red color and "(未保存)" suffix show that the template has unsaved changes.
-                // IsDuty makes CheckSave ask before closing.
-                tvModeList.SelectedNode.Text = txtModeName.Text.Trim() + "(未保存)";
+                if (tvModeList.SelectedNode != null && tvModeList.SelectedNode.Level == 2 && tvModeList.SelectedNode.Tag.ToString().Trim() == Convert.ToString(txtModeName.Tag).Trim())
+                {
+                    tvModeList.SelectedNode.ForeColor = Color.Red;
+                    // The red color and "(未保存)" suffix show that the template has unsaved changes.
+                    // IsDuty makes CheckSave ask before closing.
+                    tvModeList.SelectedNode.Text = txtModeName.Text.Trim() + "(未保存)";
+                }
                 IsDuty = true;
             }
             catch
@@ -275,8 +278,11 @@ namespace Lorririx.NetExam.UI
                 TotalScore();//重算
 
 
-                tvModeList.SelectedNode.ForeColor = Color.Red;
-                tvModeList.SelectedNode.Text =  txtModeName.Text.Trim()+"(未保存)";
+                if (tvModeList.SelectedNode != null && tvModeList.SelectedNode.Level == 2 && tvModeList.SelectedNode.Tag.ToString().Trim() == Convert.ToString(txtModeName.Tag).Trim())
+                {
+                    tvModeList.SelectedNode.ForeColor = Color.Red;
+                    tvModeList.SelectedNode.Text =  txtModeName.Text.Trim()+"(未保存)";
+                }
                 IsDuty = true;
             }
         }
@@ -292,8 +298,11 @@ namespace Lorririx.NetExam.UI
             // Saving is allowed only with at least one row and a non-empty name.
             if (lvParam.Items.Count > 0) tBtnSave.Enabled = txtModeName.Text.Trim() != ""; else tBtnSave.Enabled = false;
 
-            tvModeList.SelectedNode.ForeColor = Color.Red;
-            tvModeList.SelectedNode.Text = txtModeName.Text.Trim() + "(未保存)";
+            if (tvModeList.SelectedNode != null && tvModeList.SelectedNode.Level == 2 && tvModeList.SelectedNode.Tag.ToString().Trim() == Convert.ToString(txtModeName.Tag).Trim())
+            {
+                tvModeList.SelectedNode.ForeColor = Color.Red;
+                tvModeList.SelectedNode.Text = txtModeName.Text.Trim() + "(未保存)";
+            }
             IsDuty = true;
         }
 
@@ -327,16 +336,18 @@ namespace Lorririx.NetExam.UI
         {
             try
             {
+                ResetQuestionKnowleadge();
                 string[] strs = s.Split(new char[] { ',' });
                 foreach (string str in strs)
                 {
-                    foreach (object o in clbKnowPoint.Items)
+                    for (int i = 0; i < clbKnowPoint.Items.Count; i++)
                     {
                         // Items are matched by exact text after splitting on commas, so spaces
                         // around names prevent a match.
-                        if (o.ToString() == str) clbKnowPoint.SelectedItem = o;
+                        if (clbKnowPoint.Items[i].ToString() == str) clbKnowPoint.SetItemChecked(i, true);
                     }
                 }
+                if (clbKnowPoint.CheckedItems.Count > 0) txtKnowPoint.Text = "···";
             }
             catch
             { }
@@ -346,7 +357,7 @@ namespace Lorririx.NetExam.UI
         {
             string NewModeName = "新试卷";
             int n = 1;
-            foreach (TreeNode node in tvModeList.TopNode.Nodes)
+            foreach (TreeNode node in tvModeList.Nodes[0].Nodes)
             {
                 foreach (TreeNode node1 in node.Nodes)
                 {
@@ -435,16 +446,29 @@ namespace Lorririx.NetExam.UI
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 XmlSerializer s = new XmlSerializer(typeof(PaperModeEntity));                
-                FileStream fs = new FileStream(openFileDialog1.FileName, FileMode.Open);
-                XmlReaderSettings settings = new XmlReaderSettings();
-                // DTD processing is prohibited and there is no resolver, so an imported file
-                // cannot pull in a DTD or any external resource while it is read.
-                settings.DtdProcessing = DtdProcessing.Prohibit;
-                settings.XmlResolver = null;
-                XmlReader reader = XmlReader.Create(fs, settings);
-                pme = (PaperModeEntity)s.Deserialize(reader);
-                reader.Close();
-                fs.Close();
+                FileStream fs = null;
+                XmlReader reader = null;
+                try
+                {
+                    fs = new FileStream(openFileDialog1.FileName, FileMode.Open);
+                    XmlReaderSettings settings = new XmlReaderSettings();
+                    // DTD processing is prohibited and there is no resolver, so an imported file
+                    // cannot pull in a DTD or any external resource while it is read.
+                    settings.DtdProcessing = DtdProcessing.Prohibit;
+                    settings.XmlResolver = null;
+                    reader = XmlReader.Create(fs, settings);
+                    pme = (PaperModeEntity)s.Deserialize(reader);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    return;
+                }
+                finally
+                {
+                    if (reader != null) reader.Close();
+                    if (fs != null) fs.Close();
+                }
 
                 // The ModeId inside the file decides duplicates, not the name. After an add, the
                 // whole tree and grid are rebuilt from the database.
@@ -564,7 +588,7 @@ namespace Lorririx.NetExam.UI
             ds.Tables["Mode_List"].AcceptChanges();
             TreeNode tn;
 
-            foreach (TreeNode n in tvModeList.TopNode.Nodes)
+            foreach (TreeNode n in tvModeList.Nodes[0].Nodes)
             {
                 if (n.Tag.ToString() == entity.SourseStoreId)
                 {
@@ -596,7 +620,7 @@ namespace Lorririx.NetExam.UI
             // view drops it.
             ds.Tables["Mode_List"].AcceptChanges();
 
-            foreach (TreeNode n in tvModeList.TopNode.Nodes)
+            foreach (TreeNode n in tvModeList.Nodes[0].Nodes)
             {
                 if (n.Tag.ToString() == entity.SourseStoreId)
                 {
