@@ -263,7 +263,7 @@ namespace Lorririx.NetExam.UI
             // 
             // ColX4
             // 
-            this.ColX4.DataPropertyName = "Option3";
+            this.ColX4.DataPropertyName = "Option4";
             this.ColX4.HeaderText = "选项D";
             this.ColX4.Name = "ColX4";
             this.ColX4.ReadOnly = true;
@@ -443,6 +443,7 @@ namespace Lorririx.NetExam.UI
         {
             try
             {
+                this.selectedQuestionType = "";
                 this.dsQuestion = this.paperBll.ReadPaper(this.PaperId, this.StoreId, this.ModeId);
                 this.ucPaperViewer1.PaperTitle = this.PaperName;
                 this.ucPaperViewer1.ShowPaperByDataSet(dsQuestion);
@@ -559,8 +560,8 @@ namespace Lorririx.NetExam.UI
             this.lblQuestion = (Label)sender;
             this.selectedQuestionId = this.lblQuestion.Name;
             // The similar-question grid is reloaded only when the type changes. Picking another
-            // question of the same type only updates selectedQuestionId, because the candidate
-            // list depends on the type alone.
+            // question of the same type only updates selectedQuestionId. ShowPaper clears the
+            // type, so the first pick in a newly shown paper always reloads.
             if (this.lblQuestion.Tag.ToString() != this.selectedQuestionType)
             {
                 this.selectedQuestionType = this.lblQuestion.Tag.ToString();
