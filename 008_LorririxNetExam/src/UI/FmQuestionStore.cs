@@ -1086,12 +1086,16 @@ namespace Lorririx.NetExam.UI
 				if(MessageBox.Show("您确定要还原题库吗？还原后，当前题库将被覆盖！","",MessageBoxButtons.OKCancel,MessageBoxIcon.Exclamation)==DialogResult.OK)
 				{
 					this.Enabled = false;
+					try
+					{
 					string ret = RemoteUniDac.RestoreDataBase(openFileDialog1.FileName,this.storeEntity.数据文件);
 					if(ret=="OK")
 						MessageBox.Show("还原成功!");
 					else
 						MessageBox.Show("还原失败，服务器返回的原因是：\n"+ret);
-					this.Enabled = true;
+					}
+					finally
+					{this.Enabled = true;}
 				}
 			}
 		}
@@ -1125,6 +1129,8 @@ namespace Lorririx.NetExam.UI
 			if(MessageBox.Show("您确定要分离当前题库吗？","请确认",MessageBoxButtons.YesNo,MessageBoxIcon.Exclamation)==DialogResult.Yes)
 			{
 				this.Enabled = false;
+				try
+				{
 				foreach(ListViewItem item in lvStore.SelectedItems)
 				{
 					if(item.Tag.ToString().Trim()=="1"){
@@ -1159,7 +1165,9 @@ namespace Lorririx.NetExam.UI
 					}catch{}
 
 				}
-				this.Enabled = true;
+				}
+				finally
+				{this.Enabled = true;}
 			}
 		}
 
