@@ -41,6 +41,7 @@ namespace Lorririx.NetExam
         {
             set
             {
+                this.timer1.Enabled = value;
                 if (value)
                 {
                     this.TimeOver.BackColor = Color.Red;
