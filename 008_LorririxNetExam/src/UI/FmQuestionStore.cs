@@ -1088,14 +1088,16 @@ namespace Lorririx.NetExam.UI
 					this.Enabled = false;
 					try
 					{
-					string ret = RemoteUniDac.RestoreDataBase(openFileDialog1.FileName,this.storeEntity.数据文件);
-					if(ret=="OK")
-						MessageBox.Show("还原成功!");
-					else
-						MessageBox.Show("还原失败，服务器返回的原因是：\n"+ret);
+						string ret = RemoteUniDac.RestoreDataBase(openFileDialog1.FileName,this.storeEntity.数据文件);
+						if(ret=="OK")
+							MessageBox.Show("还原成功!");
+						else
+							MessageBox.Show("还原失败，服务器返回的原因是：\n"+ret);
 					}
 					finally
-					{this.Enabled = true;}
+					{
+						this.Enabled = true;
+					}
 				}
 			}
 		}
@@ -1131,43 +1133,45 @@ namespace Lorririx.NetExam.UI
 				this.Enabled = false;
 				try
 				{
-				foreach(ListViewItem item in lvStore.SelectedItems)
-				{
-					if(item.Tag.ToString().Trim()=="1"){
-						MessageBox.Show("系统题库不允许分离！","提示");
-						continue;
-					}
-					//从表中读取题库的口令
-					DataRow[] rs = dsStore.Tables["Store_List"].Select("StoreId = '"+item.Tag.ToString().Trim()+"'");
-					string pwd=rs[0]["passwords"].ToString();
-					if(pwd!=""){
-						DlgEntryPwd dlg = new DlgEntryPwd(pwd);
-						dlg.Text = "抱歉，【"+item.Text+"】需要密码。";
-						if(dlg.ShowDialog()!=DialogResult.OK)
-						{
+					foreach(ListViewItem item in lvStore.SelectedItems)
+					{
+						if(item.Tag.ToString().Trim()=="1"){
+							MessageBox.Show("系统题库不允许分离！","提示");
 							continue;
 						}
-					}
-					//判断题库是否已经使用中
-					if(this.store.IsInUsed(item.Tag.ToString().Trim()))
-					{
-						MessageBox.Show("【"+item.Text+"】已在使用，不允许分离！");
-						continue;
-					}
-					try
-					{
+						//从表中读取题库的口令
+						DataRow[] rs = dsStore.Tables["Store_List"].Select("StoreId = '"+item.Tag.ToString().Trim()+"'");
+						string pwd=rs[0]["passwords"].ToString();
+						if(pwd!=""){
+							DlgEntryPwd dlg = new DlgEntryPwd(pwd);
+							dlg.Text = "抱歉，【"+item.Text+"】需要密码。";
+							if(dlg.ShowDialog()!=DialogResult.OK)
+							{
+								continue;
+							}
+						}
+						//判断题库是否已经使用中
+						if(this.store.IsInUsed(item.Tag.ToString().Trim()))
+						{
+							MessageBox.Show("【"+item.Text+"】已在使用，不允许分离！");
+							continue;
+						}
+						try
+						{
 						
-						string ret = store.AbruptStore(item.Tag.ToString().Trim());
-						if(ret=="OK")
-							item.Remove();
-						else
-							MessageBox.Show(ret,"分离失败");
-					}catch{}
+							string ret = store.AbruptStore(item.Tag.ToString().Trim());
+							if(ret=="OK")
+								item.Remove();
+							else
+								MessageBox.Show(ret,"分离失败");
+						}catch{}
 
-				}
+					}
 				}
 				finally
-				{this.Enabled = true;}
+				{
+					this.Enabled = true;
+				}
 			}
 		}
 
