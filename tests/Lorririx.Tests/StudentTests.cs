@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Lorririx.API.Common;
@@ -153,6 +154,32 @@ namespace Lorririx.Tests
                 Assert.Equal(2, Call(fm, "SaveStudent"));
             }
             Assert.Equal("123", Scalar("select ExamneeId from Stdnt_BaseInfo where StudentId='B2'"));
+        }
+
+        [Fact]
+        public void ManagedCandidateEditedInThePropertyGridKeepsGroupAndPasswordAndIsDeleted()
+        {
+            StudentLogic.CommitSql(new[] { "insert into Stdnt_BaseInfo(StudentId,Name,GroupId,ExamneeId) values('M1','旧名','GX','pw1')",
+                "insert into Stdnt_BaseInfo(StudentId,Name,GroupId,ExamneeId) values('M2','二','GX','pw2')" });
+            using (FmStudentManage fm = new FmStudentManage())
+            {
+                fm.Show();
+                PropertyGrid grid = Field<PropertyGrid>(fm, "propertyGrid1");
+                GridItem item = grid.SelectedGridItem;
+                while (item.Parent != null) item = item.Parent;
+                item = item.GridItems["姓名"];
+                Field<StudentEntity>(fm, "student").姓名 = "新名";
+                Call(fm, "propertyGrid1_PropertyValueChanged", grid, new PropertyValueChangedEventArgs(item, "旧名"));
+                Assert.Equal("新名", Field<DataView>(fm, "dv")[0]["Name"]);
+                Assert.Equal(1, Call(fm, "Save"));
+                Assert.Equal("新名|GX|pw1", Scalar("select Name||'|'||GroupId||'|'||ExamneeId from Stdnt_BaseInfo where StudentId='M1'"));
+
+                // 删除选中的考生：不报失败，表格和数据库中都没有了
+                Field<DataGridView>(fm, "dgvStudent").Rows[0].Selected = true;
+                Assert.Equal(new[] { "您确定要删除选定的考生信息吗？" }, QuestionBankTests.Answering(() => Call(fm, "tBtnDel_Click", null, EventArgs.Empty)));
+                Assert.Equal("M2", Field<DataView>(fm, "dv")[0]["StudentId"]);
+            }
+            Assert.Equal("M2", Scalar("select group_concat(StudentId) from Stdnt_BaseInfo"));
         }
 
         // 导入向导：空记录忽略、组名换成组号，未注册时导入后超过 5 人则拒绝（由向导报告“导入失败”）

@@ -66,7 +66,7 @@ namespace Lorririx.NetExam.BLL
             string validZoneCode = tmp.TrimEnd('0');
 
 
-            string[] querys = new string[] { "select * from Code_Zone where DM like '" + SqlText(validZoneCode) + "%'", "select * from Schl_BaseInfo", "select j.StudentId,j.SchoolId,j.Name,j.Sex,j.Photo,b.SchoolName,b.ZoneCode from (Stdnt_BaseInfo j left join Schl_Baseinfo b on j.SchoolId=b.SchoolId)  order by j.StudentId asc" };
+            string[] querys = new string[] { "select * from Code_Zone where DM like '" + SqlText(validZoneCode) + "%'", "select * from Schl_BaseInfo", "select j.StudentId,j.SchoolId,j.Name,j.Sex,j.GroupId,j.ExamneeId,j.Photo,b.SchoolName,b.ZoneCode from (Stdnt_BaseInfo j left join Schl_Baseinfo b on j.SchoolId=b.SchoolId)  order by j.StudentId asc" };
             string[] tables = new string[] { "Code_Zone", "Schl_BaseInfo", "Stdnt_BaseInfo" };
             DataSet ds = RemoteUniDac.ExecuteQuery(querys, tables);
 

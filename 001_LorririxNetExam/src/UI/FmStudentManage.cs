@@ -31,6 +31,8 @@ namespace Lorririx.NetExam.UI
        private  void LoadData(string rowfilter)
        {
            ds = SchoolLogic.ReadSchoolAndStudentInfo(SysEnv.ProdID);
+           // 读入的数据标为未修改，保存、删除和撤消只处理之后的编辑
+           ds.AcceptChanges();
            // The view shows only current rows, sorted by SchoolId. Every later filter, grid index
            // and current-row lookup in this form goes through this view.
            dv = new DataView(ds.Tables["Stdnt_BaseInfo"], "", "SchoolId", DataViewRowState.CurrentRows);
@@ -256,7 +258,8 @@ namespace Lorririx.NetExam.UI
                 student.考号 = dr["StudentId"].ToString().Trim();
                 student.姓名 = dr["Name"].ToString().Trim();
                 student.性别 = dr["Sex"].ToString().Trim();
-                // 本页表格没有组别列（取列时异常，照片和属性表都不显示），组别不填
+                // 组别取自该行，属性表改动写回时保留原组别
+                student.组别 = dr["GroupId"].ToString().Trim();
                 // A DBNull photo converts to an empty string, which takes the no-photo branch.
                 if (dr["Photo"].ToString().Length > 0)
                 {
@@ -376,6 +379,8 @@ namespace Lorririx.NetExam.UI
                                     student.姓名 = dr["Name"].ToString().Trim();
                                     student.性别 = dr["Sex"].ToString();
                                     student.组别 = dr["GroupId"].ToString();
+                                    // 本页不改密码：取该行原有的密码，保存后考生仍用它登录
+                                    student.密码 = dr["ExamneeId"].ToString();
                                     StudentLogic.Update(student, id);
                                     count++;
                                     dr.AcceptChanges();
