@@ -254,9 +254,9 @@ namespace Lorririx.NetExam
         /// <param name="PagePath">试卷路径</param>
         private static void CopyFile(string QuestionPath, string PagePath, ref PaperEntity Page)
         {
-            // Material for a question is taken from Material\Store_{StoreId}\{GroupQuestionID}
+            // Material for a question is taken from Material\store_{StoreId}\{GroupQuestionID}
             // under the question path.
-            string QuesDir = QuestionPath + "\\Material\\Store_" + Page.StoreId;
+            string QuesDir = QuestionPath + "\\Material\\store_" + Page.StoreId;
             for (int i = 0; i < Page.QuestionCollection.Count; i++)
             {
                 if (Page.QuestionCollection[i].QuestionType.Trim() == "5")

@@ -126,6 +126,7 @@ namespace Lorririx.Tests
             win.questionType = "5";
             win.questionDescript = "新建文件夹 new1，把 a.txt 改名为 b.txt";
             win.optionA = "1";
+            win.knowPoint = "1";
             win.OprateStepCollection.Add(new OprateStepEntity("1", "1", "11", "新建文件夹new1", "", "new1", "", "", "", "", "", ""));
             win.OprateStepCollection.Add(new OprateStepEntity("1", "2", "18", "a.txt改名为b.txt", "a.txt", "b.txt", "", "", "", "", "", ""));
             AddQuestion(e, bll, win);
@@ -363,7 +364,13 @@ namespace Lorririx.Tests
             Exam e = Arrange();
             string sid = e.Students[5];
             Dictionary<string, byte[]> media = new Dictionary<string, byte[]>();
+            // 操作题（Windows）在题库材料文件夹中的文件随试卷复制到考生的试卷文件夹
+            string material = Path.Combine(server.ServerDir, "Material", "store_" + e.StoreId, e.QuesId["5"]);
+            Directory.CreateDirectory(material);
+            File.WriteAllText(Path.Combine(material, "a.txt"), "素材");
             XmlDocument paper = Begin(sid, e.ExamId, null, media);
+            string copied = Path.Combine(server.ServerDir, "ExamPage", e.ExamId, sid, Subject(paper, "5").Attributes["OrderNo"].Value, "a.txt");
+            Assert.Equal("素材", File.ReadAllText(copied));
             Assert.Equal(e.StoreId, paper.DocumentElement.GetAttribute("StoreId"));
             foreach (string type in new[] { "1", "2", "3", "4", "5", "6", "7" })
             {

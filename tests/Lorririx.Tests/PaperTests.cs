@@ -143,6 +143,7 @@ namespace Lorririx.Tests
         public void ModeGoesOutToAPmeFileAndComesBackIn()
         {
             PaperModeEntity pme = modes.GetModeDetail(MidTerm().ModeId);
+            pme.PaperTypeId = "T1";
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pme");
             XmlSerializer s = new XmlSerializer(typeof(PaperModeEntity));
             using (FileStream fs = new FileStream(file, FileMode.Create))
@@ -166,6 +167,17 @@ namespace Lorririx.Tests
             Assert.Equal(pme.ModeName, read.ModeName);
             Assert.Equal(new[] { "1 0 函数 2 10", "2 2 函数,数列 2 10", "3 0 函数,数列 3 6", "1 1 数列 2 10" },
                 read.ParaCollection.Select(p => p.QuestionType + " " + p.EasyLevel + " " + p.KownPoint + " " + p.QuestionCount + " " + p.Score).ToArray());
+
+            // 导入的模板在 FmPaperMode 中选中、改名、保存后仍是原来的试卷类型
+            using (FmPaperMode fm = new FmPaperMode())
+            {
+                TreeNode node = StudentTests.Field<TreeView>(fm, "tvModeList").Nodes[0].Nodes.Cast<TreeNode>()
+                    .SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => n.Tag.ToString() == pme.ModeId);
+                StudentTests.Call(fm, "treeView1_AfterSelect", null, new TreeViewEventArgs(node));
+                StudentTests.Field<TextBox>(fm, "txtModeName").Text = "改名" + pme.ModeName;
+                Assert.Empty(QuestionBankTests.Answering(() => StudentTests.Call(fm, "tBtnSave_Click", null, EventArgs.Empty)));
+            }
+            Assert.Equal("改名" + pme.ModeName + "|T1", Sql.Scalar("select ModeName||'|'||PaperTypeId from Mode_List where ModeId=@m", "@m", pme.ModeId));
         }
 
         [Fact]

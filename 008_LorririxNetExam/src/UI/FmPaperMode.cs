@@ -656,7 +656,7 @@ namespace Lorririx.NetExam.UI
                     entity.SourseStoreId = cmbSourceStore.SelectedValue.ToString().Trim();
                     entity.KnowPoint = ucKownPoint1.GetKnowpointString();                  
                     entity.Master = SysEnv.UserId;
-                    entity.PaperTypeId = cmbPaperType.SelectedValue != null ? cmbPaperType.SelectedValue.ToString() : "";
+                    entity.PaperTypeId = cmbPaperType.SelectedValue != null ? cmbPaperType.SelectedValue.ToString() : pme.PaperTypeId;
                     PaperModeParaEntity para;
                     foreach (ListViewItem li in lvParam.Items)
                     {
