@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Lorririx.API.Common;
