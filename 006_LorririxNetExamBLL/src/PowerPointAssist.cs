@@ -115,6 +115,8 @@ namespace Lorririx.NetExam.BLL
             }
             catch (Exception )
             {
+                // 判定出错时仍按已判出的正确步数记下得分与反馈
+                WindowsAssist.WriteResult(nodeQues, i_right, strOprateCode.Length, strResult);
                 ClosePPT();
             }
         }

@@ -177,6 +177,26 @@ namespace Lorririx.Tests
         }
 
         [Fact]
+        public void SeatsAreGivenToTheFirstUnseatedCandidateOfAGroupOrOfAll()
+        {
+            string g = "Q" + Func.ShortGuid(), exam = Exam(), room = Room();
+            List<string> s = Group(g, 2);
+            Arrange(g, exam, room, 5);
+            // 编排不写组别，按组安排座位的考生要有组别
+            RemoteUniDac.ExecCommand("update Stdnt_ExamInfo set GroupId=@g where ExamId=@e", Sql.Params("@g", g, "@e", exam));
+            DataRow first = ExamLogic.ReadExamTimeInfo().Tables["KCI"].Rows[0];
+            using (ComboBox cbb = new ComboBox())
+            {
+                cbb.Text = "所有考生";
+                ExamLogic.CreateExamTimesAndSeatNo(0, 5, 5, 6, cbb, exam, room, 7, g, null);
+                Assert.Equal(exam + "|5,6", Sql.Scalar("select ExamId||'|'||SeatNo from Stdnt_ExamInfo where StudentId=@s", "@s", first["StudentId"].ToString()));
+                cbb.Text = "组" + g;
+                ExamLogic.CreateExamTimesAndSeatNo(0, 5, 3, 4, cbb, exam, room, 7, g, null);
+                Assert.Equal("7|3,4", Sql.Scalar("select ExamTimeId||'|'||SeatNo from Stdnt_ExamInfo where StudentId=@s", "@s", s[0]));
+            }
+        }
+
+        [Fact]
         public void EditingASessionChangesOnlyThatExamsSession()
         {
             string exam = Exam(), other = Exam();

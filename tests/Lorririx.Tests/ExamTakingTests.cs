@@ -577,7 +577,8 @@ namespace Lorririx.Tests
                 line.Write(photo);
                 Assert.Equal("TRANSEND", line.ReadToEnd());
             }
-            DataRow ph = RemoteUniDac.ExecuteQuery("select StudentId,Photo from Stdnt_ExamInfo", "p").Tables[0].Rows.Cast<DataRow>().First(r => r["StudentId"].ToString() == sid);
+            // 照片记在考生基本信息中，登录时随考生信息读回
+            DataRow ph = SocketClient.XmlToDataSet(Command("LOGIN:" + sid + ":pw4")).Tables["Stdnt_ExamInfo"].Rows[0];
             Assert.Equal(photo, (byte[])ph["Photo"]);
         }
 

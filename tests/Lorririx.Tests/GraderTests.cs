@@ -111,4 +111,15 @@ public class GraderTests : IDisposable
         Assert.Equal("10.00", q.Attributes["Result"].Value);
         Assert.Equal("操作正确|操作正确|", q.Attributes["Answer"].Value);
     }
+
+    [Fact]
+    public void PowerPointFileThatCannotBeOpenedStillGetsTheScoreOfTheStepsJudged()
+    {
+        File.WriteAllText(Path.Combine(dir, "a.ppt"), "不是演示文稿");
+        XmlNode q = Question();
+        // 第 1 步文件已建（对），第 2 步的文字因打不开文件无从判定
+        new PowerPointAssist().OperationPPT(q, Params(new[] { "a.ppt" }, new[] { "标题", "水平" }), new[] { "41", "41" }, dir);
+        Assert.Equal("5.00", q.Attributes["Result"].Value);
+        Assert.Equal("操作正确|", q.Attributes["Answer"].Value);
+    }
 }

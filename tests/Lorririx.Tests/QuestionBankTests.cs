@@ -275,6 +275,12 @@ namespace Lorririx.Tests
             bll.DelKownPoint(bank, "5");
             Assert.Equal("", Questions(bank).Rows[0]["KnowRange"]);
             Assert.Equal("唐诗", bll.ReadStoreKownPoint(bank).Rows.Cast<DataRow>().Single()["MC"]);
+
+            // 拼成语句的增改：名称中的单引号照样存下
+            QuestionStoreDacRemote store = new QuestionStoreDacRemote(bank);
+            store.ExecCommand(bll.getAddKnowPointSql("8", "Li Po's"));
+            store.ExecCommand(bll.getUpdateKnowPointSql("8", "9", "Li Bai's"));
+            Assert.Equal("Li Bai's", bll.ReadStoreKownPoint(bank).Select("DM='9'").Single()["MC"]);
         }
 
         [Fact]
@@ -354,7 +360,11 @@ namespace Lorririx.Tests
                 new[] { "8", "孟浩然是唐代诗人。", "", "", "3", "对" });
             bll.ImportQuestions(bank, file);
             File.Delete(file);
-            Assert.Equal(new string[] { "“春眠不觉晓”出自？|春晓", "孟浩然是唐代诗人。|" },
+            // 没有 QuesId 列的工作表同样导入
+            file = Xls("Sheet1", new[] { "Descript", "QuesType", "QuesKey" }, new[] { "李白字太白。", "3", "对" });
+            bll.ImportQuestions(bank, file);
+            File.Delete(file);
+            Assert.Equal(new string[] { "“春眠不觉晓”出自？|春晓", "孟浩然是唐代诗人。|", "李白字太白。|" },
                 Questions(bank).Rows.Cast<DataRow>().Select(r => r["Descript"] + "|" + r["Option1"]).ToArray());
         }
 

@@ -1,5 +1,9 @@
 using System.Data;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using Lorririx.API.Common;
 using Xunit;
 
@@ -93,6 +97,46 @@ namespace Lorririx.Tests
             string back = Path.GetTempFileName();
             Assert.True(SocketClient.CallDownFileService(@"Material\upload\a.bin", back));
             Assert.Equal(File.ReadAllBytes(local), File.ReadAllBytes(back));
+        }
+
+        [Fact]
+        public void ADownloadCutShortIsNotReportedAsDone()
+        {
+            // 声明 10 字节、只发 3 字节就断开的服务器
+            TcpListener cut = new TcpListener(IPAddress.Parse(SysEnv.RemoteServerIP), 0);
+            cut.Start();
+            Thread answer = new Thread(delegate ()
+            {
+                for (int calls = 0; calls < 2;)
+                    using (TcpClient c = cut.AcceptTcpClient())
+                    {
+                        NetworkStream ns = c.GetStream();
+                        StreamReader r = new StreamReader(ns);
+                        if (r.ReadLine() == null) continue;
+                        byte[] head = Encoding.ASCII.GetBytes("RECFILE:a.bin:10\r\n");
+                        ns.Write(head, 0, head.Length);
+                        r.ReadLine();
+                        ns.Write(new byte[] { 1, 2, 3 }, 0, 3);
+                        calls++;
+                    }
+            });
+            answer.IsBackground = true;
+            answer.Start();
+            int port = SysEnv.RemoteServerPort;
+            SysEnv.RemoteServerPort = ((IPEndPoint)cut.LocalEndpoint).Port;
+            SocketClient.TestConnect();
+            try
+            {
+                string local = Path.GetTempFileName();
+                Assert.False(SocketClient.CallDownFileService("a.bin", local));
+                Assert.False(SocketClient.CallDownFileService("BACKUPDB", "a.bin", local));
+            }
+            finally
+            {
+                SysEnv.RemoteServerPort = port;
+                SocketClient.TestConnect();
+                cut.Stop();
+            }
         }
 
         [Fact]

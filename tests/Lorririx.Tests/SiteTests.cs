@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Lorririx.API.Common;
 using Lorririx.NetExam.BLL;
@@ -63,6 +64,25 @@ namespace Lorririx.Tests
             Assert.Equal("三中|123", Scalar("select SchoolName||'|'||Telephone from Schl_BaseInfo where SchoolId='K3'"));
             // 保存考点时考生都归入该考点
             Assert.Equal("K4", Scalar("select SchoolId from Stdnt_BaseInfo where StudentId='KS1'"));
+        }
+
+        [Fact]
+        public void AZoneShowsOnlyItsOwnSitesAndTheSearchKeepsTheZone()
+        {
+            Assert.True(SchoolLogic.SaveSchoolInfo(new SchoolEntity { ID = "", SchoolId = "Z1", SchoolName = "一中", ZoneCode = "421001" }));
+            Assert.True(SchoolLogic.SaveSchoolInfo(new SchoolEntity { ID = "", SchoolId = "Z2", SchoolName = "二中", ZoneCode = "421101" }));
+            using (FmSiteManage fm = new FmSiteManage())
+            {
+                StudentTests.Field<DataGridView>(fm, "dgvSchool").CancelEdit();
+                DataView dv = StudentTests.Field<DataView>(fm, "dv");
+                TreeNode zone = new TreeNode();
+                new TreeNode().Nodes.Add(zone);
+                zone.Tag = "421000";
+                StudentTests.Call(fm, "treeView1_AfterSelect", null, new TreeViewEventArgs(zone));
+                Assert.Equal("Z1", string.Join(",", dv.Cast<DataRowView>().Select(r => r["SchoolId"])));
+                StudentTests.Field<ToolStripComboBox>(fm, "cmbSearchKey").Text = "中";
+                Assert.Equal("Z1", string.Join(",", dv.Cast<DataRowView>().Select(r => r["SchoolId"])));
+            }
         }
 
         [Fact]

@@ -131,6 +131,39 @@ namespace Lorririx.Tests
         }
 
         [Fact]
+        public void RegistrySaveFailureIsReportedAndPhotoAndDeleteKeepTheSelectionAndOtherEdits()
+        {
+            StudentLogic.CommitSql(new[] { "insert into Stdnt_BaseInfo(StudentId,Name) values('E1','一')",
+                "insert into Stdnt_BaseInfo(StudentId,Name) values('E2','二')", "insert into Stdnt_BaseInfo(StudentId,Name) values('E3','三')" });
+            byte[] photo = { 0x42, 0x4D, 1 };
+            StudentLogic.UpdatePhoto(photo, "E1");
+            StudentLogic.UpdatePhoto(photo, "E2");
+            using (FmStudentRegistry fm = new FmStudentRegistry())
+            {
+                fm.Show();
+                Field<DataGridView>(fm, "dgvStudent").CancelEdit();
+                DataTable tbl = Field<DataSet>(fm, "ds").Tables["Stdnt_BaseInfo"];
+                tbl.Rows[1]["Name"] = "二改";
+                // 服务器不可达：保存报告失败，修改留待再存
+                int port = SysEnv.RemoteServerPort;
+                SysEnv.RemoteServerPort = 1;
+                SocketClient.TestConnect();
+                try { Assert.ThrowsAny<Exception>(() => Call(fm, "SaveStudent")); }
+                finally { SysEnv.RemoteServerPort = port; SocketClient.TestConnect(); }
+                Call(fm, "SaveStudent");
+                Assert.Equal("二改", Scalar("select Name from Stdnt_BaseInfo where StudentId='E2'"));
+
+                // 保存后清除的是选中考生 E1 的照片；清除照片与删除 E2 都不丢掉 E3 未保存的修改
+                tbl.Rows[2]["Name"] = "三改";
+                QuestionBankTests.Answering(() => Call(fm, "btnDelPic_Click", null, EventArgs.Empty));
+                Field<DataGridView>(fm, "dgvStudent").Rows[1].Selected = true;
+                QuestionBankTests.Answering(() => Call(fm, "tBtnDel_Click", null, EventArgs.Empty));
+                Call(fm, "SaveStudent");
+            }
+            Assert.Equal("E1:一:|E3:三改:", Scalar("select group_concat(StudentId||':'||Name||':'||ifnull(length(Photo),''),'|') from Stdnt_BaseInfo"));
+        }
+
+        [Fact]
         public void BatchEditChangesOnlyTheRowsInView()
         {
             StudentLogic.CommitSql(new[] { "insert into Stdnt_BaseInfo(StudentId,Name,ExamneeId) values('B1','一','x')",
@@ -179,6 +212,25 @@ namespace Lorririx.Tests
                 Assert.Equal("M2", Field<DataView>(fm, "dv")[0]["StudentId"]);
             }
             Assert.Equal("M2", Scalar("select group_concat(StudentId) from Stdnt_BaseInfo"));
+        }
+
+        [Fact]
+        public void ImportWizardInStandardFormatGoesBackFromThePreviewToTheSource()
+        {
+            string file = QuestionBankTests.Xls("考生", new[] { "考号", "姓名" }, new[] { "J1", "甲" });
+            using (FmStudentRegistry fm = new FmStudentRegistry())
+            using (DlgImport dlg = new DlgImport(Field<DataGridView>(fm, "dgvStudent"), "Stdnt_BaseInfo", "StudentId"))
+            {
+                dlg.Show();
+                Field<RadioButton>(dlg, "rdbStandard").Checked = true;
+                Field<TextBox>(dlg, "txtFilePath").Text = file;
+                Field<ComboBox>(dlg, "txtTableName").Text = "考生";
+                Call(dlg, "btnNext_Click", null, EventArgs.Empty);
+                Assert.True(Field<Panel>(dlg, "pnlStep3").Visible);
+                Call(dlg, "btnPrev_Click", null, EventArgs.Empty);
+                Assert.True(Field<Panel>(dlg, "pnlStep1").Visible);
+            }
+            System.IO.File.Delete(file);
         }
 
         // 导入向导：空记录忽略、组名换成组号，未注册时导入后超过 5 人则拒绝（由向导报告“导入失败”）

@@ -63,7 +63,7 @@ namespace Lorririx.NetExam.BLL
         public static DataSet ReadSchoolAndStudentInfo(string zoneCode)
         {
             string tmp = zoneCode;
-            string validZoneCode = tmp.TrimEnd('0');
+            string validZoneCode = System.Text.RegularExpressions.Regex.Replace(tmp, "(00)+$", "");
 
 
             string[] querys = new string[] { "select * from Code_Zone where DM like '" + SqlText(validZoneCode) + "%'", "select * from Schl_BaseInfo", "select j.StudentId,j.SchoolId,j.Name,j.Sex,j.GroupId,j.ExamneeId,j.Photo,b.SchoolName,b.ZoneCode from (Stdnt_BaseInfo j left join Schl_Baseinfo b on j.SchoolId=b.SchoolId)  order by j.StudentId asc" };

@@ -133,7 +133,7 @@ namespace Lorririx.NetExam.UI
             try
             {
                 string key = EscapeLikeValue(cmbSearchKey.Text.Trim());
-                dv.RowFilter = "SchoolId like '%" + key + "%' or SchoolName like '%" + key + "%'";
+                dv.RowFilter = (RowFilter == "" ? "" : "(" + RowFilter + ") and ") + "(SchoolId like '%" + key + "%' or SchoolName like '%" + key + "%')";
             }
             catch
             {
@@ -195,7 +195,7 @@ namespace Lorririx.NetExam.UI
         private void cmbSearchKey_TextChanged(object sender, EventArgs e)
         {
             string key = EscapeLikeValue(cmbSearchKey.Text.Trim());
-            dv.RowFilter = "SchoolId like '%" + key + "%' or SchoolName like '%" + key + "%'";
+            dv.RowFilter = (RowFilter == "" ? "" : "(" + RowFilter + ") and ") + "(SchoolId like '%" + key + "%' or SchoolName like '%" + key + "%')";
             // Mono 的表格重新过滤后进入编辑并取走焦点，键入的文字会写进表格
             cmbSearchKey.Focus();
             cmbSearchKey.SelectionStart = cmbSearchKey.Text.Length;
@@ -358,10 +358,11 @@ namespace Lorririx.NetExam.UI
             else
             {
                 ZoneCode = e.Node.Tag.ToString();
-                // For a lower-level zone, trailing zeros are stripped so the filter matches every
-                // code under it. For example, "420100" becomes the prefix "4201". Rows with no
-                // ZoneCode yet, such as unsaved new rows, stay visible under any zone.
-                dv.RowFilter = RowFilter = "ZoneCode is null or ZoneCode like '" + ZoneCode.TrimEnd('0') + "%'";
+                // For a lower-level zone, trailing "00" pairs are stripped so the filter matches every
+                // code under it. For example, "420100" becomes the prefix "4201" and "421000" the
+                // prefix "4210". Rows with no ZoneCode yet, such as unsaved new rows, stay visible
+                // under any zone.
+                dv.RowFilter = RowFilter = "ZoneCode is null or ZoneCode like '" + System.Text.RegularExpressions.Regex.Replace(ZoneCode, "(00)+$", "") + "%'";
             }
         }
 

@@ -219,9 +219,10 @@ namespace Lorririx.NetExam.UI
                             dv[dgvStudent.CurrentRow.Index].Row.Delete();
                         }
                     }
-                    // Accepting here removes the deleted rows for good, so a later save or undo
-                    // does not see them as pending changes.
-                    dv.Table.AcceptChanges();
+                    // Accepting the deleted rows removes them for good, so a later save or undo
+                    // does not see them as pending changes; other rows keep their pending edits.
+                    foreach (DataRow deleted in dv.Table.Select("", "", DataViewRowState.Deleted))
+                        deleted.AcceptChanges();
 
                     tBtnSave.Enabled = tBtnPrint.Enabled = tBtnOutport.Enabled = bbtnImportPhoto.Enabled = bbtnBatchEdit.Enabled = tBtnDel.Enabled = dv.Count > 0;
                 }
@@ -316,10 +317,12 @@ namespace Lorririx.NetExam.UI
                     // database and to the in-memory row.
                     picPhoto.Image.Save(ms, ImageFormat.Bmp); //将图片保存到stream
                     StudentLogic.UpdatePhoto(ms.ToArray(), student.考号.Trim()); //单个考生的照片转换成数据流更新到数据库表
+                    DataRowState state = dr.RowState;
                     dr["Photo"] = ms.ToArray(); //单个考生的照片转换成数据流更新到数据库表
-                    // The photo is already written by UpdatePhoto. Accepting keeps this row from
-                    // counting as a modified row at the next save.
-                    ds.Tables["Stdnt_BaseInfo"].AcceptChanges();
+                    // The photo is already written by UpdatePhoto. Accepting an unchanged row keeps
+                    // it from counting as a modified row at the next save; other edits stay pending.
+                    if (state == DataRowState.Unchanged)
+                        dr.AcceptChanges();
                     ms.Close(); //关闭清理
                 }
                 catch (System.Exception ex)
@@ -350,8 +353,10 @@ namespace Lorririx.NetExam.UI
                 picPhoto.Image = Image.FromStream(stream);
                 DataRowView drv = (DataRowView)this.BindingContext[dv].Current;
                 DataRow dr = drv.Row;
+                DataRowState state = dr.RowState;
                 dr["Photo"] = stream.ToArray(); //单个考生的照片转换成数据流更新到数据库表
-                ds.Tables["Stdnt_BaseInfo"].AcceptChanges();
+                if (state == DataRowState.Unchanged)
+                    dr.AcceptChanges();
 
                 //跳转到下一个考生
                 Application.DoEvents();
@@ -428,10 +433,12 @@ namespace Lorririx.NetExam.UI
                     //当前行设空(不是单个删除 否则会刷新)
                     DataRowView drv = (DataRowView)this.BindingContext[dv].Current;
                     DataRow dr = drv.Row;
-                    // Only this row's cell is cleared and accepted. A reload would reset the
-                    // filter and lose the position.
+                    // Only this row's cell is cleared, and accepted when it had no other edit. A
+                    // reload would reset the filter and lose the position.
+                    DataRowState state = dr.RowState;
                     dr["Photo"] = null;
-                    ds.Tables["Stdnt_BaseInfo"].AcceptChanges();
+                    if (state == DataRowState.Unchanged)
+                        dr.AcceptChanges();
                 }
             }
         }
@@ -520,6 +527,8 @@ namespace Lorririx.NetExam.UI
 
             //建立sql列表
             List<string> lstSqls = new List<string>();
+            // 保存用自己的对象：选中考生的对象留给照片的导入与清除
+            StudentEntity student = new StudentEntity();
             // Returns null when nothing changed since the last AcceptChanges. In that case nothing
             // is sent and 0 is returned.
             DataTable tbl = ds.Tables["Stdnt_BaseInfo"].GetChanges();
@@ -587,16 +596,20 @@ namespace Lorririx.NetExam.UI
                     }
                     //修改内存数据
                     
-                    StudentLogic.CommitSql(lstSqls.ToArray());
+                    // 仓库拒绝时整批回滚并返回 -1：不接受修改，报告失败
+                    if (StudentLogic.CommitSql(lstSqls.ToArray()) < 0)
+                        throw new Exception("保存失败！");
                     
                     // Marks everything saved so the next GetChanges starts empty.
                     ds.Tables["Stdnt_BaseInfo"].AcceptChanges();
                 }
                 catch
                 {
+                    // 保存失败交给调用者报告，不当作保存成功
+                    throw;
                 }
             }
-            // This counts the insert and update statements built, not rows confirmed by the store.
+            // This counts the insert and update statements that the store took.
             return i;
         }
 

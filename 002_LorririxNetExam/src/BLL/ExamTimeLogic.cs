@@ -95,8 +95,8 @@ namespace Lorririx.NetExam.BLL
             DataTable dt = GetNonArrageStudents(Range, ExamId);
             foreach (DataRow r in dt.Rows)
             {
-                object[] args = new object[] { EscapeSql(r["StudentId"].ToString()), EscapeSql(ExamId), RoomId, EscapeSql(RoomName), iExamTimeId, iSeatNo, iRtyTimes };
-                lstSql.Add(string.Format("insert into Stdnt_ExamInfo(StudentId,ExamId,RoomId,RoomName,ExamTimeId,SeatNo,IsJudge,ExamType,UsedTime,RETRYTIMES,OnlineState) values('{0}','{1}',{2},'{3}',{4},{5},'0','0',0,{6},0)", args));
+                object[] args = new object[] { EscapeSql(r["StudentId"].ToString()), EscapeSql(ExamId), EscapeSql(RoomId), EscapeSql(RoomName), iExamTimeId, iSeatNo, iRtyTimes };
+                lstSql.Add(string.Format("insert into Stdnt_ExamInfo(StudentId,ExamId,RoomId,RoomName,ExamTimeId,SeatNo,IsJudge,ExamType,UsedTime,RETRYTIMES,OnlineState) values('{0}','{1}','{2}','{3}',{4},{5},'0','0',0,{6},0)", args));
                 i++;
                 iSeatNo++;
                 if ((iSeatNo > iRoomCapacity) && (i < dt.Rows.Count))
@@ -113,7 +113,7 @@ namespace Lorririx.NetExam.BLL
         private static int[] GetRoomSeat(string RoomId)
         {
             int[] iRowCol = new int[3];
-            string strSql = "select [Capacity] from Schl_Place where RoomId=" + RoomId;
+            string strSql = "select [Capacity] from Schl_Place where RoomId='" + EscapeSql(RoomId) + "'";
             DataSet ds = RemoteUniDac.ExecuteQuery(strSql, "Schl_Place");
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -126,7 +126,7 @@ namespace Lorririx.NetExam.BLL
 
         private static int GetMaxExamTime(string RoomId)
         {
-            string strSql = "select max(ExamTimeId) from Exam_Time where RoomId=" + RoomId;
+            string strSql = "select max(ExamTimeId) from Exam_Time where RoomId='" + EscapeSql(RoomId) + "'";
             string iExamId = RemoteUniDac.ExecuteScalar(strSql);
             if (iExamId.ToString().Trim() != string.Empty)
             {
@@ -149,7 +149,7 @@ namespace Lorririx.NetExam.BLL
 
         public static void ResetExamTime(string strExamID, string RoomId)
         {
-            string[] strCmdTexts = new string[] { "delete from Exam_Time where ExamId='" + EscapeSql(strExamID) + "' and RoomId=" + RoomId, "delete from Stdnt_ExamInfo where ExamId='" + EscapeSql(strExamID) + "' and RoomId=" + RoomId };
+            string[] strCmdTexts = new string[] { "delete from Exam_Time where ExamId='" + EscapeSql(strExamID) + "' and RoomId='" + EscapeSql(RoomId) + "'", "delete from Stdnt_ExamInfo where ExamId='" + EscapeSql(strExamID) + "' and RoomId='" + EscapeSql(RoomId) + "'" };
             RemoteUniDac.ExecCommand(strCmdTexts);
         }
 

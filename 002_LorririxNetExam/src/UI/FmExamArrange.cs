@@ -588,7 +588,7 @@ namespace Lorririx.NetExam.UI
         private void tBtnOutport_Click(object sender, EventArgs e)
         {
             saveFileDialog1.Filter = "芒果考试数据包(*.exm)|*.exm";
-            saveFileDialog1.FileName =  tvExam.SelectedNode.Text;
+            saveFileDialog1.FileName =  ExamName;
             saveFileDialog1.Title = "导出内容包括：考试信息、考试试卷、考试题目";
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -599,7 +599,7 @@ namespace Lorririx.NetExam.UI
                 Application.DoEvents();
                 try
                 {
-                    BLL.ExamLogic.ExportExam(tvExam.SelectedNode.Tag.ToString(), saveFileDialog1.FileName);
+                    BLL.ExamLogic.ExportExam(ExamId, saveFileDialog1.FileName);
                     MessageBox.Show("考试导出成功。");
                 }
                 catch (Exception ex)

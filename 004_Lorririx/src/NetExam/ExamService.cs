@@ -402,7 +402,7 @@ namespace Lorririx.NetExam
                 new SerialParameter("@sid",StudentID)
             };
 
-            string strSql = "update Stdnt_ExamInfo set Photo=@pic where StudentId=@sid";
+            string strSql = "update Stdnt_BaseInfo set Photo=@pic where StudentId=@sid";
             UniDac.ExecCommand(strSql, parms);
         }
 

@@ -305,10 +305,22 @@ namespace Lorririx.NetExam
 
         private void ThreadListen()
         {
-            TcpListener listener = new TcpListener(this.LocalIP, 1002);
-            // Mono 上端口仍有 TIME_WAIT 连接时，不设此项则重启服务无法绑定端口
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            listener.Start();
+            TcpListener listener;
+            // 没有可用的本机地址或端口已被占用时，记下并告知，不让后台线程的异常结束整个程序
+            try
+            {
+                listener = new TcpListener(this.LocalIP, 1002);
+                // Mono 上端口仍有 TIME_WAIT 连接时，不设此项则重启服务无法绑定端口
+                listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                listener.Start();
+            }
+            catch (Exception ex)
+            {
+                string msg = string.Format("服务加载失败,异常消息为:{0}", ex.Message);
+                logHelper.WriteLog(msg, EventLogEntryType.Error);
+                MessageBox.Show(msg);
+                return;
+            }
             this.notifyIcon1.Text = "青禾远程考试服务(" + this.LocalIP.ToString() + " - 运行中)";
 
             while (true)
@@ -396,7 +408,7 @@ namespace Lorririx.NetExam
                 {
                     if (t != null && t.ThreadState != System.Threading.ThreadState.Stopped)
                     {
-                        if (t.ThreadState == System.Threading.ThreadState.Suspended)
+                        if ((t.ThreadState & (System.Threading.ThreadState.Suspended | System.Threading.ThreadState.SuspendRequested)) != 0)
                         {
                             t.Resume();
                         }

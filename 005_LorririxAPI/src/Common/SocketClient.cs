@@ -595,7 +595,8 @@ namespace Lorririx.API.Common
                             outFile.Write(buffer, 0, bytesRead);
 							msgTotalLen-=bytesRead;
 						}                       
-						blnResult = true;
+						// 连接在收满声明的长度前关闭时，文件不完整，不算成功
+						blnResult = msgTotalLen <= 0;
 					}
 					finally                       
 					{
@@ -675,7 +676,8 @@ namespace Lorririx.API.Common
                             outFile.Write(buffer, 0, bytesRead);
                             msgTotalLen -= bytesRead;
                         }
-                        blnResult = true;
+                        // 连接在收满声明的长度前关闭时，文件不完整，不算成功
+                        blnResult = msgTotalLen <= 0;
                     }
                     finally
                     {

@@ -163,7 +163,7 @@ namespace Lorririx.NetExam.BLL
         public static DataSet ReadExamTimeInfo()
         {
             string strSQL = "select s.StudentId,s.ExamneeId,s.Name,s.Sex,s.GroupId,s.ExamId,s.RoomId,s.RoomName,s.ExamTimeId,s.SeatNo,c.Name as ExamType,d.Name as OnlineState,s.IsJudge,0 as ok " +
-                "from (Stdnt_ExamInfo as  s " +
+                "from ((Stdnt_ExamInfo as  s " +
                 "left join Code_ExamType as c on s.ExamType = c.ID) " +
                 "left join Code_OnlineState as d on s.OnlineState = d.ID) ";
             DataSet KCi = RemoteUniDac.ExecuteQuery(strSQL, "KCI");
@@ -188,7 +188,7 @@ namespace Lorririx.NetExam.BLL
                     {
                         break;
                     }
-                    dtKcI.Tables["KCI"].Rows.Find("+dr+")["ok"] = 1;
+                    KcI["ok"] = 1;
                     string strregKsh = "update Stdnt_ExamInfo set ExamId='"
                         + SqlText(ExamId) + "',RoomId=" + Convert.ToInt32(RoomId) + ",ExamTimeId=" + ExamTimes + ",SeatNo='" + i + "," + j
                         + "' where StudentId='" + SqlText(KcI["StudentId"].ToString().Trim()) + "'";
@@ -207,7 +207,7 @@ namespace Lorririx.NetExam.BLL
                     {
                         break;
                     }
-                    dtKcI.Tables["KCI"].Rows.Find(KcI["StudentId"])["ok"] = 1;
+                    KcI["ok"] = 1;
                     string strregKsh = "update Stdnt_ExamInfo set ExamId='" + SqlText(ExamId) + "',RoomId=" + Convert.ToInt32(RoomId) + ",ExamTimeId=" + ExamTimes + ",SeatNo='" + i + "," + j
                         + "' where StudentId='" + SqlText(KcI["StudentId"].ToString().Trim()) + "'";
                     RemoteUniDac.ExecCommand(strregKsh);

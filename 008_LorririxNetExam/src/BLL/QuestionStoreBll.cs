@@ -532,7 +532,8 @@ namespace Lorririx.NetExam.BLL
             if (tdls != null)
             {
                 DataTable tbl = tdls.Tables[0];
-                tbl.Columns.Remove("QuesId");
+                if (tbl.Columns.Contains("QuesId"))
+                    tbl.Columns.Remove("QuesId");
                 SocketClient.CallRemoteService("IMPORT:" + storeId + ":Store_Questions", Serializer.ObjectToBytes(tbl));
             }
         }
@@ -661,7 +662,7 @@ namespace Lorririx.NetExam.BLL
         /// <returns></returns>
         public string getAddKnowPointSql(string Code, string Name)
         {
-            string _sql = "insert into Store_KownPoint(DM,MC) values('" + Code + "','" + Name + "')";
+            string _sql = "insert into Store_KownPoint(DM,MC) values('" + Code.Replace("'", "''") + "','" + Name.Replace("'", "''") + "')";
             return _sql;
         }
         /// <summary>
@@ -673,8 +674,8 @@ namespace Lorririx.NetExam.BLL
         /// <returns></returns>
         public string getUpdateKnowPointSql(string oldCode, string newCode, string Name)
         {
-            string _sql = "update Store_KownPoint set DM = '" + newCode + "', MC = '" + Name + "' where DM='" + oldCode + "'"
-                + ";" + "update Store_Questions set KnowRange='" + newCode + "' where KnowRange='" + oldCode + "'";
+            string _sql = "update Store_KownPoint set DM = '" + newCode.Replace("'", "''") + "', MC = '" + Name.Replace("'", "''") + "' where DM='" + oldCode.Replace("'", "''") + "'"
+                + ";" + "update Store_Questions set KnowRange='" + newCode.Replace("'", "''") + "' where KnowRange='" + oldCode.Replace("'", "''") + "'";
             return _sql;
         }
         /// <summary>

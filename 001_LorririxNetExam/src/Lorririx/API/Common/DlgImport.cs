@@ -178,7 +178,7 @@ namespace Lorririx.API.Common
             // Perform operationn for step
             iStep--;
             // 如果是标准文件，跳过字段对应
-            if (rdbStandard.Checked && iStep == 2)
+            if (rdbStandard.Checked && iStep == 1)
                 iStep--;
 
             // 小心出界
