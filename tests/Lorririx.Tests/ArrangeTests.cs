@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Lorririx.API.Common;
 using Lorririx.NetExam.BLL;
@@ -194,6 +195,51 @@ namespace Lorririx.Tests
                 ExamLogic.CreateExamTimesAndSeatNo(0, 5, 3, 4, cbb, exam, room, 7, g, null);
                 Assert.Equal("7|3,4", Sql.Scalar("select ExamTimeId||'|'||SeatNo from Stdnt_ExamInfo where StudentId=@s", "@s", s[0]));
             }
+        }
+
+        [Fact]
+        public void ExportOnTheListTabTakesTheListedExamAndOnTheTreeTheTreesExam()
+        {
+            string a = Exam(), b = Exam();
+            using (FmExamArrange fm = new FmExamArrange())
+            {
+                fm.Show();
+                TreeView tree = StudentTests.Field<TreeView>(fm, "tvExam");
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Tag.ToString() == a);
+                StudentTests.Field<TabControl>(fm, "tabControl1").SelectedIndex = 1;
+                DataGridView list = StudentTests.Field<DataGridView>(fm, "dgvExamList");
+                list.CurrentCell = list.Rows.Cast<DataGridViewRow>().First(r => ((DataRowView)r.DataBoundItem)["ExamId"].ToString() == b).Cells[0];
+                Assert.Equal("考试" + b, Exported(fm));
+                StudentTests.Field<TabControl>(fm, "tabControl1").SelectedIndex = 0;
+                Assert.Equal("考试" + a, Exported(fm));
+            }
+        }
+
+        /// <summary>
+        /// 按“导出考试”，在保存对话框中填入临时文件名；返回包中的考试名称
+        /// </summary>
+        private static string Exported(FmExamArrange fm)
+        {
+            string package = Path.Combine(Path.GetTempPath(), "pkg" + Func.ShortGuid() + ".exm"), unpacked = package + ".d";
+            FileDialog dlg = StudentTests.Field<SaveFileDialog>(fm, "saveFileDialog1");
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 100;
+                timer.Tick += delegate
+                {
+                    Form form = (Form)typeof(FileDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+                    if (form == null || !form.Visible) return;
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg)).Text = package;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg)).PerformClick();
+                };
+                timer.Start();
+                Assert.Equal(new[] { "考试导出成功。" }, QuestionBankTests.Answering(() => StudentTests.Call(fm, "tBtnOutport_Click", null, EventArgs.Empty)));
+            }
+            FileSystemHelper.DeCompress(package, unpacked);
+            string name = new SQLiteStore(Path.Combine(unpacked, "ExamInfo.db")).ExecuteQuery(new[] { "select ExamName from Exam_List" }, new[] { "e" }).Tables["e"].Rows[0][0].ToString();
+            FileSystemHelper.DelTree(unpacked);
+            File.Delete(package);
+            return name;
         }
 
         [Fact]

@@ -588,7 +588,9 @@ namespace Lorririx.NetExam.UI
         private void tBtnOutport_Click(object sender, EventArgs e)
         {
             saveFileDialog1.Filter = "芒果考试数据包(*.exm)|*.exm";
-            saveFileDialog1.FileName =  ExamName;
+            // 表格视图导出列表中的当前考试，树形视图导出树上选定的考试
+            DataRow listed = tabControl1.SelectedTab == tabPage2 ? dvExam[dgvExamList.CurrentRow.Index].Row : null;
+            saveFileDialog1.FileName =  listed != null ? listed["ExamName"].ToString() : tvExam.SelectedNode.Text;
             saveFileDialog1.Title = "导出内容包括：考试信息、考试试卷、考试题目";
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -599,7 +601,7 @@ namespace Lorririx.NetExam.UI
                 Application.DoEvents();
                 try
                 {
-                    BLL.ExamLogic.ExportExam(ExamId, saveFileDialog1.FileName);
+                    BLL.ExamLogic.ExportExam(listed != null ? listed["ExamId"].ToString().Trim() : tvExam.SelectedNode.Tag.ToString(), saveFileDialog1.FileName);
                     MessageBox.Show("考试导出成功。");
                 }
                 catch (Exception ex)
