@@ -215,6 +215,26 @@ namespace Lorririx.Tests
         }
 
         [Fact]
+        public void ManagedCandidatesOfAZoneAreOnlyThoseOfItsSites()
+        {
+            RemoteUniDac.ExecCommand("delete from Schl_BaseInfo where SchoolId in ('Y1','Y2')");
+            Assert.True(SchoolLogic.SaveSchoolInfo(new SchoolEntity { ID = "", SchoolId = "Y1", SchoolName = "一中", ZoneCode = "421001" }));
+            Assert.True(SchoolLogic.SaveSchoolInfo(new SchoolEntity { ID = "", SchoolId = "Y2", SchoolName = "二中", ZoneCode = "421101" }));
+            StudentLogic.CommitSql(new[] { "insert into Stdnt_BaseInfo(StudentId,Name,SchoolId) values('Y11','一','Y1')",
+                "insert into Stdnt_BaseInfo(StudentId,Name,SchoolId) values('Y21','二','Y2')" });
+            using (FmStudentManage fm = new FmStudentManage())
+            {
+                TreeNode zone = new TreeNode();
+                new TreeNode().Nodes.Add(zone);
+                zone.Tag = "421000";
+                Call(fm, "treeView1_AfterSelect", null, new TreeViewEventArgs(zone));
+                DataView dv = Field<DataView>(fm, "dv");
+                Assert.Equal(1, dv.Count);
+                Assert.Equal("Y11", dv[0]["StudentId"]);
+            }
+        }
+
+        [Fact]
         public void ImportWizardInStandardFormatGoesBackFromThePreviewToTheSource()
         {
             string file = QuestionBankTests.Xls("考生", new[] { "考号", "姓名" }, new[] { "J1", "甲" });

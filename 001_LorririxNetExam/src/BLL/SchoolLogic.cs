@@ -63,7 +63,7 @@ namespace Lorririx.NetExam.BLL
         public static DataSet ReadSchoolAndStudentInfo(string zoneCode)
         {
             string tmp = zoneCode;
-            string validZoneCode = System.Text.RegularExpressions.Regex.Replace(tmp, "(00)+$", "");
+            string validZoneCode = ZonePrefix(tmp);
 
 
             string[] querys = new string[] { "select * from Code_Zone where DM like '" + SqlText(validZoneCode) + "%'", "select * from Schl_BaseInfo", "select j.StudentId,j.SchoolId,j.Name,j.Sex,j.GroupId,j.ExamneeId,j.Photo,b.SchoolName,b.ZoneCode from (Stdnt_BaseInfo j left join Schl_Baseinfo b on j.SchoolId=b.SchoolId)  order by j.StudentId asc" };
@@ -232,6 +232,14 @@ namespace Lorririx.NetExam.BLL
                     sql.Add("update Sys_Param set ParaValue = '" + SqlText(Convert.ToString(item.ValueField)) + "' where ParaName = '" + SqlText(Convert.ToString(item.TextField)) + "'");
             }
             return RemoteUniDac.ExecCommand(sql.ToArray());
+        }
+
+        /// <summary>
+        /// 地区代码的前缀：去掉末尾成对的“00”，如 420100 为 4201、421000 为 4210，代码在其下的地区都以它开头
+        /// </summary>
+        public static string ZonePrefix(string zoneCode)
+        {
+            return System.Text.RegularExpressions.Regex.Replace(zoneCode, "(00)+$", "");
         }
 
         private static string SqlText(string value)

@@ -362,7 +362,7 @@ namespace Lorririx.NetExam.UI
                 // code under it. For example, "420100" becomes the prefix "4201" and "421000" the
                 // prefix "4210". Rows with no ZoneCode yet, such as unsaved new rows, stay visible
                 // under any zone.
-                dv.RowFilter = RowFilter = "ZoneCode is null or ZoneCode like '" + System.Text.RegularExpressions.Regex.Replace(ZoneCode, "(00)+$", "") + "%'";
+                dv.RowFilter = RowFilter = "ZoneCode is null or ZoneCode like '" + SchoolLogic.ZonePrefix(ZoneCode) + "%'";
             }
         }
 

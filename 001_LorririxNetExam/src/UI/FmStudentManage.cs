@@ -476,8 +476,8 @@ namespace Lorririx.NetExam.UI
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
         {
             // The root node clears the filter. School nodes filter by exact SchoolId. Zone nodes
-            // match by prefix after trailing zeros are trimmed, so the tag 3201000 becomes
-            // ZoneCode like '3201%'.
+            // match by prefix after trailing "00" pairs are trimmed, so the tag 320100 becomes
+            // ZoneCode like '3201%' and 321000 becomes '3210%'.
             if (e.Node.Level == 0)
             {
                 this.dv.RowFilter = "";
@@ -485,7 +485,7 @@ namespace Lorririx.NetExam.UI
             else if(e.Node.Name=="SchoolNode")
                 this.dv.RowFilter = "SchoolId = '" + e.Node.Tag.ToString() + "'";
             else
-                this.dv.RowFilter = "ZoneCode like '" + e.Node.Tag.ToString().TrimEnd('0') + "%'";
+                this.dv.RowFilter = "ZoneCode like '" + SchoolLogic.ZonePrefix(e.Node.Tag.ToString()) + "%'";
         }
 
        
