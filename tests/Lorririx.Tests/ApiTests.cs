@@ -47,6 +47,12 @@ public class ApiTests : IDisposable
         Assert.Contains("下列哪个是输入设备(5)", doc);
         Assert.Contains("A 键盘", doc);
         Assert.Contains("(对 / 错)", doc);
+
+        // 光标在第一段时取第三段
+        WordHelper word = new WordHelper();
+        word.Open(file, true);
+        Assert.StartsWith("姓名：", word.getDocText(3));
+        word.Quit();
     }
 
     [Fact]

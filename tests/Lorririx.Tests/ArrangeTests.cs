@@ -215,6 +215,22 @@ namespace Lorririx.Tests
             }
         }
 
+        [Fact]
+        public void DeletingAnExamOnTheListTabRebuildsTheTree()
+        {
+            string a = Exam();
+            using (FmExamArrange fm = new FmExamArrange())
+            {
+                fm.Show();
+                StudentTests.Field<TabControl>(fm, "tabControl1").SelectedIndex = 1;
+                DataGridView list = StudentTests.Field<DataGridView>(fm, "dgvExamList");
+                list.ClearSelection();
+                list.Rows.Cast<DataGridViewRow>().First(r => ((DataRowView)r.DataBoundItem)["ExamId"].ToString() == a).Selected = true;
+                Assert.Equal(new[] { "您确定要删除当前考试?" }, QuestionBankTests.Answering(() => StudentTests.Call(fm, "tBtnDelTime_Click", null, EventArgs.Empty)));
+                Assert.DoesNotContain(StudentTests.Field<TreeView>(fm, "tvExam").Nodes[0].Nodes.Cast<TreeNode>(), n => n.Tag.ToString() == a);
+            }
+        }
+
         /// <summary>
         /// 按“导出考试”，在保存对话框中填入临时文件名；返回包中的考试名称
         /// </summary>
@@ -415,7 +431,9 @@ namespace Lorririx.Tests
             ee.TrainMode = "0";
             ExamLogic.DistributeExam(ee, "none" + ee.ExamID, 30, 1);
 
-            string package = Path.Combine(Path.GetTempPath(), "pkg" + ee.ExamID + ".exm");
+            // 目标文件夹名中带点
+            string folder = Path.Combine(Path.GetTempPath(), "pkg." + ee.ExamID), package = Path.Combine(folder, "导出考试.exm");
+            Directory.CreateDirectory(folder);
             ExamLogic.ExportExam(ee.ExamID, package);
             string unpacked = Path.Combine(Path.GetTempPath(), "unpkg" + ee.ExamID);
             FileSystemHelper.DeCompress(package, unpacked);
@@ -438,7 +456,15 @@ namespace Lorririx.Tests
 
             Assert.Equal(0, ExamLogic.ImportExam(package));
             Assert.Equal("1", Sql.Scalar("select count(*) from Exam_List where ExamId=@e", "@e", ee.ExamID));
-            File.Delete(package);
+
+            // 题库已彻底删除的考试，包中没有题库信息，考试与模板照样导入
+            Assert.Equal("OK", bll.AbruptStore(imported));
+            ExamLogic.ExportExam(ee.ExamID, package);
+            ExamLogic.DelExamInfo(ee.ExamID);
+            modes.DelMode(mode.ModeId);
+            Assert.Equal(1, ExamLogic.ImportExam(package));
+            Assert.Equal("1", Sql.Scalar("select count(*) from Mode_List where ModeId=@m", "@m", mode.ModeId));
+            Directory.Delete(folder, true);
             if (!hadTemp) Directory.Delete(temp, true);
         }
     }

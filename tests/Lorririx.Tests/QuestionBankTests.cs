@@ -239,14 +239,19 @@ namespace Lorririx.Tests
         public void CopiedAndMovedQuestionsKeepTheirOperationSteps()
         {
             string source = NewBank(), copy = NewBank(), moved = NewBank();
-            bll.AddQuestion(source, WordQuestion(""));
+            QuestionEntity analysed = WordQuestion("");
+            analysed.Analytic = "先选中文字";
+            bll.AddQuestion(source, analysed);
             bll.AddQuestion(source, WordQuestion(""));
 
             using (FmQuestionEditor editor = new FmQuestionEditor(source))
             {
                 editor.Show();
                 TabControl tabs = Field<TabControl>(editor, "tabQuestion");
+                // 文字录入题没有知识点列，换到别的题型又有
+                tabs.SelectedTab = Field<TabPage>(editor, "tpInput");
                 tabs.SelectedTab = Field<TabPage>(editor, "tplOprateStep");
+                Assert.True(Field<DataGridViewColumn>(editor, "colKown").Visible);
                 DataGridView grid = Field<DataGridView>(editor, "dgvQuestion");
                 foreach (DataGridViewRow row in grid.Rows)
                     row.Selected = true;
@@ -255,6 +260,8 @@ namespace Lorririx.Tests
             }
             Assert.Equal(new string[] { "2", "4", "2", "4", "0", "0" }, new string[] { Count(copy, "Store_Questions"), Count(copy, "Store_OprateStep"),
                 Count(moved, "Store_Questions"), Count(moved, "Store_OprateStep"), Count(source, "Store_Questions"), Count(source, "Store_OprateStep") });
+            Assert.Equal(new string[] { "", "先选中文字" }, Questions(copy).Rows.Cast<DataRow>().Select(r => r["Analytic"].ToString()).OrderBy(a => a).ToArray());
+            Assert.Equal(new string[] { "", "先选中文字" }, Questions(moved).Rows.Cast<DataRow>().Select(r => r["Analytic"].ToString()).OrderBy(a => a).ToArray());
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Reflection;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -136,6 +137,27 @@ namespace Lorririx.Tests
                 SysEnv.RemoteServerPort = port;
                 SocketClient.TestConnect();
                 cut.Stop();
+            }
+        }
+
+        [Fact]
+        public void AnAddressThatCannotBeUsedIsNotConnectedAlsoBeforeAnyConnection()
+        {
+            // 程序启动时还没有建过连接，设置文件中的服务器地址又无法解析
+            FieldInfo socket = typeof(SocketClient).GetField("clientSocket", BindingFlags.NonPublic | BindingFlags.Static);
+            string ip = SysEnv.RemoteServerIP;
+            try
+            {
+                socket.SetValue(null, null);
+                SysEnv.RemoteServerIP = "";
+                Assert.False(SocketClient.TestConnect());
+                socket.SetValue(null, null);
+                Assert.False(SocketClient.TestConnect("::1", SysEnv.RemoteServerPort));
+            }
+            finally
+            {
+                SysEnv.RemoteServerIP = ip;
+                SocketClient.TestConnect();
             }
         }
 

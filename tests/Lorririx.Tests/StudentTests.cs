@@ -235,9 +235,10 @@ namespace Lorririx.Tests
         }
 
         [Fact]
-        public void ImportWizardInStandardFormatGoesBackFromThePreviewToTheSource()
+        public void ImportWizardInStandardFormatGoesBackFromThePreviewToTheSourceAndReportsASheetWithoutNames()
         {
             string file = QuestionBankTests.Xls("考生", new[] { "考号", "姓名" }, new[] { "J1", "甲" });
+            string nameless = QuestionBankTests.Xls("考生", new[] { "考号", "性别" }, new[] { "J1", "男" });
             using (FmStudentRegistry fm = new FmStudentRegistry())
             using (DlgImport dlg = new DlgImport(Field<DataGridView>(fm, "dgvStudent"), "Stdnt_BaseInfo", "StudentId"))
             {
@@ -249,8 +250,15 @@ namespace Lorririx.Tests
                 Assert.True(Field<Panel>(dlg, "pnlStep3").Visible);
                 Call(dlg, "btnPrev_Click", null, EventArgs.Empty);
                 Assert.True(Field<Panel>(dlg, "pnlStep1").Visible);
+
+                Field<TextBox>(dlg, "txtFilePath").Text = nameless;
+                Field<ComboBox>(dlg, "txtTableName").Text = "考生";
+                Call(dlg, "btnNext_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "记录1：考号或姓名 不允许为空。" }, QuestionBankTests.Answering(() => Call(dlg, "btnNext_Click", null, EventArgs.Empty)));
+                Assert.True(Field<Button>(dlg, "btnNext").Enabled);
             }
             System.IO.File.Delete(file);
+            System.IO.File.Delete(nameless);
         }
 
         // 导入向导：空记录忽略、组名换成组号，未注册时导入后超过 5 人则拒绝（由向导报告“导入失败”）

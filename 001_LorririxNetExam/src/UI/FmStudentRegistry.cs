@@ -759,7 +759,8 @@ namespace Lorririx.NetExam.UI
 
                             // Group names from the sheet are turned into group ids using the
                             // loaded group table.
-                            row["GroupId"] = import.getGroupIdByName(ds.Tables["Stdnt_Group"], row["GroupId"].ToString().Trim());
+                            if (tblExcel.Columns.Contains("GroupId"))
+                                row["GroupId"] = import.getGroupIdByName(ds.Tables["Stdnt_Group"], row["GroupId"].ToString().Trim());
                         }
                         tblExcel.AcceptChanges();
                         import.ExecuteImport(tblExcel);

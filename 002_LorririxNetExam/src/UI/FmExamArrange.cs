@@ -783,7 +783,7 @@ namespace Lorririx.NetExam.UI
         {
             // Reacts only on the list tab and only when the exam changes, so repeated selection
             // events do not reload the same data.
-            if (dvExam != null && tabControl1.SelectedTab == tabPage2 && ExamId != dvExam[dgvExamList.CurrentRow.Index].Row["ExamId"].ToString().Trim())
+            if (dvExam != null && tabControl1.SelectedTab == tabPage2 && dgvExamList.CurrentRow != null && ExamId != dvExam[dgvExamList.CurrentRow.Index].Row["ExamId"].ToString().Trim())
             {
                 ExamId = dvExam[dgvExamList.CurrentRow.Index].Row["ExamId"].ToString().Trim();
                 ExamName = dvExam[dgvExamList.CurrentRow.Index].Row["ExamName"].ToString();

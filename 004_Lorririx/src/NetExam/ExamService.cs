@@ -643,6 +643,9 @@ namespace Lorririx.NetExam
                     case "4":
                         scoreCalking += result;
                         break;
+                    case "5":
+                        scoreOprate += result;
+                        break;
                     case "6":
                         score += result;
                         break;
@@ -650,7 +653,7 @@ namespace Lorririx.NetExam
             }
             string strDate = DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss");
             File.Move(strPaperFile, Path.GetDirectoryName(strPaperFile) + "\\Paper_" + studentId + "(" + strDate + ").epp");
-            SaveResult(studentId, examId, strDate, scoreSingle, scoreMany, scoreJudge, scoreCalking, 0, score);
+            SaveResult(studentId, examId, strDate, scoreSingle, scoreMany, scoreJudge, scoreCalking, scoreOprate, score);
             return true;
         }
 

@@ -57,7 +57,7 @@ namespace Lorririx.API.Common
 			}
 			finally
 			{
-				clientSocket.Close();
+				if (clientSocket != null) clientSocket.Close();
 			}
 		}
 		/// <summary>
@@ -80,7 +80,7 @@ namespace Lorririx.API.Common
 			}
 			finally
 			{
-				clientSocket.Close();
+				if (clientSocket != null) clientSocket.Close();
 			}
 		}
 		/// <summary>

@@ -564,7 +564,7 @@ namespace Lorririx.API.Common {
         /// <returns></returns>
         public string getDocText(int iParagraph) {
             // Paragraph indices in Word are 1-based.
-            return oWordApplic.Selection.Paragraphs[iParagraph].Range.Text;
+            return oWordApplic.ActiveDocument.Paragraphs[iParagraph].Range.Text;
         }
 
         /// <summary>

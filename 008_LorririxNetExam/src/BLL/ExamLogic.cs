@@ -223,7 +223,7 @@ namespace Lorririx.NetExam.BLL
         public static void ExportExam(string examId, string targetFile)
         {
             string file = targetFile;
-            string path = file.Split('.')[0];
+            string path = Path.ChangeExtension(file, null);
             if (File.Exists(targetFile)) File.Delete(targetFile);
             if (!Directory.Exists(path)) Directory.CreateDirectory(path);
             DataSet dsExamInfo;
@@ -301,8 +301,9 @@ namespace Lorririx.NetExam.BLL
                     string examId = dsExamInfo.Tables["Exam_List"].Rows[0]["ExamId"].ToString().Trim();
                     string modeId = dsExamInfo.Tables["Mode_List"].Rows[0]["ModeId"].ToString().Trim();
 
-                    string storeName = dsExamInfo.Tables["Store_List"].Rows[0]["StoreName"].ToString().Trim();
-                    string storeId = qbll.AttachStore(storeName, tempdir + "\\ExamInfo.db");
+                    // 题库已彻底删除的考试导出时不带题库信息，不挂接题库
+                    string storeName = dsExamInfo.Tables["Store_List"].Rows.Count > 0 ? dsExamInfo.Tables["Store_List"].Rows[0]["StoreName"].ToString().Trim() : "";
+                    string storeId = storeName != "" ? qbll.AttachStore(storeName, tempdir + "\\ExamInfo.db") : "";
                     if (storeId.Trim() != string.Empty)
                     {
                         sql = new string[]{

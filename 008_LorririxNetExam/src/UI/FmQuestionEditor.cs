@@ -169,9 +169,10 @@ namespace Lorririx.NetExam.UI
         /// </summary>
         private void LayoutGriedViewColumnText()
         {
-            // Cases "4" and "7" rename ColX1 and case "7" hides the answer column. These two lines
-            // restore both before the switch so those changes do not leak into other types.
-            ColAnswer.Visible = true;
+            // Cases "4" and "7" rename ColX1 and case "7" hides the answer and knowledge-point
+            // columns. These lines restore them before the switch so those changes do not leak
+            // into other types.
+            ColAnswer.Visible = colKown.Visible = true;
             ColX1.HeaderText = "选项A";     
 
             switch (questionType)
@@ -349,6 +350,7 @@ namespace Lorririx.NetExam.UI
                 question.optionE = tempRow["Option5"].ToString().Trim();
                 question.optionF = tempRow["Option6"].ToString().Trim();
                 question.answer = tempRow["QuesKey"].ToString().Trim();
+                question.Analytic = tempRow["Analytic"].ToString().Trim();
                 // QuesId is compared unquoted here, so this Select expects a numeric id.
                 question.AddOprateStep(this.dsQuestion.Tables["Store_OprateStep"].Select("QuesId = " + question.questionID));
 
@@ -391,6 +393,7 @@ namespace Lorririx.NetExam.UI
                 question.optionE = tempRow["Option5"].ToString().Trim();
                 question.optionF = tempRow["Option6"].ToString().Trim();
                 question.answer = tempRow["QuesKey"].ToString().Trim();
+                question.Analytic = tempRow["Analytic"].ToString().Trim();
                 question.AddOprateStep(this.dsQuestion.Tables["Store_OprateStep"].Select("QuesId = " + question.questionID));
 
                 try

@@ -263,9 +263,10 @@ namespace Lorririx.API.Common
             return Fill(new OdbcDataAdapter("select * from `" + table + "`", odbcConnString), table);
         }
 
+        // 用户名为空时（Windows 身份验证）用集成安全性登录
         private static string SqlConnString(string server, string uid, string pwd, string db)
         {
-            return "server=" + server + ";user id=" + uid + ";pwd=" + pwd
+            return "server=" + server + (uid != "" ? ";user id=" + uid + ";pwd=" + pwd : ";integrated security=SSPI")
                 + ";persist security info=False;initial catalog=" + db;
         }
         #endregion

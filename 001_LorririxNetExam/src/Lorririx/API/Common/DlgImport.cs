@@ -452,8 +452,10 @@ namespace Lorririx.API.Common
             foreach (DataRow dr in tblData.Rows)
             {
                 iCount++;
+                // 没有对应姓名列时按姓名为空处理
+                string name = tblData.Columns.Contains(strNameField) ? dr[strNameField].ToString().Trim() : "";
                 // 最后一个空记录--flase
-                if (dr[strKeyField].ToString().Trim() == "" && dr[strNameField].ToString().Trim() == "")
+                if (dr[strKeyField].ToString().Trim() == "" && name == "")
                 {
                     // Rows were committed by AcceptChanges in BrowserData, so Delete only marks
                     // them Deleted and the foreach keeps working. They are dropped when DoImport
@@ -464,7 +466,7 @@ namespace Lorririx.API.Common
                     iCount--;
                     continue;
                 }
-                else if (dr[strKeyField].ToString().Trim() == "" || dr[strNameField].ToString().Trim() == "")
+                else if (dr[strKeyField].ToString().Trim() == "" || name == "")
                 {
                     MessageBox.Show("记录" + iCount.ToString() + "：考号或姓名 不允许为空。");
                     dgvData.FirstDisplayedScrollingRowIndex = iCount - 1;
@@ -679,7 +681,7 @@ namespace Lorririx.API.Common
             // retried on the next drop-down.
             if (cmbSqlDataBase.Items.Count == 0)
             {
-                DataTable tbl = dataImport.GetSqlDataBases(txtServer.Text.Trim(), txtSqlUserId.Text.Trim(), txtSqlPwd.Text.Trim());
+                DataTable tbl = dataImport.GetSqlDataBases(txtServer.Text.Trim(), rdbSqlModeServer.Checked ? txtSqlUserId.Text.Trim() : "", txtSqlPwd.Text.Trim());
 
                 // A null result means the server could not be reached.
                 if (tbl != null)
@@ -703,20 +705,20 @@ namespace Lorririx.API.Common
         {
             if (cmbSqlDataBase.SelectedIndex >= 0)
             {
-                DataTable tbl = dataImport.GetSqlTables(txtServer.Text.Trim(), txtSqlUserId.Text.Trim(), txtSqlPwd.Text.Trim(), cmbSqlDataBase.Text);
+                DataTable tbl = dataImport.GetSqlTables(txtServer.Text.Trim(), rdbSqlModeServer.Checked ? txtSqlUserId.Text.Trim() : "", txtSqlPwd.Text.Trim(), cmbSqlDataBase.Text);
 
                 if (tbl != null)
                 {
-                    cmbSqlTable.DisplayMember = "name";
-                    cmbSqlTable.DataSource = tbl;
-
                     // This connection string is what OpenDataFile passes as the "path" for SQL
-                    // Server.
-                    txtFilePath.Text = "server=" + txtServer.Text.Trim() + ";user id="
+                    // Server. It is set before the table list, because its TextChanged disables
+                    // btnNext and choosing a table is what enables it again.
+                    txtFilePath.Text = "server=" + txtServer.Text.Trim() + (rdbSqlModeServer.Checked ? ";user id="
                         + txtSqlUserId.Text.Trim() + ";pwd=" +
-                        txtSqlPwd.Text.Trim() + ";persist security info=False;initial catalog=" +
+                        txtSqlPwd.Text.Trim() : ";integrated security=SSPI") + ";persist security info=False;initial catalog=" +
                         cmbSqlDataBase.Text;
 
+                    cmbSqlTable.DisplayMember = "name";
+                    cmbSqlTable.DataSource = tbl;
                 }
                 else
                 { 
