@@ -260,8 +260,8 @@ namespace Lorririx.Tests
             }
             Assert.Equal(new string[] { "2", "4", "2", "4", "0", "0" }, new string[] { Count(copy, "Store_Questions"), Count(copy, "Store_OprateStep"),
                 Count(moved, "Store_Questions"), Count(moved, "Store_OprateStep"), Count(source, "Store_Questions"), Count(source, "Store_OprateStep") });
-            Assert.Equal(new string[] { "", "先选中文字" }, Questions(copy).Rows.Cast<DataRow>().Select(r => r["Analytic"].ToString()).OrderBy(a => a).ToArray());
-            Assert.Equal(new string[] { "", "先选中文字" }, Questions(moved).Rows.Cast<DataRow>().Select(r => r["Analytic"].ToString()).OrderBy(a => a).ToArray());
+            foreach (string bank in new string[] { copy, moved })
+                Assert.Equal(new string[] { "", "先选中文字" }, Questions(bank).Rows.Cast<DataRow>().Select(r => r["Analytic"].ToString()).OrderBy(a => a).ToArray());
         }
 
         [Fact]

@@ -1,8 +1,8 @@
 using System.Data;
-using System.Reflection;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Lorririx.API.Common;

@@ -302,8 +302,8 @@ namespace Lorririx.NetExam.BLL
                     string modeId = dsExamInfo.Tables["Mode_List"].Rows[0]["ModeId"].ToString().Trim();
 
                     // 题库已彻底删除的考试导出时不带题库信息，不挂接题库
-                    string storeName = dsExamInfo.Tables["Store_List"].Rows.Count > 0 ? dsExamInfo.Tables["Store_List"].Rows[0]["StoreName"].ToString().Trim() : "";
-                    string storeId = storeName != "" ? qbll.AttachStore(storeName, tempdir + "\\ExamInfo.db") : "";
+                    DataTable stores = dsExamInfo.Tables["Store_List"];
+                    string storeId = stores.Rows.Count > 0 ? qbll.AttachStore(stores.Rows[0]["StoreName"].ToString().Trim(), tempdir + "\\ExamInfo.db") : "";
                     if (storeId.Trim() != string.Empty)
                     {
                         sql = new string[]{

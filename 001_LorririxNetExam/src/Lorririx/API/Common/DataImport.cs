@@ -264,7 +264,7 @@ namespace Lorririx.API.Common
         }
 
         // 用户名为空时（Windows 身份验证）用集成安全性登录
-        private static string SqlConnString(string server, string uid, string pwd, string db)
+        internal static string SqlConnString(string server, string uid, string pwd, string db)
         {
             return "server=" + server + (uid != "" ? ";user id=" + uid + ";pwd=" + pwd : ";integrated security=SSPI")
                 + ";persist security info=False;initial catalog=" + db;

@@ -712,10 +712,7 @@ namespace Lorririx.API.Common
                     // This connection string is what OpenDataFile passes as the "path" for SQL
                     // Server. It is set before the table list, because its TextChanged disables
                     // btnNext and choosing a table is what enables it again.
-                    txtFilePath.Text = "server=" + txtServer.Text.Trim() + (rdbSqlModeServer.Checked ? ";user id="
-                        + txtSqlUserId.Text.Trim() + ";pwd=" +
-                        txtSqlPwd.Text.Trim() : ";integrated security=SSPI") + ";persist security info=False;initial catalog=" +
-                        cmbSqlDataBase.Text;
+                    txtFilePath.Text = DataImport.SqlConnString(txtServer.Text.Trim(), rdbSqlModeServer.Checked ? txtSqlUserId.Text.Trim() : "", txtSqlPwd.Text.Trim(), cmbSqlDataBase.Text);
 
                     cmbSqlTable.DisplayMember = "name";
                     cmbSqlTable.DataSource = tbl;
